@@ -8,7 +8,6 @@ using Windows.Devices.Bluetooth;
 using Windows.Devices.Bluetooth.Advertisement;
 using Windows.Devices.Bluetooth.GenericAttributeProfile;
 using Windows.Storage.Streams;
-using static BeltaFen.RawInput.RawInput;
 using BeltaFen.Desktop.Models.Bluetooth;
 using Newtonsoft.Json;
 using System.Threading.Tasks;

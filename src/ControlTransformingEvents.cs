@@ -23,7 +23,7 @@ namespace BeltaFen.Desktop
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="args"></param>
-        public static void TriggerCaptionerMoveEvent(object sender, EventArgs args)
+        public static void TriggerCaptionerMoveEvent(object sender, System.EventArgs args)
         {
             // The null check keeps the trigger from throwing when no handler is registered. The
             // value is read twice, so a handler removed in between on another thread could still
@@ -40,7 +40,7 @@ namespace BeltaFen.Desktop
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="args"></param>
-        public static void TriggerCaptionerResizeEvent(object sender, EventArgs args)
+        public static void TriggerCaptionerResizeEvent(object sender, System.EventArgs args)
         {
             // Same null check as the move trigger, with the same double read.
             if (OnCaptionerResizeEvent != null)

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 
 namespace BeltaFen.Desktop
 {
@@ -25,6 +27,18 @@ namespace BeltaFen.Desktop
         {
             // Raise event
             PropertyChanged?.Invoke(this, new EventArgs.ExtendedPropertyChangedEventArgs(propertyName, before, after));
+        }
+
+        /// <summary>
+        /// Stores a different value and raises the change with the old and new values.
+        /// </summary>
+        protected void SetProperty<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
+        {
+            if (EqualityComparer<T>.Default.Equals(field, value)) return;
+
+            var oldValue = field;
+            field = value;
+            OnPropertyChanged(propertyName, oldValue, value);
         }
 
         #endregion

@@ -286,14 +286,14 @@ namespace BeltaFen.Desktop.Components
             RedrawVirtualCaret();
         }
 
-        protected override void OnVScroll(EventArgs e)
+        protected override void OnVScroll(System.EventArgs e)
         {
             base.OnVScroll(e);
 
             RedrawVirtualCaret();
         }
 
-        protected override void OnBindingContextChanged(EventArgs e)
+        protected override void OnBindingContextChanged(System.EventArgs e)
         {
             base.OnBindingContextChanged(e);
             // After binding the caret goes to the end of the text, and the view scrolls there.
@@ -302,7 +302,7 @@ namespace BeltaFen.Desktop.Components
             RedrawVirtualCaret();
         }
 
-        protected override void OnTextChanged(EventArgs e)
+        protected override void OnTextChanged(System.EventArgs e)
         {
             // Keeps tmpRtb in step with every change to Text before handlers run.
             tmpRtb.Text = Text;
@@ -312,7 +312,7 @@ namespace BeltaFen.Desktop.Components
         #endregion
         
         #region Font
-        protected override void OnFontChanged(EventArgs e)
+        protected override void OnFontChanged(System.EventArgs e)
         {
             base.OnFontChanged(e);
             // FontWeight is read again here; the new Font itself is not used.
@@ -978,7 +978,7 @@ namespace BeltaFen.Desktop.Components
             base.InitLayout();
         }
 
-        protected override void OnVisibleChanged(EventArgs e)
+        protected override void OnVisibleChanged(System.EventArgs e)
         {
             base.OnVisibleChanged(e);
 
@@ -991,14 +991,14 @@ namespace BeltaFen.Desktop.Components
             base.DestroyHandle();
         }
 
-        protected override void OnLostFocus(EventArgs e)
+        protected override void OnLostFocus(System.EventArgs e)
         {
             HideVirtualCaret();
             PrepareVirtualCaret();
             base.OnLostFocus(e);
         }
 
-        protected override void OnGotFocus(EventArgs e)
+        protected override void OnGotFocus(System.EventArgs e)
         {
             _timerCaret.Stop();
             HideVirtualCaret();
@@ -1039,7 +1039,7 @@ namespace BeltaFen.Desktop.Components
             ShowCaret(Handle);
         }
 
-        private void TimerCaretTick(object obj, EventArgs e)
+        private void TimerCaretTick(object obj, System.EventArgs e)
         {
             if (_privateShowCaret)
             {

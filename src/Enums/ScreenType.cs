@@ -8,6 +8,8 @@ namespace BeltaFen.Desktop.Enums
         Unknown = 0,
         Primary = 1,
         Secondary = 2,
-        Unused = 3
+        Unused = 3,
+        Fixed = 4,
+        NonPrimary = 5
     }
 }

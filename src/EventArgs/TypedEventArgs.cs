@@ -1,4 +1,3 @@
-using WindowsDisplayAPI;
 
 namespace BeltaFen.Desktop.EventArgs
 {

@@ -34,7 +34,7 @@ namespace BeltaFen.Desktop.Models
         [JsonProperty]
         internal ScriptCollectionDomainModel Scripts { get; set; }
         internal ScriptLineCollectionDomainModel ScriptLines { get; set; }
-        internal event EventHandler<EventArgs.NewSessionPinGeneratedEventArgs> SessionPinChanged;
+        internal event EventHandler<Desktop.EventArgs.NewSessionPinGeneratedEventArgs> SessionPinChanged;
         [JsonProperty]
         internal string SessionPin { get; set; }
 
@@ -187,7 +187,7 @@ namespace BeltaFen.Desktop.Models
         /// </summary>
         internal void OnSessionPinChanged(string pin)
         {
-            this.SessionPinChanged?.Invoke(this, new EventArgs.NewSessionPinGeneratedEventArgs(pin));
+            this.SessionPinChanged?.Invoke(this, new Desktop.EventArgs.NewSessionPinGeneratedEventArgs(pin));
         }
 
         /// <summary>
@@ -200,7 +200,7 @@ namespace BeltaFen.Desktop.Models
             {
                 Views.Throttle updated = new Views.Throttle(() =>
                 {
-                    Serializer.Save(fileName: MainDomainModel.FILE_NAME, instance: this);
+                    Serializer.Save(fileName: MainDomainModel.FILE_NAME, data: this);
                 }, 100);
                 // CompareExchange keeps a single throttle if two threads race to create it. The
                 // loser's instance is dropped and the stored one is re-read.

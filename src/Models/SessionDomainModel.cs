@@ -299,9 +299,9 @@ namespace BeltaFen.Desktop.Models
             SessionLocal = new SessionCollectionDomainModel { Items = new ObservableCollection<ReplayDomainModel>(sessionModel.Session.Items) };
             Speakers = sessionModel.Speakers;
             Captioners = sessionModel.Captioners;
-            // ShowForegroundColor is not copied here, so a loaded session keeps its current value.
             ShowSpeakerName = sessionModel.ShowSpeakerName;
             ShowSpeakerNameForCaptioners = sessionModel.ShowSpeakerNameForCaptioners;
+            ShowForegroundColor = sessionModel.ShowForegroundColor;
         }
 
         /// <summary>

@@ -33,7 +33,7 @@ namespace BeltaFen.Desktop.Views
 
             // Restricts validation to the named property, so the per-column error reports only
             // that property's first failure.
-            var context = new ValidationContext(this, new FluentValidation.Internal.PropertyChain(), new FluentValidation.Internal.MemberNameValidatorSelector(new[] { propertyName }));
+            var context = new ValidationContext<object>(this, new FluentValidation.Internal.PropertyChain(), new FluentValidation.Internal.MemberNameValidatorSelector(new[] { propertyName }));
             var result = Validator.Validate(context);
 
             return result.Errors.FirstOrDefault() ?.ErrorMessage;
@@ -43,7 +43,7 @@ namespace BeltaFen.Desktop.Views
         {
             if (Validator == default) return default;
 
-            var result = Validator.Validate(this);
+            var result = Validator.Validate(new ValidationContext<object>(this));
 
             return result.Errors.FirstOrDefault() ?.ErrorMessage;
         }

@@ -2,15 +2,12 @@ using FluentValidation;
 using FluentValidation.Validators;
 using Newtonsoft.Json;
 using BeltaFen.Desktop.Components;
-using BeltaFen.Desktop.Controllers;
 using BeltaFen.Desktop.Enums;
 using BeltaFen.Desktop.EventArgs;
 using BeltaFen.Desktop.Extensions;
 using BeltaFen.Desktop.Models;
 using BeltaFen.Desktop.Models.Bluetooth;
-using BeltaFen.Desktop.Models.Interfaces;
 using BeltaFen.Desktop.Native;
-using BeltaFen.Desktop.States;
 using BeltaFen.Desktop.Views.EventArgs;
 using BeltaFen.Desktop.Views.File.Navigation;
 using System;
@@ -96,7 +93,7 @@ namespace BeltaFen.Desktop.Views.Captioning
 
         internal override ViewBase OnViewSetup()
         {
-            SpeakersNameHiddenStateChangedEventArgs.OnSpeakersNameHiddenStateChangedEvent += SpeakersNameHiddenStateChangedEventArgs_OnSpeakersNameHiddenStateChangedEvent;
+            ApplicationContext.Instance.Session.ShowSpeakerNameForCaptionersChanged += SpeakersNameHiddenStateChangedEventArgs_OnSpeakersNameHiddenStateChangedEvent;
             CaptioningResetEventArgs.OnCaptioningResetEvent += CaptioningResetEventArgs_OnCaptioningResetEvent;
 
             CaptionerChangeDetectedEventArgs.OnScreenSpeakerChangeDetectedEvent += CaptionerChangeDetectedEventArgs_OnScreenSpeakerChangeDetectedEvent;
@@ -196,7 +193,7 @@ namespace BeltaFen.Desktop.Views.Captioning
             CaptioningResetEventArgs.OnCaptioningResetEvent -= CaptioningResetEventArgs_OnCaptioningResetEvent;
             if (controller != null)
             {
-                SpeakersNameHiddenStateChangedEventArgs.OnSpeakersNameHiddenStateChangedEvent -= SpeakersNameHiddenStateChangedEventArgs_OnSpeakersNameHiddenStateChangedEvent;
+                ApplicationContext.Instance.Session.ShowSpeakerNameForCaptionersChanged -= SpeakersNameHiddenStateChangedEventArgs_OnSpeakersNameHiddenStateChangedEvent;
 
                 CaptionerChangeDetectedEventArgs.OnScreenStatusChangeDetectedEvent -= CaptionerChangeDetectedEventArgs_OnScreenStatusChangeDetectedEvent;
 

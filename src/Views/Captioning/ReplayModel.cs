@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BeltaFen.Desktop.Logging;
 
 namespace BeltaFen.Desktop.Views.Captioning
 {

@@ -50,13 +50,13 @@ namespace BeltaFen.Desktop.Views.Notification
             timer.Enabled = true;
         }
 
-        private void timer1_Tick(object sender, EventArgs e)
+        private void timer1_Tick(object sender, System.EventArgs e)
         {
             // Stopping makes the hide one-shot until the next notification restarts it.
             lbNotification.Text = "";
             hideStatusTimer.Stop();
         }
-		private void tmr_Tick(object sender, EventArgs e)
+		private void tmr_Tick(object sender, System.EventArgs e)
 		{
 			// Shows hours and minutes in 24-hour form, for example 14:05.
 			lbTime.Text = DateTime.Now.ToString("HH:mm");

@@ -1,5 +1,4 @@
 using BeltaFen.Desktop.Enums;
-using BeltaFen.Desktop.Helpers;
 using BeltaFen.Desktop.Models;
 using BeltaFen.Desktop.Views.EventArgs;
 

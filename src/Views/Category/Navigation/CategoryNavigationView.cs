@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using BeltaFen.Desktop.Enums;
 using BeltaFen.Desktop.Views.EventArgs;
-using BeltaFen.Desktop.Properties;
 
 namespace BeltaFen.Desktop.Views.Category.Navigation
 {

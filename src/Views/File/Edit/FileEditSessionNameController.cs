@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using FluentValidation.Attributes;
 
 using BeltaFen.Desktop.Views.EventArgs;
 

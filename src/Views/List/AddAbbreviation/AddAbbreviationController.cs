@@ -2,7 +2,6 @@ using BeltaFen.Desktop.Models;
 using BeltaFen.Desktop.Models.EventArgs;
 using BeltaFen.Desktop.Views.EventArgs;
 using BeltaFen.Desktop.Views.List.AddAbbreviation.Validators;
-using BeltaFen.Desktop.Views.UISource.ButtonBox;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;

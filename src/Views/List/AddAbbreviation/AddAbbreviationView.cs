@@ -54,7 +54,7 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
 
             // The handler is attached to the shared keyboard processor, so shortcuts reach this
             // view while it exists.
-            ApplicationContext.Instance.MainController.KeyboardProcessor.CommandDetected +=
+            Desktop.ApplicationContext.Instance.MainController.KeyboardProcessor.CommandDetected +=
                                 this.KeyboardProcessor_CommandDetected;
         }
 
@@ -75,7 +75,7 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
         /// </summary>
         private void KeyboardProcessor_CommandDetected(object sender, CommandEventArgs e)
         {
-            var commands = ApplicationContext.Instance.Model.GetKeyBindingByCommandAndKeyBindingModeType(
+            var commands = Desktop.ApplicationContext.Instance.Model.GetKeyBindingByCommandAndKeyBindingModeType(
                                 e.KeyboardShortcut,
                                 KeyBindingModeType.Admin);
 
@@ -190,7 +190,7 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
         /// </summary>
         private void SetupLayout()
         {
-            var addToShortFormKeyBinding = ApplicationContext.Instance.Model.GetKeyBindingByType(KeyBindingType.AddToShortforms);
+            var addToShortFormKeyBinding = Desktop.ApplicationContext.Instance.Model.GetKeyBindingByType(KeyBindingType.AddToShortforms);
 
             if (addToShortFormKeyBinding != null)
             {
@@ -213,7 +213,7 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
                 }
             }
 
-            var addToAutoCorrectionKeyBinding = ApplicationContext.Instance.Model.GetKeyBindingByType(KeyBindingType.AddToAutoCorrections);
+            var addToAutoCorrectionKeyBinding = Desktop.ApplicationContext.Instance.Model.GetKeyBindingByType(KeyBindingType.AddToAutoCorrections);
 
             if (addToAutoCorrectionKeyBinding != null)
             {
@@ -234,7 +234,7 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
                 }
             }
 
-            var addToEventsKeyBinding = ApplicationContext.Instance.Model.GetKeyBindingByType(KeyBindingType.AddToEvents);
+            var addToEventsKeyBinding = Desktop.ApplicationContext.Instance.Model.GetKeyBindingByType(KeyBindingType.AddToEvents);
 
             if (addToEventsKeyBinding != null)
             {

@@ -1,5 +1,4 @@
 using FluentValidation.Results;
-using BeltaFen.Desktop.Controllers;
 using BeltaFen.Desktop.Models;
 using BeltaFen.Desktop.Native;
 using BeltaFen.Desktop.Views.EventArgs;
@@ -595,7 +594,7 @@ namespace BeltaFen.Desktop.Views.List.Main
             // 
             // mainBindingSource
             // 
-            this.mainBindingSource.DataSource = typeof(BeltaFen.Desktop.Models.ListModel);
+            this.mainBindingSource.DataSource = typeof(BeltaFen.Desktop.Views.List.Main.ListModel);
             // 
             // categoriesBindingSource
             // 

@@ -1,16 +1,12 @@
 namespace BeltaFen.Desktop.Views.Script.Main
 {
-	using Base;
 	using Desktop.Models;
 	using Desktop.Views.Script.Main.EventArgs;
-	using BeltaFen.Desktop.Models.State;
-	using Properties;
 	using System;
 	using System.Collections.Generic;
 	using System.ComponentModel;
 	using System.Linq;
 	using System.Windows.Forms;
-	using static State;
 
 	/// <summary>
 	/// Edits one script: keeps its lines in step with the view and saves the whole application
@@ -51,7 +47,7 @@ namespace BeltaFen.Desktop.Views.Script.Main
 			if (scriptLine != null)
 			{
 				scriptLine.Text = e.Data.Text;
-				ApplicationContext.Instance.Model.Save();
+				Desktop.ApplicationContext.Instance.Model.Save();
 			}
 		}
 
@@ -59,7 +55,7 @@ namespace BeltaFen.Desktop.Views.Script.Main
 		{
 			this.Model.DomainModel.Shortcode = e.Data;
 
-			ApplicationContext.Instance.Model.Save();
+			Desktop.ApplicationContext.Instance.Model.Save();
 		}
 
 		private void View_ScriptLineRemoved(object sender, Script.Main.EventArgs.ScriptMainLineModelEventArgs e)
@@ -94,7 +90,7 @@ namespace BeltaFen.Desktop.Views.Script.Main
 			// the renumbering above.
 			this.Model.DomainModel.Lines.Items.OrderBy(x => x.Id);
 
-			ApplicationContext.Instance.Model.Save();
+			Desktop.ApplicationContext.Instance.Model.Save();
 		}
 		private void View_ScriptLineAdded(object sender, Script.Main.EventArgs.ScriptMainLineModelEventArgs e)
 		{
@@ -146,7 +142,7 @@ namespace BeltaFen.Desktop.Views.Script.Main
 
 					
 			}
-			ApplicationContext.Instance.Model.Save();
+			Desktop.ApplicationContext.Instance.Model.Save();
 		}
 
 		private void View_ActiveScriptLineChanged(object sender, Script.Main.EventArgs.ScriptMainLineModelEventArgs e)
@@ -181,11 +177,11 @@ namespace BeltaFen.Desktop.Views.Script.Main
 
 		private void View_GoBackActivated(object sender, Views.EventArgs.ControllerActionEventArgs e)
 		{
-			ScriptDomainModel item = ApplicationContext.Instance.Model.Scripts.Items.SingleOrDefault(x => x.Id == this.Model.Id);
+			ScriptDomainModel item = Desktop.ApplicationContext.Instance.Model.Scripts.Items.SingleOrDefault(x => x.Id == this.Model.Id);
 			// Clears the edit flag and saves before leaving, so the script is not left marked as
 			// being edited.
 			item.IsInEditStatus = false;
-			ApplicationContext.Instance.Model.Save();
+			Desktop.ApplicationContext.Instance.Model.Save();
 			this.GoBackActivated?.Invoke(this, new Views.EventArgs.ControllerActionEventArgs());
 		}
 		#endregion

@@ -1,6 +1,5 @@
 namespace BeltaFen.Desktop.Views.Script.Main
 {
-	using Base;
 	using Desktop.Models;
 	using System;
 	using System.Collections.Generic;

@@ -60,7 +60,7 @@ namespace BeltaFen.Desktop.Views.Script.Navigation
             {
                 // Register and Unregister are paired around this one message box.
                 MessageBoxManager.Register();
-                _ = MessageBox.Show(this.rm.GetString("ScriptMessage1") + model.Name + this.rm.GetString("ScriptMessage2"), this.rm.GetString("Warning"),
+                MessageBox.Show(this.rm.GetString("ScriptMessage1") + model.Name + this.rm.GetString("ScriptMessage2"), this.rm.GetString("Warning"),
                     buttons: MessageBoxButtons.OK);
                 MessageBoxManager.Unregister();
             }

@@ -1,16 +1,12 @@
 namespace BeltaFen.Desktop.Views.Script.Navigation
 {
-	using Base;
 	using Desktop.Models;
 	using Models;
-	using BeltaFen.Desktop.Models.State;
-	using Properties;
 	using System;
 	using System.Collections.Generic;
 	using System.ComponentModel;
 	using System.Linq;
 	using System.Windows.Forms;
-	using static State;
 
 	/// <summary>
 	/// Side panel listing scripts as buttons, with actions to create a script and to import one
@@ -106,7 +102,7 @@ namespace BeltaFen.Desktop.Views.Script.Navigation
 
 						// Shortcodes are matched exactly and case-sensitively; SingleOrDefault
 						// throws if two stored scripts already share the shortcode.
-						ScriptDomainModel existingScript = ApplicationContext.Instance.Model.Scripts.Items.SingleOrDefault(x => x.Shortcode.Equals(import.Shortcode));
+						ScriptDomainModel existingScript = Desktop.ApplicationContext.Instance.Model.Scripts.Items.SingleOrDefault(x => x.Shortcode.Equals(import.Shortcode));
 						if (existingScript != null)
 						{
 							MessageBoxManager.Register();
@@ -173,7 +169,7 @@ namespace BeltaFen.Desktop.Views.Script.Navigation
 			this.panel1 = new System.Windows.Forms.Panel();
 			this.btnCreateScript = new System.Windows.Forms.Button();
 			this.btnNavigationActions = new System.Windows.Forms.Button();
-			this.buttonScript = new BeltaFen.Desktop.Views.Script.Navigation.ButtonList();
+			this.buttonScript = new BeltaFen.Desktop.Views.ButtonList();
 			this.itemsBindingSource = new System.Windows.Forms.BindingSource(this.components);
 			this.modelBindingSource = new System.Windows.Forms.BindingSource(this.components);
 			this.scriptOpenFileDialog = new OpenFileDialog();

@@ -1,7 +1,6 @@
 using BeltaFen.Desktop.Enums;
 using BeltaFen.Desktop.EventArgs;
 using BeltaFen.Desktop.Models;
-using BeltaFen.Desktop.Views.Controls;
 using BeltaFen.Desktop.Views.EventArgs;
 using System;
 using System.ComponentModel;

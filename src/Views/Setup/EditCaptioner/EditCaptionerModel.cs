@@ -4,7 +4,6 @@ using System.Linq;
 using FluentValidation;
 using FluentValidation.Attributes;
 using BeltaFen.Desktop.Models;
-using BeltaFen.Desktop.Validators.CaptionerValidator;
 using BeltaFen.Desktop.Enums;
 
 namespace BeltaFen.Desktop.Views.Setup.EditCaptioner

@@ -113,9 +113,7 @@ namespace BeltaFen.Desktop.Views.Setup.EditCaptioner
             // 
             resources.ApplyResources(this.cbDefaultCaptioner, "cbDefaultCaptioner");
             this.cbDefaultCaptioner.CausesValidation = false;
-            this.cbDefaultCaptioner.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", mainBindingSource, "IsDefault", true));
             this.cbDefaultCaptioner.DataBindings.Add(new System.Windows.Forms.Binding("Checked", mainBindingSource, "IsDefault", true));
-            this.cbDefaultCaptioner.DataBindings.Add(new System.Windows.Forms.Binding("CheckAlign", mainBindingSource, "IsDefault", true));
             this.cbDefaultCaptioner.Name = "cbDefaultCaptioner";
             this.cbDefaultCaptioner.UseVisualStyleBackColor = true;
             this.cbDefaultCaptioner.CheckedChanged += new System.EventHandler(this.CbDefaultCaptioner_CheckedChanged);

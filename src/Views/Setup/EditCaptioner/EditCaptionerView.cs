@@ -3,8 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Windows.Forms;
 using BeltaFen.Desktop.Enums;
-using BeltaFen.Desktop.Themes;
-using BeltaFen.Desktop.Utils;
 using BeltaFen.Desktop.Views.EventArgs;
 
 namespace BeltaFen.Desktop.Views.Setup.EditCaptioner

@@ -841,13 +841,13 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                              Line line = new Line()
                              {
                                  CaptionerId = a.lastItem.CaptionerId,
-                                 Speaker = ApplicationContext.Instance.Session.Speakers.Items.Where(x => x.Ordinal != null).Select(x => new Speaker()
+                                 Speaker = ApplicationContext.Instance.Session.Speakers.Items.Where(x => x.Ordinal != null).Select(x => new Models.Bluetooth.Speaker()
                                  {
                                      Name = x.Name,
                                      SpeakerId = x.Id,
                                      Color = x.Color.ToArgb().ToString()
                                  }).SingleOrDefault(x => x.SpeakerId == a.lastItem.SpeakerId) ??
-                                           ApplicationContext.Instance.Session.Speakers.Items.Where(x => x.Ordinal == null).Select(x => new Speaker()
+                                           ApplicationContext.Instance.Session.Speakers.Items.Where(x => x.Ordinal == null).Select(x => new Models.Bluetooth.Speaker()
                                            {
                                                Name = x.Name,
                                                SpeakerId = x.Id,

@@ -18,7 +18,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
         /// <summary>
         /// Copies the speaker's values for the view.
         /// </summary>
-        public SetupNavigationSpeakerModel(Speaker speaker)
+        public SetupNavigationSpeakerModel(Models.Bluetooth.Speaker speaker)
         {
             var domainModel = ApplicationContext.Instance.Session.Speakers.Items.FirstOrDefault(x => x.Ordinal == speaker.SpeakerId);
 

@@ -340,7 +340,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                     SetupNavigationListModel model = Model.Lists.SingleOrDefault(l => l.Name == listName);
                     model.ActiveCaptionerId = captionerId;
 
-                    ListForCaptionerChanged?.Invoke(this, new SetupNavigationListModelEventArgs(listModel: model));
+                    ListForCaptionerChanged?.Invoke(this, new SetupNavigationListModelEventArgs(data: model));
                     break;
             }
         }
@@ -417,7 +417,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
 
                     // Raising the area event for each new captioner gives it an area, so its row
                     // in the areas grid is not drawn empty.
-                    CaptionerAreaChanged?.Invoke(this, new SetupNavigationCaptionerModelEventArgs(navigationModel: newCaptioner));
+                    CaptionerAreaChanged?.Invoke(this, new SetupNavigationCaptionerModelEventArgs(model: newCaptioner));
                 }
             }
 
@@ -518,7 +518,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                         KeyboardCaptionerName = comboBoxValue
                     };
 
-                    CaptionerForKeyboardChanged?.Invoke(this, new SetupNavigationKeyboardModelEventArgs(keyboardModel: newKeyboardModel));
+                    CaptionerForKeyboardChanged?.Invoke(this, new SetupNavigationKeyboardModelEventArgs(model: newKeyboardModel));
                     // The captioner grid is restyled after the assignment is reported.
                     SetFontAndColorInCaptionersDGV();
                     break;

@@ -2,7 +2,6 @@ using System.Drawing;
 using Color = System.Drawing.Color;
 using FluentValidation.Attributes;
 using BeltaFen.Desktop.Models;
-using BeltaFen.Desktop.Properties;
 
 namespace BeltaFen.Desktop.Views.Speaker.Add
 {

@@ -1,0 +1,103 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using BeltaFen.Desktop.Enums;
+using BeltaFen.Desktop.Models;
+using BeltaFen.Desktop.Views.List.Create;
+using Xunit;
+
+namespace BeltaFen.Desktop.Tests
+{
+    public class ModelTests
+    {
+        [Fact]
+        public void CollectionFindsRemovesAndChecksNamesAndFollowsReplacedItems()
+        {
+            var lists = new ListCollectionDomainModel();
+            var first = lists.Add(new ListDomainModel("First"));
+            lists.Add(new ListDomainModel("Second"));
+
+            Assert.Same(first, lists["First"]);
+            Assert.Null(lists["first"]);
+            Assert.True(lists.IsUnique(first, "First"));
+            Assert.False(lists.IsUnique(null, "Second"));
+            Assert.False(lists.IsUnique(new ListDomainModel("x"), "First"));
+
+            lists.Remove("First");
+            Assert.Null(lists["First"]);
+
+            var changes = new List<NotifyCollectionChangedAction>();
+            lists.CollectionChanged += (sender, e) => changes.Add(e.Action);
+            var replaced = new ObservableCollection<ListDomainModel>();
+            lists.Items = replaced;
+            replaced.Add(new ListDomainModel("Third"));
+
+            Assert.Equal(new[] { NotifyCollectionChangedAction.Reset, NotifyCollectionChangedAction.Add }, changes.ToArray());
+        }
+
+        [Fact]
+        public void MainModelRoundTripsThroughTheSerializer()
+        {
+            var model = new MainDomainModel();
+            var list = model.Lists.Add(new ListDomainModel("Medical"));
+            list.SubLists["ShortForms"].Presets.Items.First().Abbreviations.Add(new AbbreviationDomainModel { Abbreviation = "bp", FullText = "blood pressure" });
+            model.Captioners.Add(new CaptionerDomainModel { Name = "Captioner 1", Id = 1, IsDefault = true, ListName = "Medical" });
+            var file = Path.Combine(Workspace.Folder, "roundtrip.json");
+
+            Serializer.Save(file, model);
+            var loaded = Serializer.Load<MainDomainModel>(file);
+
+            var subLists = loaded.Lists["Medical"].SubLists.Items;
+            Assert.Equal(3, subLists.Count);
+            Assert.Equal("blood pressure", subLists.First(x => x.Name == "ShortForms").Presets.Items.First().Abbreviations["bp"].FullText);
+            Assert.Equal("Medical", loaded.Captioners["Captioner 1"].ListName);
+            Assert.Null(Serializer.Load<MainDomainModel>(Path.Combine(Workspace.Folder, "missing.json")));
+        }
+
+        [Fact]
+        public void ObservableDictionaryReportsEachChange()
+        {
+            var dictionary = new ObservableDictionary<string, string>();
+            var changes = new List<NotifyCollectionChangedAction>();
+            dictionary.CollectionChanged += (sender, e) => changes.Add(e.Action);
+
+            dictionary.SetItem("1", "a");
+            dictionary.SetItem("1", "b");
+            dictionary.Add("2", "c");
+            foreach (var key in dictionary.Keys)
+                dictionary.Remove(key);
+
+            Assert.Equal(new[] { NotifyCollectionChangedAction.Add, NotifyCollectionChangedAction.Replace, NotifyCollectionChangedAction.Add, NotifyCollectionChangedAction.Remove, NotifyCollectionChangedAction.Remove }, changes.ToArray());
+            Assert.Null(dictionary["1"]);
+            Assert.Empty(dictionary);
+        }
+
+        [Fact]
+        public void ModelBaseReportsTheValidatorsErrorThroughTheAttribute()
+        {
+            _ = Workspace.Context;
+            var model = new ListCreateModel { Name = "" };
+
+            Assert.False(model.IsValid);
+            Assert.NotNull(model[nameof(ListCreateModel.Name)]);
+
+            model.Name = "A new list";
+            Assert.True(model.IsValid);
+        }
+
+        [Fact]
+        public void KeyBindingIsFoundByKeyModifiersAndMode()
+        {
+            var model = new MainDomainModel();
+
+            var f1 = model.GetKeyBindingByCommandAndKeyBindingModeType(new KeyboardShortcut { KeyCode = Keys.F1 }, KeyBindingModeType.Admin);
+            var ctrlF1 = model.GetKeyBindingByCommandAndKeyBindingModeType(new KeyboardShortcut { KeyCode = Keys.F1, RawModifierKeys = new List<Keys> { Keys.LControlKey } }, KeyBindingModeType.Admin);
+
+            Assert.Equal(KeyBindingType.F1, f1.Name);
+            Assert.Null(ctrlF1);
+        }
+    }
+}
