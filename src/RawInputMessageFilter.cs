@@ -354,6 +354,8 @@ namespace BeltaFen.Desktop
 
                    InputDevicesEventArgs e = new InputDevicesEventArgs(result);
                    this.DevicesChanged?.Invoke(this, e);
+                   // The captioners just bound are online: their areas are shown at once.
+                   CaptionerChangeDetectedEventArgs.TriggerScreenStatusChangeDetectedEvent(this, System.EventArgs.Empty);
                  }, 100)
                );
 

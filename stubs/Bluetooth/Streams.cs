@@ -1,5 +1,5 @@
-// Stand-in for WinRT Windows.Storage.Streams (IBuffer, DataReader, DataWriter) as Bluetooth.cs uses
-// them: a buffer of bytes, strings written as UTF-8.
+// Stand-in for WinRT Windows.Storage.Streams as Bluetooth.cs uses it: the buffer (IBuffer there, a
+// plain byte buffer here), DataReader and DataWriter, strings written as UTF-8.
 using System;
 using System.IO;
 using System.Text;

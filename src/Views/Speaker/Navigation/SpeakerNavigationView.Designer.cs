@@ -108,8 +108,7 @@ namespace BeltaFen.Desktop.Views.Speaker.Navigation
             // 
             // itemsBindingSource
             // 
-            this.itemsBindingSource.DataMember = "Items";
-            this.itemsBindingSource.DataSource = this.modelBindingSource;
+            this.itemsBindingSource.DataSource = typeof(SpeakerNavigationItemModel);
             // 
             // modelBindingSource
             // 

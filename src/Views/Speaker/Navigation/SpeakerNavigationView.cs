@@ -47,6 +47,9 @@ namespace BeltaFen.Desktop.Views.Speaker.Navigation
             base.Bind();
 
             modelBindingSource.DataSource = Model;
+            // The items are given directly: Mono's BindingSource does not follow a member of a
+            // parent BindingSource.
+            itemsBindingSource.DataSource = Model.Items;
         }
         #endregion
 

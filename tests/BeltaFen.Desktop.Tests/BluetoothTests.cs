@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using BeltaFen.Desktop.Models.Bluetooth;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace BeltaFen.Desktop.Tests
+{
+    public class BluetoothTests
+    {
+        [Fact]
+        public void PhoneIsOfferedTheDesktopLogsInWithTheSessionPinAndReceivesCaptionLines()
+        {
+            var phone = Directory.CreateDirectory(Path.Combine(Workspace.Folder, "phone")).FullName;
+            var written = Path.Combine(phone, "written.txt");
+            Environment.SetEnvironmentVariable("BELTAFEN_PHONE_DIR", phone);
+            var sessionPin = Workspace.Context.Model.SessionPin;
+            var phoneState = new ReadResult { MobileAppUuid = Guid.NewGuid() };
+            void PhoneShows() => File.WriteAllText(Path.Combine(phone, "read.json"), JsonConvert.SerializeObject(phoneState));
+
+            PhoneShows();
+            Assert.True(Bluetooth.Start());
+            var desktop = WaitForWrite(written, x => x["desktopInfo"] != null);
+
+            phoneState.SelectedDesktopUuid = (Guid)desktop["desktopInfo"]["uuid"];
+            phoneState.SessionPin = "wrong";
+            PhoneShows();
+            Assert.NotNull(WaitForWrite(written, x => x["readResponse"]?["success"]?.Value<bool>() == false));
+
+            phoneState.SessionPin = sessionPin;
+            PhoneShows();
+            Assert.NotNull(WaitForWrite(written, x => x["readResponse"]?["success"]?.Value<bool>() == true));
+
+            phoneState.IsLogged = true;
+            PhoneShows();
+            Assert.NotNull(WaitForWrite(written, x => x["speakers"] != null));
+            Bluetooth.QueueMessages(new List<Message> { new LineChangedMessage(new Line { LineId = 0, Text = "Good morning" }) });
+            Assert.NotNull(WaitForWrite(written, x => (string)x["line"]?["text"] == "Good morning"));
+
+            Bluetooth.Stop();
+        }
+
+        /// <summary>
+        /// The last whole line the program has written to the stand-in phone that matches, waiting
+        /// up to ten seconds for it.
+        /// </summary>
+        private static JObject WaitForWrite(string file, Func<JObject, bool> match)
+        {
+            for (var waited = 0; waited < 10_000; waited += 100)
+            {
+                if (File.Exists(file))
+                {
+                    using (var reader = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                    {
+                        var lines = reader.ReadToEnd().Split('\n');
+                        var found = lines.Take(lines.Length - 1).Select(JObject.Parse).LastOrDefault(match);
+                        if (found != null)
+                            return found;
+                    }
+                }
+                Thread.Sleep(100);
+            }
+            return null;
+        }
+    }
+}

@@ -1,0 +1,211 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Windows.Forms;
+using BeltaFen.Desktop.Components;
+using BeltaFen.Desktop.Enums;
+using BeltaFen.Desktop.Models;
+using Xunit;
+
+namespace BeltaFen.Desktop.Tests
+{
+    /// <summary>
+    /// Keys go in as the window's key messages through the application's message filters, as under
+    /// Mono the stand-in keyboards receive them; the first stand-in keyboard types unless Pause
+    /// switched to the second.
+    /// </summary>
+    public class KeyboardTests
+    {
+        [Fact]
+        public void KeyboardsAreFoundAtStartAndBoundToCaptionerOne()
+        {
+            var model = Start();
+
+            Assert.Equal(2, model.Keyboards.Items.Count);
+            Assert.True(model.Captioners["Captioner 1"].IsDefault);
+            Assert.Equal("Captioner 1", model.Keyboards.Items[0].KeyboardCaptionerName);
+            Assert.EndsWith("HID Keyboard Device", model.Keyboards.Items[0].Name);
+        }
+
+        [Fact]
+        public void CtrlQSwitchesTheKeyboardToAdminModeAndBack()
+        {
+            var model = Start();
+
+            Tap(Keys.Q, Keys.ControlKey);
+            Assert.Equal(KeyBindingModeType.Admin, model.Keyboards.Items[0].KeyboardModeType);
+            Assert.EndsWith("is now in Admin mode.", LastNotification());
+
+            Tap(Keys.Q, Keys.ControlKey);
+            Assert.Equal(KeyBindingModeType.Captioner, model.Keyboards.Items[0].KeyboardModeType);
+        }
+
+        [Fact]
+        public void CtrlShiftQGivesTheSecondKeyboardItsOwnCaptionerAndRefusesItsOnlyKeyboard()
+        {
+            var model = Start();
+
+            Tap(Keys.Pause);
+            try
+            {
+                Tap(Keys.Q, Keys.ControlKey, Keys.ShiftKey);
+                var captioner = model.Keyboards.Items[1].KeyboardCaptionerName;
+                Assert.NotEqual("Captioner 1", captioner);
+                Assert.Contains($"is now connected to {captioner} captioner", LastNotification());
+
+                Tap(Keys.Q, Keys.ControlKey, Keys.ShiftKey);
+                Assert.EndsWith($"is the last keyboard connected to {captioner}.", LastNotification());
+                Assert.Equal(captioner, model.Keyboards.Items[1].KeyboardCaptionerName);
+            }
+            finally
+            {
+                Tap(Keys.Pause);
+            }
+        }
+
+        [Fact]
+        public void TypedTextAppearsInTheCaptionersArea()
+        {
+            Start();
+
+            Tap(Keys.Return);
+            Type("hello world");
+
+            Assert.Equal("hello world", Area().TextWithoutPreDefinitionCurrentLine);
+            Assert.NotEmpty(Workspace.Context.Session.Speakers.Items);
+        }
+
+        [Fact]
+        public void CaptionsAreEditedWithBackspaceDeleteArrowsAndHome()
+        {
+            Start();
+
+            Tap(Keys.Return);
+            Type("one two three");
+            Tap(Keys.Back);
+            Tap(Keys.Back, Keys.ControlKey);
+            Assert.Equal("one two ", Area().TextWithoutPreDefinitionCurrentLine);
+
+            Tap(Keys.Left);
+            Tap(Keys.Left);
+            Type("x");
+            Tap(Keys.Home);
+            Tap(Keys.Delete);
+            Assert.Equal("ne twxo ", Area().TextWithoutPreDefinitionCurrentLine);
+        }
+
+        [Fact]
+        public void SpaceExpandsAnAbbreviationOfTheCaptionersListAndCtrlSpaceUndoesIt()
+        {
+            var model = Start();
+            var list = model.Lists["Medical"] ?? model.Lists.Add(new ListDomainModel("Medical"));
+            list.SubLists["ShortForms"].Presets.Items.First().Abbreviations.Add(new AbbreviationDomainModel { Abbreviation = "bp", FullText = "blood pressure" });
+            model.Captioners["Captioner 1"].ListName = "Medical";
+
+            Tap(Keys.Return);
+            Type("the bp ");
+            Assert.Equal("the blood pressure ", Area().TextWithoutPreDefinitionCurrentLine);
+
+            Tap(Keys.Space, Keys.ControlKey);
+            Assert.Equal("the bp", Area().TextWithoutPreDefinitionCurrentLine.TrimEnd());
+        }
+
+        [Fact]
+        public void NumPadAndTabPickTheSpeakerOfTheLine()
+        {
+            Start();
+            Workspace.Context.Session.ShowSpeakerNameForCaptioners = true;
+
+            Tap(Keys.Return);
+            Tap(Keys.NumPad3);
+            Type("x");
+            Assert.Equal("Speaker 3", Area().PredefinedTextCurrentLine);
+
+            Tap(Keys.NumPad0);
+            Assert.EndsWith("Speaker removed.", LastNotification());
+
+            Tap(Keys.Tab);
+            Assert.StartsWith("Speaker ", Area().PredefinedTextCurrentLine);
+        }
+
+        [Fact]
+        public void CaptionsAreSavedToTheSessionRecordAndLoadedAgain()
+        {
+            Start();
+
+            Tap(Keys.Return);
+            Type("kept for later");
+            Pump(16000);
+
+            var reloaded = new SessionDomainModel();
+            reloaded.Load();
+            Assert.Contains(reloaded.Session.Items, x => x.Text == "kept for later");
+        }
+
+        /// <summary>
+        /// Shows the main window, as the program does, and waits for the keyboards to be bound.
+        /// </summary>
+        private static MainDomainModel Start()
+        {
+            var controller = Workspace.Context.MainController;
+            controller.View.Show();
+            var m = new Message();
+            Application.FilterMessage(ref m);
+            Pump(300, () => controller.Model.Keyboards.Items.Count == 2);
+            return controller.Model;
+        }
+
+        private static void Pump(int milliseconds, Func<bool> done = null)
+        {
+            var watch = Stopwatch.StartNew();
+            while (watch.ElapsedMilliseconds < milliseconds || done != null && !done() && watch.ElapsedMilliseconds < 5000)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(5);
+            }
+        }
+
+        private static void Type(string text)
+        {
+            foreach (char c in text)
+            {
+                Tap(c == ' ' ? Keys.Space : (Keys)char.ToUpper(c));
+            }
+        }
+
+        private static void Tap(Keys key, params Keys[] held)
+        {
+            foreach (var modifier in held)
+                Send(0x100, modifier);
+            Send(0x100, key);
+            Send(0x101, key);
+            foreach (var modifier in Enumerable.Reverse(held))
+                Send(0x101, modifier);
+            Pump(20);
+        }
+
+        /// <summary>
+        /// A key message as Mono posts it: the virtual key in wParam, the X keycode of the left-hand
+        /// Shift, Ctrl or Alt in bits 16-23 of lParam.
+        /// </summary>
+        private static void Send(int msg, Keys key)
+        {
+            var keycode = key == Keys.ShiftKey ? 50 : key == Keys.ControlKey ? 37 : key == Keys.Menu ? 64 : 0;
+            var m = Message.Create(Workspace.Context.MainController.View.Handle, msg, (IntPtr)key, (IntPtr)(keycode << 16));
+            Application.FilterMessage(ref m);
+        }
+
+        private static ExtendedRichTextBox Area()
+        {
+            var areaId = Workspace.Context.Model.Captioners["Captioner 1"].ActiveAreaId;
+            return Controls(Workspace.Context.MainController.View).OfType<ExtendedRichTextBox>().Single(x => x.AreaId == areaId);
+        }
+
+        private static IEnumerable<Control> Controls(Control parent)
+            => parent.Controls.Cast<Control>().SelectMany(x => Controls(x).Prepend(x));
+
+        private static string LastNotification()
+            => Workspace.Context.Model.Notifications.Items.Last().Notification;
+    }
+}
