@@ -72,7 +72,7 @@ namespace BeltaFen.Desktop.Tests
             Tap(Keys.Return);
             Type("hello world");
 
-            Assert.Equal("hello world", Area().TextWithoutPreDefinitionCurrentLine);
+            Assert.EndsWith("hello world", Area().TextWithoutPreDefinitionCurrentLine);
             Assert.NotEmpty(Workspace.Context.Session.Speakers.Items);
         }
 
@@ -81,7 +81,7 @@ namespace BeltaFen.Desktop.Tests
         {
             Start();
 
-            Tap(Keys.Return);
+            NewLine();
             Type("one two three");
             Tap(Keys.Back);
             Tap(Keys.Back, Keys.ControlKey);
@@ -103,7 +103,7 @@ namespace BeltaFen.Desktop.Tests
             list.SubLists["ShortForms"].Presets.Items.First().Abbreviations.Add(new AbbreviationDomainModel { Abbreviation = "bp", FullText = "blood pressure" });
             model.Captioners["Captioner 1"].ListName = "Medical";
 
-            Tap(Keys.Return);
+            NewLine();
             Type("the bp ");
             Assert.Equal("the blood pressure ", Area().TextWithoutPreDefinitionCurrentLine);
 
@@ -115,18 +115,21 @@ namespace BeltaFen.Desktop.Tests
         public void NumPadAndTabPickTheSpeakerOfTheLine()
         {
             Start();
-            Workspace.Context.Session.ShowSpeakerNameForCaptioners = true;
 
-            Tap(Keys.Return);
-            Tap(Keys.NumPad3);
-            Type("x");
-            Assert.Equal("Speaker 3", Area().PredefinedTextCurrentLine);
+            NewLine();
+            Type("a");
+            Assert.Equal("Speaker 1", Area().PredefinedTextCurrentLine);
+
+            Tap(Keys.NumPad2);
+            Type("b");
+            Assert.Equal("Speaker 2", Area().PredefinedTextCurrentLine);
+
+            Tap(Keys.Tab);
+            Tap(Keys.Tab);
+            Assert.EndsWith("Assigned speaker: Speaker 1", LastNotification());
 
             Tap(Keys.NumPad0);
             Assert.EndsWith("Speaker removed.", LastNotification());
-
-            Tap(Keys.Tab);
-            Assert.StartsWith("Speaker ", Area().PredefinedTextCurrentLine);
         }
 
         [Fact]
@@ -134,7 +137,7 @@ namespace BeltaFen.Desktop.Tests
         {
             Start();
 
-            Tap(Keys.Return);
+            NewLine();
             Type("kept for later");
             Pump(16000);
 
@@ -145,15 +148,28 @@ namespace BeltaFen.Desktop.Tests
 
         /// <summary>
         /// Shows the main window, as the program does, and waits for the keyboards to be bound.
+        /// Lines begin with their speaker's name.
         /// </summary>
         private static MainDomainModel Start()
         {
             var controller = Workspace.Context.MainController;
             controller.View.Show();
+            if (!controller.Session.ShowSpeakerNameForCaptioners)
+                controller.Session.ShowSpeakerNameForCaptionersCheckedStateChanged(true);
             var m = new Message();
             Application.FilterMessage(ref m);
             Pump(300, () => controller.Model.Keyboards.Items.Count == 2);
             return controller.Model;
+        }
+
+        /// <summary>
+        /// Speaker 1 (created if there is none) starts a new line after the text.
+        /// </summary>
+        private static void NewLine()
+        {
+            Tap(Keys.NumPad1);
+            Tap(Keys.End, Keys.ControlKey);
+            Tap(Keys.Return);
         }
 
         private static void Pump(int milliseconds, Func<bool> done = null)

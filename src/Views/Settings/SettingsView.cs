@@ -101,6 +101,8 @@ namespace BeltaFen.Desktop.Views.Settings
         internal override void Bind()
         {
             settingsMainBindingSource.DataSource = Model;
+            // Mono's BindingSource drops a DataMember given before its parent's DataSource.
+            fontFamilyNamesBindingSource.DataMember = "FontFamilyNames";
 
             cbFontName.SelectedItem = FontFamily.Families.FirstOrDefault(x => x.Name == Model.ApplicationSettings.FontName);
             pgKeyBindings.SelectedObject = Model.KeyBindings;

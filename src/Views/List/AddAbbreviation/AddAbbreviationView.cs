@@ -63,6 +63,9 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
             base.Bind();
 
             this.mainBindingSource.DataSource = this.Model;
+            // Mono drops a DataMember set before its DataSource during init; set it again now that
+            // the model is in place.
+            this.listItemsBindingSource.DataMember = "ListItems";
 
             // Seeds the active list from the combo box text once, because SelectionChangeCommitted
             // fires only on user changes and the uniqueness check reads ActiveListItem.

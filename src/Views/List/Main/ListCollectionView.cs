@@ -126,6 +126,10 @@ namespace BeltaFen.Desktop.Views.List.Main
             tabPage3.Tag = SubListType.Events;
 
             mainBindingSource.DataSource = Model;
+            // Mono drops the designer's DataMembers (set before their DataSources), so the presets
+            // and the grid are pointed at the active sub-list directly, as a tab switch does.
+            presetsBindingSource.DataSource = Model.ActiveSubList.Presets;
+            abbreviationsBindingSource.DataSource = Model.ActiveSubList.ActivePreset.Abbreviations;
             // Setting SelectedTab can raise SelectedIndexChanged, which casts the selected tab's
             // Tag to SubListType. The Tags set just above must already be in place, because the
             // designer leaves them as empty strings and that cast would then throw. The nested

@@ -73,6 +73,9 @@ namespace BeltaFen.Desktop.Views.List.Navigation
             // The items binding source is chained to this source through its "Items" member, so
             // setting the model here also fills the button list.
             this.modelBindingSource.DataSource = this.Model;
+            // Mono drops a DataMember set before its DataSource during init; set it again now that
+            // the model is in place.
+            this.itemsBindingSource.DataMember = "Items";
         }
 
         private void BtnCreateList_Click(object sender, System.EventArgs e)

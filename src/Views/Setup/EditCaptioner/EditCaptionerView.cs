@@ -24,6 +24,9 @@ namespace BeltaFen.Desktop.Views.Setup.EditCaptioner
             // The data source is set before the combo selections, so the combo boxes already hold
             // the model's lists when their items are chosen.
             mainBindingSource.DataSource = Model;
+            // Mono's BindingSource drops a DataMember given before its parent's DataSource.
+            statusesBindingSource.DataMember = "Statuses";
+            listsBindingSource.DataMember = "ListNames";
             cmbLists.SelectedItem = Model.ListName;
             cmbStatuses.SelectedItem = Model.Status;
 

@@ -115,6 +115,20 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
 
             // initialize the WinForms DataSource interfaces for WinForms DataBinding
             mainBindingSource.DataSource = Model;
+            // Mono's BindingSource drops a DataMember given before its parent's DataSource, and does
+            // not follow the model's changes: the members are given again, and each model change
+            // makes the lists read the model again.
+            listItemsBindingSource.DataMember = "Lists";
+            captionersBindingSource.DataMember = "Captioners";
+            captionerStatusFilterBindingSource.DataMember = "CaptionerStatuses";
+            listFilterBindingSource.DataMember = "ListFilter";
+            keyboardCaptionersBindingSource.DataMember = "KeyboardCaptioners";
+            keyboardsBindingSource.DataMember = "Keyboards";
+            keyboardCaptionerFilterBindingSource.DataMember = "KeyboardCaptionerFilter";
+            monitorStatusesBindingSource.DataMember = "MonitorStatuses";
+            monitorBindingSource.DataMember = "Screens";
+            areasBindingSource.DataMember = "Areas";
+            Model.PropertyChanged += (sender, e) => mainBindingSource.ResetBindings(true);
             // Form 0 (Tag 1) is used for the primary screen and form 1 (Tag 2) for any other; the
             // same two forms are reused on each identification.
             screenIdentificationForms = new List<Form> { new Form() { Name = "1", Tag = 1 }, new Form() { Name = "2", Tag = 2 } };

@@ -45,6 +45,12 @@ namespace BeltaFen.Desktop.Views.Speaker.Add
                         // only this box.
                         MessageBoxManager.Register();
                         MessageBox.Show(rm.GetString("AddSpeakerMessage1") + "\r\n" + rm.GetString("AddSpeakerMessage2") + "\r\n" + rm.GetString("AddSpeakerMessage3"), rm.GetString("Warning"), MessageBoxButtons.OK);
+                        // Without a GoBackActivated subscriber the controller goes back to speaker
+                        // navigation itself, as it does for Closed.
+                        if (GoBackActivated == null)
+                        {
+                            ApplicationContext.Instance.MainController.Navigator.ActivateController<SpeakerNavigationController>();
+                        }
                         GoBackActivated?.Invoke(this, new ControllerActionEventArgs());
                         MessageBoxManager.Unregister();
                     }

@@ -100,8 +100,13 @@ namespace BeltaFen.Desktop.Views.Speaker.Navigation
             ApplicationContext.Instance.MainController.Session.ShowSpeakerNameCheckedStateChanged(e.CheckedState);
         }
 
+        /// <summary>
+        /// A disposed controller leaves the static reset event, so a speaker created while another
+        /// screen is shown does not bring the navigation back.
+        /// </summary>
         protected override void Dispose(bool disposing)
         {
+            SpeakerListResetEventArgs.OnSpeakerListResetEvent -= SpeakerListResetEventArgs_OnSpeakerListResetEvent;
             if (disposing && (components != null))
             {
                 components.Dispose();

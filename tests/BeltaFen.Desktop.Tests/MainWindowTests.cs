@@ -1,0 +1,106 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using BeltaFen.Desktop.EventArgs;
+using BeltaFen.Desktop.Enums;
+using BeltaFen.Desktop.Models;
+using BeltaFen.Desktop.Views;
+using BeltaFen.Desktop.Views.File.Navigation;
+using BeltaFen.Desktop.Views.List.Navigation;
+using BeltaFen.Desktop.Views.Main;
+using Xunit;
+
+namespace BeltaFen.Desktop.Tests
+{
+    public class MainWindowTests
+    {
+        /// <summary>
+        /// The main view, shown as Application.Run shows it: its Load activates the captioning and
+        /// notification areas.
+        /// </summary>
+        private static MainView ShownView()
+        {
+            var view = Workspace.Context.MainController.View;
+            if (!view.Visible)
+            {
+                view.Show();
+                Application.DoEvents();
+            }
+            return view;
+        }
+
+        private static void Press(Keys key) =>
+            Workspace.Context.Navigator.ProcessCommand(null, new CommandEventArgs { KeyboardShortcut = new KeyboardShortcut { KeyCode = key } });
+
+        [Fact]
+        public void StartShowsTheFourAreasAndWritesTheDatabase()
+        {
+            var view = ShownView();
+
+            Assert.Equal(4, view.Areas.Count);
+            Assert.All(view.Areas.Values, area => Assert.True(view.Contains(area)));
+            Assert.Single(view.Areas[ViewAreaTypes.Center].Controls.OfType<ViewBase>());
+            Assert.True(File.Exists(Path.Combine(Workspace.Folder, "database.json")));
+        }
+
+        [Fact]
+        public void AdminFunctionKeysOpenTheirScreensInTheLeftArea()
+        {
+            var left = ShownView().Areas[ViewAreaTypes.Left];
+
+            Press(Keys.F1);
+            Assert.IsType<FileNavigationView>(left.Controls.Cast<Control>().Single());
+
+            Press(Keys.F3);
+            Assert.IsType<ListNavigationView>(left.Controls.Cast<Control>().Single());
+        }
+
+        [Fact]
+        public void SidebarToggleHidesAndShowsTheMenuAndLeftArea()
+        {
+            var view = ShownView();
+            var left = view.Areas[ViewAreaTypes.Left];
+            var f12 = Workspace.Context.Model.KeyBindings.First(x => x.Name == KeyBindingType.ShowOrHideSidebar).KeyboardShortcut;
+
+            view.KeyboardProcessor_CommandDetected(f12);
+            Assert.False(left.Visible);
+            Assert.Equal(FormBorderStyle.None, view.FormBorderStyle);
+
+            view.KeyboardProcessor_CommandDetected(f12);
+            Assert.True(left.Visible);
+            Assert.Equal(FormBorderStyle.Sizable, view.FormBorderStyle);
+        }
+
+        [Fact]
+        public void ChangeLanguageWritesTheLanguageKey()
+        {
+            _ = Workspace.Context;
+            string Language() => ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["language"].Value;
+            var before = Language();
+            try
+            {
+                new ChangeLanguage().UpdateConfiguration("language", "no");
+                Assert.Equal("no", Language());
+            }
+            finally
+            {
+                new ChangeLanguage().UpdateConfiguration("language", before);
+            }
+        }
+
+        [Fact]
+        public void NotificationShowsInTheFooter()
+        {
+            var view = ShownView();
+            var label = view.Areas[ViewAreaTypes.Bottom].Controls.Find("lbNotification", true).Single();
+
+            Workspace.Context.Model.Notifications.Add(new NotificationDomainModel { Name = Guid.NewGuid().ToString("N"), Notification = "Speaker 1 created." });
+            Assert.Equal("Speaker 1 created.", label.Text);
+
+            Workspace.Context.Model.Notifications.Add(new NotificationDomainModel { Name = Guid.NewGuid().ToString("N"), Notification = "Speaker 2 created." });
+            Assert.Equal("Speaker 2 created.", label.Text);
+        }
+    }
+}
