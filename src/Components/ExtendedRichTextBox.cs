@@ -194,7 +194,7 @@ namespace BeltaFen.Desktop.Components
                     var endLinePosition = GetLastPositionInLine(ActiveLinePosition);
                     // The caret must also not sit at the line end, so Delete never joins with the
                     // next line here.
-                    return ActiveColumnPosition > PredefinedTextLengthCurrentLine &&
+                    return ActiveColumnPosition >= PredefinedTextLengthCurrentLine &&
                            SelectionStart != endLinePosition; //last line char index
                 }
 
@@ -1096,6 +1096,8 @@ namespace BeltaFen.Desktop.Components
 
         public virtual bool MoveCaret(MoveCaretEnum direction)
         {
+            // A caret move starts from a bare caret, never from a selection left behind by an edit.
+            SelectionLength = 0;
             bool succeededMoveCaret;
             switch (direction)
             {

@@ -91,8 +91,9 @@ namespace BeltaFen.Desktop.Tests
             Tap(Keys.Left);
             Type("x");
             Tap(Keys.Home);
+            Tap(Keys.Right);
             Tap(Keys.Delete);
-            Assert.Equal("ne twxo ", Area().TextWithoutPreDefinitionCurrentLine);
+            Assert.Equal("oe twxo ", Area().TextWithoutPreDefinitionCurrentLine);
         }
 
         [Fact]

@@ -632,7 +632,7 @@ namespace BeltaFen.Desktop.Views.Captioning
                             Captioners = new CaptionerCollectionDomainModel()
                         };
                         speaker.Captioners.Add(captioner);
-                        captioner.ActiveSpeakerId = speaker.Id;
+                        captioner.ActiveSpeakerId = speaker.Ordinal.Value;
                         ApplicationContext.Instance.Session.Speakers.Add(speaker);
                         ApplicationContext.Instance.Session.Save();
                         _speakerDictionary.CreateNewOrUpdateExisting(captioner.Id, new Speaker { SpeakerId = speaker.Id, Color = speaker.Color, Name = speaker.Name });
@@ -1431,7 +1431,10 @@ namespace BeltaFen.Desktop.Views.Captioning
             var assigned = ApplicationContext.Instance.Model.Lists.Items.SingleOrDefault(x => x.Name.Equals(captioner.ListName));
             var rtb = GetExtendedRichTextBoxRelatedToArea(captioner.ActiveAreaId);
             var lastWord = rtb.GetWordBeforeCurrentPosition();
+            // An expansion of several words is found by the text that ends before the caret.
+            var textBeforeCaret = " " + rtb.Text.Substring(0, rtb.SelectionStart).TrimEnd();
             var fullText = "";
+            var expandedText = lastWord;
             
             foreach (var category in ApplicationContext.Instance.Model.Categories.Items)
             {
@@ -1439,9 +1442,10 @@ namespace BeltaFen.Desktop.Views.Captioning
                 {
                     // No break is taken here, so when several overrides share the full text, the
                     // last one matched wins.
-                    if (selectedOverride.FullText.Equals(lastWord))
+                    if (textBeforeCaret.EndsWith(" " + selectedOverride.FullText))
                     {
                         fullText = selectedOverride.Abbreviation;
+                        expandedText = selectedOverride.FullText;
                     }
                 }
             }
@@ -1451,10 +1455,11 @@ namespace BeltaFen.Desktop.Views.Captioning
             {
                 foreach (var sublist in assigned.SubLists.Items)
                 {
-                    var preset = sublist.Presets.Items.SingleOrDefault(x => x.Name.Equals(sublist.ActivePresetName)).Abbreviations.Items.SingleOrDefault(x => x.FullText.Equals(lastWord));
+                    var preset = sublist.Presets.Items.SingleOrDefault(x => x.Name.Equals(sublist.ActivePresetName)).Abbreviations.Items.FirstOrDefault(x => textBeforeCaret.EndsWith(" " + x.FullText));
                     if (preset != null)
                     {
                         fullText = preset.Abbreviation;
+                        expandedText = preset.FullText;
                         break;
                     }
                 }
@@ -1467,7 +1472,8 @@ namespace BeltaFen.Desktop.Views.Captioning
 
             bool show = ApplicationContext.Instance.Session.ShowSpeakerNameForCaptioners;
             var speaker = GetSpeakerByCaptionerId(captioner.Id);
-            rtb.ProcessEraseWord(lastWord, out var linesRemoved);
+            foreach (var word in expandedText.Split(' '))
+                rtb.ProcessEraseWord(lastWord, out var linesRemoved);
             var predifinedText = show ? speaker.Name : string.Empty;
 
             // A trailing space is added unless the triggering key is Space, which supplies its own
@@ -1870,7 +1876,7 @@ namespace BeltaFen.Desktop.Views.Captioning
                     speaker.Captioners.Add(captioner);
                     ApplicationContext.Instance.Session.Speakers.Add(speaker);
                     ApplicationContext.Instance.Session.Save();
-                    _speakerDictionary.CreateNewOrUpdateExisting(captioner.Id, new Speaker { SpeakerId = speaker.Ordinal.Value, Color = speaker.Color, Name = speaker.Name });
+                    _speakerDictionary.CreateNewOrUpdateExisting(captioner.Id, new Speaker { SpeakerId = speaker.Id, Color = speaker.Color, Name = speaker.Name });
                     ApplicationContext.Instance.Model.SendNotification(
                             captioner.Name,
                             $":created {speaker.Name} and connected."

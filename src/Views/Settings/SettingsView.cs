@@ -91,6 +91,10 @@ namespace BeltaFen.Desktop.Views.Settings
         internal SettingsView(SettingsModel model, ViewAreaTypes areaType) : base(model, areaType, ErrorIconAlignment.MiddleRight)
         {
             InitializeComponent();
+            // Mono fills a combo box from its data source only when the box's binding context
+            // changes, which adding the view to the window no longer does: the view gets its own
+            // context here, before any handle is created.
+            BindingContext = new BindingContext();
             lblSessionPinValue.Text = ApplicationContext.Instance.Model.SessionPin;
         }
 

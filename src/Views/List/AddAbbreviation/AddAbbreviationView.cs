@@ -322,14 +322,14 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
             this.fieldsPanel.Controls.Add(this.cmbListItems);
             this.fieldsPanel.Controls.Add(label2);
             this.fieldsPanel.Name = "fieldsPanel";
-            this.tbFullText.DataBindings.Add(new Binding("Text", this.mainBindingSource, "FullText", true));
+            this.tbFullText.DataBindings.Add(new Binding("Text", this.mainBindingSource, "FullText", true, DataSourceUpdateMode.OnPropertyChanged));
             resources.ApplyResources(this.tbFullText, "tbFullText");
             this.tbFullText.Name = "tbFullText";
             this.tbFullText.TextChanged += this.TbFullText_TextChanged;
             this.mainBindingSource.DataSource = typeof(AddAbbreviationMainModel);
             resources.ApplyResources(this.lbFullText, "lbFullText");
             this.lbFullText.Name = "lbFullText";
-            this.tbAbbreviation.DataBindings.Add(new Binding("Text", this.mainBindingSource, "Abbreviation", true));
+            this.tbAbbreviation.DataBindings.Add(new Binding("Text", this.mainBindingSource, "Abbreviation", true, DataSourceUpdateMode.OnPropertyChanged));
             resources.ApplyResources(this.tbAbbreviation, "tbAbbreviation");
             this.tbAbbreviation.Name = "tbAbbreviation";
             this.tbAbbreviation.TextChanged += this.TbAbbreviation_TextChanged;

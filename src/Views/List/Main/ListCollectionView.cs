@@ -126,10 +126,16 @@ namespace BeltaFen.Desktop.Views.List.Main
             tabPage3.Tag = SubListType.Events;
 
             mainBindingSource.DataSource = Model;
-            // Mono drops the designer's DataMembers (set before their DataSources), so the presets
-            // and the grid are pointed at the active sub-list directly, as a tab switch does.
+            // Mono drops the designer's DataMembers (set before their DataSources) and binds the grid
+            // and the preset box only once, so the presets and the grid are pointed at the active
+            // sub-list directly, as a tab switch does, and the two controls are bound again.
             presetsBindingSource.DataSource = Model.ActiveSubList.Presets;
             abbreviationsBindingSource.DataSource = Model.ActiveSubList.ActivePreset.Abbreviations;
+            abbreviationsDataGridView.DataSource = null;
+            abbreviationsDataGridView.DataSource = abbreviationsBindingSource;
+            cmbPresets.DataSource = null;
+            cmbPresets.DataSource = presetsBindingSource;
+            cmbPresets.DisplayMember = "Name";
             // Setting SelectedTab can raise SelectedIndexChanged, which casts the selected tab's
             // Tag to SubListType. The Tags set just above must already be in place, because the
             // designer leaves them as empty strings and that cast would then throw. The nested

@@ -15,6 +15,10 @@ namespace BeltaFen.Desktop.Views.Setup.EditCaptioner
         internal EditCaptionerView(EditCaptionerModel model, ViewAreaTypes areaType) : base(model, areaType, ErrorIconAlignment.MiddleRight)
         {
             InitializeComponent();
+            // Mono fills a combo box from its data source only when the box's binding context
+            // changes, which adding the view to the window no longer does: the view gets its own
+            // context here, before any handle is created.
+            BindingContext = new BindingContext();
         }
         
         internal override void Bind()

@@ -122,13 +122,18 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
             captionersBindingSource.DataMember = "Captioners";
             captionerStatusFilterBindingSource.DataMember = "CaptionerStatuses";
             listFilterBindingSource.DataMember = "ListFilter";
+            addCaptionerBindingSource.DataMember = "Captioners";
             keyboardCaptionersBindingSource.DataMember = "KeyboardCaptioners";
             keyboardsBindingSource.DataMember = "Keyboards";
             keyboardCaptionerFilterBindingSource.DataMember = "KeyboardCaptionerFilter";
             monitorStatusesBindingSource.DataMember = "MonitorStatuses";
             monitorBindingSource.DataMember = "Screens";
             areasBindingSource.DataMember = "Areas";
-            Model.PropertyChanged += (sender, e) => mainBindingSource.ResetBindings(true);
+            Model.PropertyChanged += (sender, e) => { if (Created) mainBindingSource.ResetBindings(true); };
+            // Mono fills a combo box from its data source only when the box's binding context
+            // changes, which adding the view to the window no longer does: the view gets its own
+            // context here, once the lists are bound.
+            BindingContext = new BindingContext();
             // Form 0 (Tag 1) is used for the primary screen and form 1 (Tag 2) for any other; the
             // same two forms are reused on each identification.
             screenIdentificationForms = new List<Form> { new Form() { Name = "1", Tag = 1 }, new Form() { Name = "2", Tag = 2 } };
