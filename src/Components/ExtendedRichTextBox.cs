@@ -323,6 +323,21 @@ namespace BeltaFen.Desktop.Components
 
         #endregion Font
 
+        /// <summary>
+        /// The caret ends after the inserted text, as on Windows; Mono leaves it behind when the
+        /// insert makes the line wrap.
+        /// </summary>
+        public override string SelectedText
+        {
+            get => base.SelectedText;
+            set
+            {
+                var start = SelectionStart;
+                base.SelectedText = value;
+                SelectionStart = start + (value ?? "").Length;
+            }
+        }
+
         #region Custom actions: process possible chars
 
         public void ChangePredefinedText(string predefinedText)
@@ -774,7 +789,7 @@ namespace BeltaFen.Desktop.Components
                 }
             }
 
-            var lineIndex = GetLineFromCharIndex(currentCharPosition - length - 1);
+            var lineIndex = tmpRtb.GetLineFromCharIndex(currentCharPosition - length - 1);
             var predefinedTextLength = GetPredefinedTextLengthForLine(lineIndex);
             var firstCharPositionInLine = GetFirstPositionInLine(lineIndex);
 

@@ -8,7 +8,8 @@ namespace BeltaFen.Desktop.Models
 {
     /// <summary>
     /// Named items keyed by Name. CollectionChanged follows the current Items, also after Items is
-    /// replaced; every change of the items also raises Changed.
+    /// replaced (the replacement itself raises none, so a model being loaded saves nothing);
+    /// every change of the items also raises Changed.
     /// </summary>
     internal class CollectionDomainModel<T> : DomainModelBase where T : NamedDomainModel
     {
@@ -36,7 +37,6 @@ namespace BeltaFen.Desktop.Models
                     value.CollectionChanged += this.Items_CollectionChanged;
 
                 this.OnPropertyChanged(nameof(this.Items), previous, value);
-                this.CollectionChanged?.Invoke(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
             }
         }
 

@@ -54,8 +54,9 @@ namespace BeltaFen.Desktop.Models
             this.Scripts = new ScriptCollectionDomainModel();
             this.ScriptLines = new ScriptLineCollectionDomainModel();
 
-            // Every tracked collection change schedules a throttled save. The handlers stay on the
-            // original collections, so collections swapped in by Load are not wired here.
+            // Every tracked collection change schedules a throttled save. Collections swapped in
+            // by Load keep the handlers of the copy they were loaded with, which saves the
+            // application's model too.
             this.Lists.CollectionChanged += (sender, e) => this.Save();
             this.Keyboards.CollectionChanged += (sender, e) => this.Save();
             this.Screens.CollectionChanged += (sender, e) => this.Save();
@@ -191,7 +192,8 @@ namespace BeltaFen.Desktop.Models
         }
 
         /// <summary>
-        /// Many quick changes fold into one write through the throttle, set to 100.
+        /// Many quick changes fold into one write through the throttle, set to 100. database.json
+        /// holds the application's model, whichever copy asks for the write.
         /// </summary>
         internal void Save()
         {
@@ -200,7 +202,7 @@ namespace BeltaFen.Desktop.Models
             {
                 Views.Throttle updated = new Views.Throttle(() =>
                 {
-                    Serializer.Save(fileName: MainDomainModel.FILE_NAME, data: this);
+                    Serializer.Save(fileName: MainDomainModel.FILE_NAME, data: ApplicationContext.Instance.Model);
                 }, 100);
                 // CompareExchange keeps a single throttle if two threads race to create it. The
                 // loser's instance is dropped and the stored one is re-read.

@@ -173,7 +173,7 @@ namespace BeltaFen.Desktop.Tests
             Tap(Keys.Return);
         }
 
-        private static void Pump(int milliseconds, Func<bool> done = null)
+        internal static void Pump(int milliseconds, Func<bool> done = null)
         {
             var watch = Stopwatch.StartNew();
             while (watch.ElapsedMilliseconds < milliseconds || done != null && !done() && watch.ElapsedMilliseconds < 5000)
@@ -183,7 +183,7 @@ namespace BeltaFen.Desktop.Tests
             }
         }
 
-        private static void Type(string text)
+        internal static void Type(string text)
         {
             foreach (char c in text)
             {
@@ -191,7 +191,7 @@ namespace BeltaFen.Desktop.Tests
             }
         }
 
-        private static void Tap(Keys key, params Keys[] held)
+        internal static void Tap(Keys key, params Keys[] held)
         {
             foreach (var modifier in held)
                 Send(0x100, modifier);
@@ -213,16 +213,16 @@ namespace BeltaFen.Desktop.Tests
             Application.FilterMessage(ref m);
         }
 
-        private static ExtendedRichTextBox Area()
+        internal static ExtendedRichTextBox Area()
         {
             var areaId = Workspace.Context.Model.Captioners["Captioner 1"].ActiveAreaId;
             return Controls(Workspace.Context.MainController.View).OfType<ExtendedRichTextBox>().Single(x => x.AreaId == areaId);
         }
 
-        private static IEnumerable<Control> Controls(Control parent)
+        internal static IEnumerable<Control> Controls(Control parent)
             => parent.Controls.Cast<Control>().SelectMany(x => Controls(x).Prepend(x));
 
-        private static string LastNotification()
+        internal static string LastNotification()
             => Workspace.Context.Model.Notifications.Items.Last().Notification;
     }
 }

@@ -35,7 +35,7 @@ namespace BeltaFen.Desktop.Tests
             lists.Items = replaced;
             replaced.Add(new ListDomainModel("Third"));
 
-            Assert.Equal(new[] { NotifyCollectionChangedAction.Reset, NotifyCollectionChangedAction.Add }, changes.ToArray());
+            Assert.Equal(new[] { NotifyCollectionChangedAction.Add }, changes.ToArray());
         }
 
         [Fact]

@@ -161,7 +161,7 @@ namespace BeltaFen.Desktop.Views.Settings
         [LocalizedCategory("Editing", typeof(SettingsView))]
         [LocalizedDescription("OpenSelectTickLineBreakDesc", typeof(SettingsView))]
         [ReadOnly(true)]
-        [LocalizedDisplayName("Control", typeof(SettingsView))]
+        [LocalizedDisplayName("OpenSelectTickLineBreak", typeof(SettingsView))]
         public string OpenSelectTickLineBreak { get; set; }
         [LocalizedCategory("Editing", typeof(SettingsView))]
         [LocalizedDescription("EreseTextDesc", typeof(SettingsView))]

@@ -812,11 +812,8 @@ namespace BeltaFen.Desktop.Views.Settings
             // 
             pgKeyBindings.AccessibleRole = AccessibleRole.None;
             pgKeyBindings.Cursor = Cursors.Default;
-            pgKeyBindings.DisabledItemForeColor = SystemColors.ControlText;
             resources.ApplyResources(pgKeyBindings, "pgKeyBindings");
             pgKeyBindings.Name = "pgKeyBindings";
-            pgKeyBindings.SelectedItemWithFocusBackColor = SystemColors.Window;
-            pgKeyBindings.SelectedItemWithFocusForeColor = SystemColors.ControlText;
             pgKeyBindings.SelectedObject = pgKeyBindings;
             pgKeyBindings.Tag = "";
             pgKeyBindings.SelectedGridItemChanged += pgKeyBindings_SelectedGridItemChanged;

@@ -47,6 +47,10 @@ namespace BeltaFen.Desktop.Views.Category.Main
             view.OverrideAbbreviationChanged += View_OverrideAbbreviationChanged;
             view.RemoveOverrideActivated += View_RemoveOverrideActivated;
             view.RemoveReminderActivated += View_RemoveReminderActivated;
+            // Reminders and overrides live in the category, so their changes are saved like
+            // those of the application's own collections.
+            Model.CategoryDomainModel.Reminders.CollectionChanged += (sender, e) => ApplicationContext.Instance.Model.Save();
+            Model.CategoryDomainModel.Overrides.CollectionChanged += (sender, e) => ApplicationContext.Instance.Model.Save();
 
             return view;
         }
@@ -86,6 +90,7 @@ namespace BeltaFen.Desktop.Views.Category.Main
                 }
                 domainModel.Abbreviation = model.Abbreviation;
                 domainModel.FullText = model.FullText;
+                ApplicationContext.Instance.Model.Save();
             }
         }
 

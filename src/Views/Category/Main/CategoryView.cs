@@ -26,6 +26,10 @@ namespace BeltaFen.Desktop.Views.Category.Main
         public CategoryView(ModelBase model, ViewAreaTypes areaType) : base(model, areaType, ErrorIconAlignment.MiddleRight)
         {
             InitializeComponent();
+            // Mono binds the controls only when their binding context changes, which adding the
+            // view to the window no longer does: the view gets its own context here, before any
+            // handle is created.
+            BindingContext = new BindingContext();
 
             // Make search textboxes show prompt text
             User32.SendMessage(this.tbRemindersSearch.Handle, 0x1501, 0, rm.GetString("SearchTheListText"));
@@ -43,6 +47,16 @@ namespace BeltaFen.Desktop.Views.Category.Main
             // The designer binds to the CategoryModel type only; the instance is supplied here,
             // and the child binding sources follow it.
             mainBindingSource.DataSource = Model; // Object
+            // Mono's BindingSource drops a DataMember given before its parent's DataSource.
+            listsBindingSource.DataMember = "Lists";
+            reminderAbbreviationsBindingSource.DataMember = "Reminders";
+            overrideAbbreviationsBindingSource.DataMember = "Overrides";
+            // Mono maps the grid columns to the list once, so the grids are bound again to the
+            // lists now in place.
+            dgvRemindersAbbreviations.DataSource = null;
+            dgvRemindersAbbreviations.DataSource = reminderAbbreviationsBindingSource;
+            dgvOverridesAbbreviations.DataSource = null;
+            dgvOverridesAbbreviations.DataSource = overrideAbbreviationsBindingSource;
             // Each entry model is built around the domain collection, so later adds and validation
             // work against the category's current entries.
             newOverrideAbbreviationsBindingSource.DataSource = new OverrideModel(Model.CategoryDomainModel.Overrides);

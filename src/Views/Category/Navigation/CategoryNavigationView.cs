@@ -47,6 +47,8 @@ namespace BeltaFen.Desktop.Views.Category.Navigation
             base.Bind ();
 
             modelBindingSource.DataSource = Model;
+            // Mono's BindingSource drops a DataMember given before its parent's DataSource.
+            categoriesBindingSource.DataMember = "Categories";
         }
         #endregion
 

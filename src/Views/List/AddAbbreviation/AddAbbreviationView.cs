@@ -280,6 +280,13 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
                 this.components.Dispose();
             }
 
+            // Detached with the view, so a closed view no longer answers shortcuts.
+            if (disposing)
+            {
+                Desktop.ApplicationContext.Instance.MainController.KeyboardProcessor.CommandDetected -=
+                                this.KeyboardProcessor_CommandDetected;
+            }
+
             base.Dispose(disposing);
         }
 

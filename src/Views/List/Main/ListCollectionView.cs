@@ -146,6 +146,14 @@ namespace BeltaFen.Desktop.Views.List.Main
             // The add-entry editor is created against the active preset's collection, so new
             // entries are validated in the context of that preset.
             newAbbreviationBindingSource.DataSource = new AbbreviationModel(Model.ActiveSubList.ActivePreset.CollectionDomainModel);
+            // Mono resolves a text box binding once, when the box is created, so the add boxes are
+            // bound again now that the editor model is in place.
+            foreach (var textBox in new[] { tbAbbreviationAdd, tbFullTextAdd })
+            {
+                var binding = textBox.DataBindings[0];
+                textBox.DataBindings.Remove(binding);
+                textBox.DataBindings.Add(binding);
+            }
 
             // Subscribed only after the initial binding is complete, so filling the grid during
             // Bind does not raise ActiveAbbreviationChanged.
@@ -447,6 +455,9 @@ namespace BeltaFen.Desktop.Views.List.Main
                     Model.ActiveSubList.ActivePreset = presetModel;
                     Model.ActiveSubList.Presets.Add(presetModel);
                     presetsBindingSource.DataSource = Model.ActiveSubList.Presets;
+                    // The same collection set again raises no reset, and Mono's box keeps its own
+                    // copy of the items, so the box is refreshed to find the imported preset.
+                    presetsBindingSource.ResetBindings(false);
                     cmbPresets.SelectedItem = Model.ActiveSubList.ActivePreset;
                     if (!string.IsNullOrEmpty(tbSearch.Text))
                     {
@@ -473,6 +484,7 @@ namespace BeltaFen.Desktop.Views.List.Main
                 Model.ActiveSubList.ActivePreset = presetModel;
                 Model.ActiveSubList.Presets.Add(presetModel);
                 presetsBindingSource.DataSource = Model.ActiveSubList.Presets;
+                presetsBindingSource.ResetBindings(false);
                 cmbPresets.SelectedItem = Model.ActiveSubList.ActivePreset;
                 if (!string.IsNullOrEmpty(tbSearch.Text))
                 {

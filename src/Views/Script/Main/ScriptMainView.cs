@@ -79,6 +79,10 @@ namespace BeltaFen.Desktop.Views.Script.Main
 		public ScriptMainView(ScriptMainModel model, ViewAreaTypes areaType) : base(model, areaType, ErrorIconAlignment.MiddleRight)
 		{
 			this.InitializeComponent();
+			// Mono binds the controls only when their binding context changes, which adding the
+			// view to the window no longer does: the view gets its own context here, before any
+			// handle is created.
+			this.BindingContext = new BindingContext();
 			User32.SendMessage(this.tbSearch.Handle, 0x1501, 0, rm.GetString("SearchScriptText"));
 			btnShortcode.Text = String.IsNullOrEmpty(this.Model.Shortcode) ? rm.GetString("Add") : rm.GetString("Update");
 		}
@@ -92,6 +96,12 @@ namespace BeltaFen.Desktop.Views.Script.Main
 			base.Bind();
 
 			this.mainBindingSource.DataSource = Model;
+			// Mono's BindingSource drops a DataMember given before its parent's DataSource.
+			this.linesBindingSource.DataMember = "ScriptLines";
+			// Mono maps the grid columns to the list once, so the grid is bound again to the lines
+			// now in place.
+			this.linesDataGridView.DataSource = null;
+			this.linesDataGridView.DataSource = this.linesBindingSource;
 
 			this.newLinesBindingSource.DataSource = new ScriptMainLineModel(this.Model.DomainModel.Lines);
 
@@ -110,6 +120,9 @@ namespace BeltaFen.Desktop.Views.Script.Main
 					if (linesDataGridView.SelectedCells.Count > 0)
 					{
 						var index = linesDataGridView.SelectedCells[0].RowIndex;
+						// Mono's grid reads the binding position for the shorter list before
+						// correcting it, so the position is moved to the top first.
+						this.linesBindingSource.Position = 0;
 
 						// At least two lines must exist before one is removed. Otherwise the only
 						// line is kept and just emptied, so the script always keeps one line.
@@ -348,11 +361,16 @@ namespace BeltaFen.Desktop.Views.Script.Main
 			this.ScriptLineChanged?.Invoke(this, new ScriptMainLineModelEventArgs(model));
 
 			// The grid is rebound after each edit so it reflects the ordered model. The cell focus
-			// is then restored to the edited row.
-			var currentLines = (this.Model.ScriptLines.OrderBy(x => x.Id).ToList());
-			linesBindingSource.DataSource = currentLines;
-			this.newLinesBindingSource.DataSource = new ScriptMainLineModel(this.Model.DomainModel.Lines);
-			this.linesDataGridView.CurrentCell = linesDataGridView.Rows[e.RowIndex].Cells[1];
+			// is then restored to the edited row. Mono raises this event before the edit has
+			// ended, and rebinding then would commit the cell again, so the rebinding waits for
+			// the edit to end.
+			BeginInvoke((Action)(() =>
+			{
+				var currentLines = (this.Model.ScriptLines.OrderBy(x => x.Id).ToList());
+				linesBindingSource.DataSource = currentLines;
+				this.newLinesBindingSource.DataSource = new ScriptMainLineModel(this.Model.DomainModel.Lines);
+				this.linesDataGridView.CurrentCell = linesDataGridView.Rows[e.RowIndex].Cells[1];
+			}));
 			
 		}
 

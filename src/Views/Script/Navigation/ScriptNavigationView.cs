@@ -31,6 +31,8 @@ namespace BeltaFen.Desktop.Views.Script.Navigation
 			base.Bind();
 
 			this.modelBindingSource.DataSource = this.Model;
+			// Mono's BindingSource drops a DataMember given before its parent's DataSource.
+			this.itemsBindingSource.DataMember = "Items";
 		}
 		private void ButtonScript_ItemActivated(object sender, Views.EventArgs.ButtonListItemClickEventArgs e)
 		{
@@ -93,6 +95,9 @@ namespace BeltaFen.Desktop.Views.Script.Navigation
 					// A file whose Name is empty or missing is dropped without any message.
 					if (import != null && !string.IsNullOrEmpty(import.Name))
 					{
+						// A script is exported from its edit screen, so the file marks it as
+						// being edited; like a loaded script, the imported one starts out of it.
+						import.IsInEditStatus = false;
 						ScriptNavigationItemModel model = new ScriptNavigationItemModel
 						{
 							Id = import.Id, Name = import.Name
@@ -143,6 +148,10 @@ namespace BeltaFen.Desktop.Views.Script.Navigation
 				this.itemsBindingSource.RemoveAt(index);
 			}
 			this.itemsBindingSource.Add(model);
+			// The button list no longer follows this list's changes once it shows scripts, so it
+			// is bound again.
+			this.buttonScript.DataSource = null;
+			this.buttonScript.DataSource = this.itemsBindingSource;
 			this.buttonScript.Dock = DockStyle.Fill;
 			this.buttonScript.Location = new System.Drawing.Point(8, 214);
 			this.buttonScript.Name = "buttonScript";

@@ -121,9 +121,9 @@ namespace BeltaFen.Desktop.Views.Script.Preview
                 CaptionerName = captioner.Name
             };
 
-            // Lines are joined in Id order, each followed by CRLF. For example, lines "Hi" and
-            // "Bye" give "Hi\r\nBye\r\n". Each += raises PropertyChanged for ScriptText.
-            script.Lines.Items.OrderBy(x=>x.Id).ToList().ForEach(line => model.ScriptText += line.Text + "\r\n");
+            // Lines are joined in Id order, each followed by LF. For example, lines "Hi" and
+            // "Bye" give "Hi\nBye\n". Each += raises PropertyChanged for ScriptText.
+            script.Lines.Items.OrderBy(x=>x.Id).ToList().ForEach(line => model.ScriptText += line.Text + "\n");
             model.DomainModel = script;
 
             return model;

@@ -15,9 +15,14 @@ namespace BeltaFen.Desktop.Views.Setup.EditCaptioner
         internal EditCaptionerView(EditCaptionerModel model, ViewAreaTypes areaType) : base(model, areaType, ErrorIconAlignment.MiddleRight)
         {
             InitializeComponent();
-            // Mono fills a combo box from its data source only when the box's binding context
-            // changes, which adding the view to the window no longer does: the view gets its own
-            // context here, before any handle is created.
+            // Mono's BindingSource drops a DataMember given before its parent's DataSource, and Mono
+            // fills a combo box only when the box's binding context changes, which adding the view
+            // to the window no longer does: the lists are bound here, the status list stands on the
+            // captioner's status, and then the view gets its own context.
+            mainBindingSource.DataSource = Model;
+            statusesBindingSource.DataMember = "Statuses";
+            listsBindingSource.DataMember = "ListNames";
+            statusesBindingSource.Position = Model.Statuses.IndexOf(Model.Status);
             BindingContext = new BindingContext();
         }
         
@@ -28,9 +33,6 @@ namespace BeltaFen.Desktop.Views.Setup.EditCaptioner
             // The data source is set before the combo selections, so the combo boxes already hold
             // the model's lists when their items are chosen.
             mainBindingSource.DataSource = Model;
-            // Mono's BindingSource drops a DataMember given before its parent's DataSource.
-            statusesBindingSource.DataMember = "Statuses";
-            listsBindingSource.DataMember = "ListNames";
             cmbLists.SelectedItem = Model.ListName;
             cmbStatuses.SelectedItem = Model.Status;
 

@@ -381,6 +381,11 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                 Name = newCaptioner.Name,
                 Value = newCaptioner.Name,
             });
+            Model.KeyboardCaptionerFilter.Add(new SetupNavigationKeyboardCaptionerFilterModel()
+            {
+                Name = newCaptioner.Name,
+                Value = newCaptioner.Name
+            });
             Model.ActiveCaptioner = newCaptioner;
 
             // The same domain object is added to the session, so later edits show up in both

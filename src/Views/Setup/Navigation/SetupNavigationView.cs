@@ -116,8 +116,8 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
             // initialize the WinForms DataSource interfaces for WinForms DataBinding
             mainBindingSource.DataSource = Model;
             // Mono's BindingSource drops a DataMember given before its parent's DataSource, and does
-            // not follow the model's changes: the members are given again, and each model change
-            // makes the lists read the model again.
+            // not follow the model's changes: the members are given again, and once a change of the
+            // captioners, keyboards or screens is done, the lists that follow them are read again.
             listItemsBindingSource.DataMember = "Lists";
             captionersBindingSource.DataMember = "Captioners";
             captionerStatusFilterBindingSource.DataMember = "CaptionerStatuses";
@@ -129,7 +129,11 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
             monitorStatusesBindingSource.DataMember = "MonitorStatuses";
             monitorBindingSource.DataMember = "Screens";
             areasBindingSource.DataMember = "Areas";
-            Model.PropertyChanged += (sender, e) => { if (Created) mainBindingSource.ResetBindings(true); };
+            Model.PropertyChanged += (sender, e) => { if (Created && (e.PropertyName == nameof(Model.Keyboards) || e.PropertyName == nameof(Model.Screens))) BeginInvoke((Action)ResetLists); };
+            Model.Captioners.CollectionChanged += (sender, e) => { if (Created) BeginInvoke((Action)ResetLists); };
+            // Mono's combo box cells show and parse the stored value, not the display member, so
+            // the areas are listed by their numbers.
+            Area.DisplayMember = "Key";
             // Mono fills a combo box from its data source only when the box's binding context
             // changes, which adding the view to the window no longer does: the view gets its own
             // context here, once the lists are bound.
@@ -155,7 +159,9 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
             dgvCaptioners.CurrentCellDirtyStateChanged += DgvCaptioners_CurrentCellDirtyStateChanged;
             dgvCaptioners.CellValueChanged += DgCaptioners_CellValueChanged;
             dgvMonitors.CurrentCellDirtyStateChanged += DgvMonitors_CurrentCellDirtyStateChanged;
+            dgvMonitors.CellValueChanged += DgvMonitors_CellValueChanged;
             dgvCaptionerAreas.CurrentCellDirtyStateChanged += DgvCaptionerAreas_CurrentCellDirtyStateChanged;
+            dgvCaptionerAreas.CellValueChanged += DgvCaptionerAreas_CellValueChanged;
 
             // listen for user typing events
             Desktop.EventArgs.HighlightKeyboardEventArgs.OnHighlightKeyboardEvent += HighlightKeyboardEventArgs_OnHighlightKeyboardEvent;
@@ -191,6 +197,19 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
             // A fresh, empty captioner model backs the add textbox, linked to the shared captioner
             // collection.
             addCaptionerBindingSource.DataSource = new SetupNavigationCaptionerModel(Model.CaptionerCollectionDomainModel);
+        }
+
+        private void ResetLists()
+        {
+            captionersBindingSource.DataSource = Model.Captioners;
+            keyboardCaptionersBindingSource.DataSource = Model.KeyboardCaptioners;
+            keyboardsBindingSource.DataSource = Model.Keyboards;
+            monitorBindingSource.DataSource = Model.Screens;
+            keyboardCaptionerFilterBindingSource.DataSource = Model.KeyboardCaptionerFilter;
+            foreach (BindingSource source in new[] { captionersBindingSource, keyboardCaptionersBindingSource, keyboardsBindingSource, monitorBindingSource, keyboardCaptionerFilterBindingSource })
+            {
+                source.ResetBindings(false);
+            }
         }
 
         private void Dgv_DataError(object sender, DataGridViewDataErrorEventArgs e)
@@ -245,6 +264,9 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                 // current cell is cleared before any row is hidden.
                 if (matchingCaptioners.Any())
                 {
+                    // Mono will not hide the row at the binding position either, so a matching
+                    // captioner is made the current one first.
+                    captionersBindingSource.Position = Model.Captioners.IndexOf(Model.Captioners.First(c => matchingCaptioners.Contains(c.Id)));
                     dgvCaptioners.CurrentCell = null;
                 }
 
@@ -725,17 +747,23 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
             // commit itself does not run this code again. It is attached once more at the end.
             dgvMonitors.CurrentCellDirtyStateChanged -= DgvMonitors_CurrentCellDirtyStateChanged;
             dgvMonitors.CommitEdit(DataGridViewDataErrorContexts.Commit);
+            dgvMonitors.CurrentCellDirtyStateChanged += DgvMonitors_CurrentCellDirtyStateChanged;
+        }
 
-            // The edited row is the current item of the monitor binding source, after the commit
-            // has written the picked type to it.
-            SetupNavigationScreenModel screen = monitorBindingSource.CurrencyManager.Current as SetupNavigationScreenModel;
+        /// <summary>
+        /// Reports the picked type once it is committed: at once after the dirty-state change
+        /// above, or, under Mono, which raises no dirty-state change, when the cell is left.
+        /// </summary>
+        private void DgvMonitors_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.ColumnIndex != MonitorType.Index) return;
+            SetupNavigationScreenModel screen = dgvMonitors.Rows[e.RowIndex].DataBoundItem as SetupNavigationScreenModel;
             // The status entry is matched by its display string, which is the combobox value
             // member.
             var monitorStatus = Model.MonitorStatuses.SingleOrDefault(m => m.MonitorTypeString == screen.MonitorType);
             monitorStatus.ActiveDevice = screen.Code;
 
             ScreenStatusChanged?.Invoke(this, new SetupNavigationScreenStatusModelEventArgs(monitorStatus));
-            dgvMonitors.CurrentCellDirtyStateChanged += DgvMonitors_CurrentCellDirtyStateChanged;
         }
 
         /// <summary>
@@ -773,14 +801,20 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
             // Both grids are bound to captionersBindingSource, so the captioners grid is committed
             // too, keeping the shared rows the same.
             dgvCaptioners.CommitEdit(DataGridViewDataErrorContexts.Commit);
-            var row = (((DataGridView)sender)).CurrentCell.RowIndex;
+            dgvCaptionerAreas.CurrentCellDirtyStateChanged += DgvCaptionerAreas_CurrentCellDirtyStateChanged;
+        }
+
+        /// <summary>
+        /// Reports the picked area once it is committed, as for the monitors grid.
+        /// </summary>
+        private void DgvCaptionerAreas_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.ColumnIndex != Area.Index) return;
             // Cell 3 is the captioner Id column of the areas grid.
-            var captionerId = (int)((DataGridView)sender).Rows[row].Cells[3].Value;
+            var captionerId = (int)((DataGridView)sender).Rows[e.RowIndex].Cells[3].Value;
 
             var captionerModel = Model.Captioners.Single(c => c.Id == captionerId);
             CaptionerAreaChanged?.Invoke(this, new SetupNavigationCaptionerModelEventArgs(captionerModel));
-
-            dgvCaptionerAreas.CurrentCellDirtyStateChanged += DgvCaptionerAreas_CurrentCellDirtyStateChanged;
         }
         #endregion
 

@@ -1,0 +1,437 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BeltaFen.Desktop.Enums;
+using BeltaFen.Desktop.EventArgs;
+using BeltaFen.Desktop.Models;
+using BeltaFen.Desktop.Views;
+using BeltaFen.Desktop.Views.File.Add;
+using BeltaFen.Desktop.Views.File.Edit;
+using BeltaFen.Desktop.Views.File.Navigation;
+using BeltaFen.Desktop.Views.List.AddAbbreviation;
+using BeltaFen.Desktop.Views.List.AddPreset;
+using BeltaFen.Desktop.Views.List.Main;
+using BeltaFen.Desktop.Views.List.Navigation;
+using BeltaFen.Desktop.Views.Notification;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace BeltaFen.Desktop.Tests
+{
+    /// <summary>
+    /// The File (F1), Add abbreviation (F2) and Lists (F3) screens in the shown main window, used
+    /// through their buttons, boxes, menus and dialogs as the navigator joins their controllers. Files
+    /// go to the throw-away folder; lists a test makes start with "FL" and are removed at its end.
+    /// </summary>
+    public class FileAndListTests
+    {
+        private static MainDomainModel Model => Workspace.Context.Model;
+
+        [Fact]
+        public void NewSessionAndRenameRefuseAnEmptyName()
+        {
+            var session = Workspace.Context.Session;
+            Press(Keys.F1);
+            Click("btnNewProject");
+            Click("createButton");
+            Assert.IsType<FileAddView>(Screen());
+            Type("nameTextBox", "FL day");
+            Click("createButton");
+            Assert.Equal("FL day", Find<Label>("labelSessionName").Text);
+
+            Click("btnEditSessionName");
+            Type("tbName", "");
+            Click("updateButton");
+            Assert.IsType<FileEditSessionNameView>(Screen());
+            Type("tbName", "FL morning");
+            Click("updateButton");
+            Assert.IsType<FileNavigationView>(Screen());
+            Assert.Equal("FL morning", session.SessionName);
+        }
+
+        [Fact]
+        public void SessionIsSavedAsJsonAndAsTextAndOpensOnlyFromJson()
+        {
+            var session = Workspace.Context.Session;
+            var speaker = session.Speakers.Add(new SpeakerDomainModel { Id = 901, Name = "FL Ann" });
+            var lines = new[] { "first line", "second line" }.Select((text, i) => new ReplayDomainModel { LineId = 901 + i, SpeakerId = 901, Text = text, ChangeTimestamp = DateTime.Now.Ticks }).ToList();
+            lines.ForEach(x => { session.Session.Items.Add(x); session.SessionLocal.Items.Add(x); });
+            var json = Path.Combine(Workspace.Folder, "fl-session.json");
+            var txt = Path.Combine(Workspace.Folder, "fl-session.txt");
+            var path = session.SessionPath;
+            try
+            {
+                Press(Keys.F1);
+                SaveAs("saveFileDialogSaveProject", json, () => Click("btnSaveProject"));
+                SaveAs("saveFileDialogSaveAsText", txt, () => Click("btnSaveAsText"));
+                Assert.Equal(new[] { "FL Ann: first line", "FL Ann: second line" }, File.ReadAllLines(txt).Where(x => x.Contains("FL Ann")).Select(x => x.Substring(x.IndexOf("] ") + 2)));
+
+                // A .txt is refused; the session just saved is already imported, so it stays as it is.
+                var record = session.Session;
+                Field<FileDialog>(Screen(), "openFileDialogOpenProject").FileName = txt;
+                Assert.Equal(2, Answer(() => Click("btnOpenProject"), DialogResult.OK).Count);
+                Field<FileDialog>(Screen(), "openFileDialogOpenProject").FileName = json;
+                Assert.Equal(2, Answer(() => Click("btnOpenProject"), DialogResult.OK, DialogResult.No).Count);
+                Assert.Same(record, session.Session);
+                Assert.Equal(new[] { "first line", "second line" }, ((JArray)Read(json)["Session"]["Items"]).Where(x => (int)x["SpeakerId"] == 901).Select(x => (string)x["Text"]));
+            }
+            finally
+            {
+                lines.ForEach(x => { session.Session.Items.Remove(x); session.SessionLocal.Items.Remove(x); });
+                session.Speakers.Items.Remove(speaker);
+                session.SessionPath = path;
+                session.Save();
+            }
+        }
+
+        [Fact]
+        public void SettingsAreExportedAndImportedAgainAfterAskingWhenChanged()
+        {
+            var file = Path.Combine(Workspace.Folder, "fl-settings.json");
+            var changed = Path.Combine(Workspace.Folder, "fl-settings-changed.json");
+            // The import replaces the settings; the other tests get the program's own back.
+            var saved = typeof(MainDomainModel).GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(x => x.CanWrite).Select(x => (x, x.GetValue(Model))).ToList();
+            var captioners = Workspace.Context.Session.Captioners;
+            try
+            {
+                Press(Keys.F1);
+                SaveAs("saveFileDialogExportSettings", file, () => Click("btnExportProject"));
+                Assert.Equal(Model.Lists.Items.Count, ((JArray)Read(file)["Lists"]["Items"]).Count);
+
+                // The same settings are already imported: nothing is replaced.
+                var lists = Model.Lists;
+                Field<FileDialog>(Screen(), "openFileDialogImportSettings").FileName = file;
+                Answer(() => Click("btnImportProject"), DialogResult.OK);
+                Assert.Same(lists, Model.Lists);
+
+                var copy = Read(file);
+                ((JArray)copy["Lists"]["Items"]).Add(JObject.FromObject(new { Name = "FL imported", SubLists = new { Items = new object[0] } }));
+                File.WriteAllText(changed, copy.ToString());
+                Press(Keys.F1);
+                Field<FileDialog>(Screen(), "openFileDialogImportSettings").FileName = changed;
+                Assert.Equal(2, Answer(() => Click("btnImportProject"), DialogResult.OK).Count);
+                Assert.NotNull(Model.Lists["FL imported"]);
+            }
+            finally
+            {
+                saved.ForEach(x => x.Item1.SetValue(Model, x.Item2));
+                Workspace.Context.Session.Captioners = captioners;
+                Workspace.Context.Navigator.ActivateController<NotificationController>();
+                RemoveLists();
+            }
+        }
+
+        [Fact]
+        public void AbbreviationsGoToEachSubListByButtonOrKeyAndNoListEmptyOrTakenAreRefused()
+        {
+            var list = Model.Lists.Add(new ListDomainModel("FL F2"));
+            var captioner = Keyboard() != KeyBindingModeType.Admin;
+            try
+            {
+                Press(Keys.F2);
+                var view = (AddAbbreviationView)Screen();
+                Find<ComboBox>("cmbListItems").SelectedIndex = -1;
+                Type("tbAbbreviation", "fa");
+                Type("tbFullText", "first");
+                Assert.Single(Answer(() => Click("btnAddToShortForms"), DialogResult.OK));
+
+                Find<ComboBox>("cmbListItems").SelectedIndex = view.Model.ListItems.FindIndex(x => x.Name == "FL F2");
+                view.Model.ActiveListItem = "FL F2";
+                Click("btnAddToShortForms");
+                Type("tbAbbreviation", "fb");
+                Type("tbFullText", "second");
+                Click("btnAddToAutoCorrections");
+                Type("tbAbbreviation", "fc");
+                Type("tbFullText", "third");
+                if (captioner)
+                    Tap(Keys.Q, Keys.ControlKey);
+                Tap(Keys.F11);
+                if (captioner)
+                    Tap(Keys.Q, Keys.ControlKey);
+                Type("tbAbbreviation", "fa");
+                Type("tbFullText", "taken");
+                Click("btnAddToEvents");
+                Type("tbAbbreviation", "");
+                Type("tbFullText", "no abbreviation");
+                Click("btnAddToEvents");
+
+                Assert.Equal(new[] { "fa first", "fb second", "fc third" }, list.SubLists.Items.SelectMany(x => x.Presets.Items[0].Abbreviations.Items.Select(a => a.Abbreviation + " " + a.FullText)));
+            }
+            finally
+            {
+                RemoveLists();
+            }
+        }
+
+        [Fact]
+        public void ListsAreCreatedUnlessEmptyOrTakenAndDeletedAfterAsking()
+        {
+            try
+            {
+                Press(Keys.F3);
+                foreach (var name in new[] { "", "FL one", "FL two", "FL one" })
+                {
+                    Click("btnCreateList");
+                    Type("nameTextBox", name);
+                    Click("createButton");
+                }
+                Assert.Equal(new[] { "FL one", "FL two" }, Buttons().Where(x => x.StartsWith("FL")).OrderBy(x => x));
+
+                Open("FL two");
+                Answer(() => Click("btnListDelete"), DialogResult.No);
+                Assert.IsType<ListCollectionView>(Screen());
+                Answer(() => Click("btnListDelete"), DialogResult.Yes);
+                Assert.IsType<ListNavigationView>(Screen());
+                Assert.Equal(new[] { "FL one" }, ((JArray)Read("database.json")["Lists"]["Items"]).Select(x => (string)x["Name"]).Where(x => x.StartsWith("FL")));
+            }
+            finally
+            {
+                RemoveLists();
+            }
+        }
+
+        [Fact]
+        public void ListScreenAddsSearchesEditsAndDeletesAbbreviationsOnEachTab()
+        {
+            var list = Model.Lists.Add(new ListDomainModel("FL med"));
+            try
+            {
+                Press(Keys.F3);
+                Open("FL med");
+                AddAbbreviation("bp", "blood pressure");
+                AddAbbreviation("ecg", "electrocardiogram");
+                AddAbbreviation("bp", "taken");
+                var grid = Find<DataGridView>("abbreviationsDataGridView");
+                Assert.Equal(2, grid.Rows.Count);
+                Type("tbSearch", "PRESS");
+                Assert.Equal("bp", grid.Rows.Cast<DataGridViewRow>().Single().Cells[0].Value);
+                Click("btnClearSearch");
+                Assert.Equal(2, grid.Rows.Count);
+
+                grid.CurrentCell = grid.Rows[1].Cells[1];
+                ((AbbreviationModel)grid.CurrentRow.DataBoundItem).FullText = "ECG trace";
+                ((ListCollectionView)Screen()).AbbreviationsDataGridView_CellContentClick(grid, new DataGridViewCellEventArgs(3, 0));
+
+                Find<TabControl>("subListTabControl").SelectedIndex = 2;
+                Assert.Equal(0, grid.Rows.Count);
+                AddAbbreviation("mi", "myocardial infarction");
+
+                var items = list.SubLists.Items.Select(x => string.Join(",", x.Presets.Items[0].Abbreviations.Items.Select(a => a.Abbreviation + " " + a.FullText)));
+                Assert.Equal(new[] { "ecg ECG trace", "", "mi myocardial infarction" }, items);
+            }
+            finally
+            {
+                RemoveLists();
+            }
+        }
+
+        [Fact]
+        public void PresetsAreAddedSwitchedExportedImportedAndDeletedButTheFirst()
+        {
+            var list = Model.Lists.Add(new ListDomainModel("FL presets"));
+            var file = Path.Combine(Workspace.Folder, "fl-preset.json");
+            try
+            {
+                Press(Keys.F3);
+                Open("FL presets");
+                foreach (var name in new[] { "", "Default", "Cardio" })
+                {
+                    if (!(Screen() is ListAddPresetView))
+                        Click("newPresetButton");
+                    Type("nameTextBox", name);
+                    Click("createButton");
+                }
+                var view = (ListCollectionView)Screen();
+                Find<ComboBox>("cmbPresets").SelectedIndex = 1;
+                view.CmbPresets_SelectionChangeCommitted(null, System.EventArgs.Empty);
+                AddAbbreviation("ca", "cardiac arrest");
+                var shortForms = list.SubLists["ShortForms"];
+                Assert.Equal("Cardio", shortForms.ActivePresetName);
+
+                SaveAs("presetSaveFileDialog", file, () => Menu("tsmiPresetExport"));
+                Assert.Equal("ca", (string)Read(file)["Abbreviations"]["Items"][0]["Abbreviation"]);
+                Field<FileDialog>(view, "presetOpenFileDialog").FileName = file;
+                Assert.Equal(2, Answer(() => Menu("tsmiPresetImport"), DialogResult.OK, DialogResult.Yes).Count);
+                Find<TabControl>("subListTabControl").SelectedIndex = 2;
+                Assert.Single(Answer(() => Menu("tsmiPresetImport"), DialogResult.OK));
+                var events = list.SubLists["Events"];
+                Assert.Equal("Cardio", events.ActivePresetName);
+
+                Answer(() => Menu("tsmiPresetDelete"), DialogResult.Yes);
+                Assert.Equal(2, Answer(() => Menu("tsmiPresetDelete"), DialogResult.Yes, DialogResult.OK).Count);
+                Assert.Equal(new[] { "Default", "Cardio" }, shortForms.Presets.Items.Select(x => x.Name));
+                Assert.Equal("ca", shortForms.Presets.Items[1].Abbreviations.Items.Single().Abbreviation);
+                Assert.Equal(new[] { "Default" }, events.Presets.Items.Select(x => x.Name));
+            }
+            finally
+            {
+                RemoveLists();
+            }
+        }
+
+        [Fact]
+        public void ListIsExportedAndImportedAgainAskingBeforeItReplacesOne()
+        {
+            var list = Model.Lists.Add(new ListDomainModel("FL export"));
+            list.SubLists["Events"].Presets.Items[0].Abbreviations.Add(new AbbreviationDomainModel { Name = "ev", Abbreviation = "ev", FullText = "event" });
+            var file = Path.Combine(Workspace.Folder, "fl-list.json");
+            try
+            {
+                Press(Keys.F3);
+                Open("FL export");
+                SaveAs("listSaveFileDialog", file, () => Menu("tsmiListExport"));
+                Answer(() => Click("btnListDelete"), DialogResult.Yes);
+                Assert.Null(Model.Lists["FL export"]);
+
+                Field<FileDialog>(Screen(), "listOpenFileDialog").FileName = file;
+                Answer(() => Menu("tsmiImport"), DialogResult.OK);
+                Assert.Equal(2, Answer(() => Menu("tsmiImport"), DialogResult.OK, DialogResult.Yes).Count);
+                Assert.Equal("FL export", Buttons().Single(x => x.StartsWith("FL")));
+                Assert.Equal("event", Model.Lists["FL export"].SubLists["Events"].Presets.Items[0].Abbreviations["ev"].FullText);
+            }
+            finally
+            {
+                RemoveLists();
+            }
+        }
+
+        private static Control Screen()
+        {
+            var view = Workspace.Context.MainController.View;
+            if (!view.Visible)
+            {
+                view.Show();
+                Application.DoEvents();
+            }
+            return view.Areas[ViewAreaTypes.Left].Controls.Cast<Control>().Single();
+        }
+
+        private static T Find<T>(string name) where T : Control => (T)Screen().Controls.Find(name, true).Single();
+
+        private static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+
+        /// <summary>
+        /// Focus moves to the button first, as with a mouse click, so a text box's binding writes its
+        /// text to the model.
+        /// </summary>
+        private static void Click(string name)
+        {
+            var button = Find<Button>(name);
+            button.Focus();
+            button.PerformClick();
+        }
+
+        private static void Type(string name, string text)
+        {
+            var box = Find<TextBox>(name);
+            box.Focus();
+            box.Text = text;
+        }
+
+        private static void Menu(string name) => Field<ToolStripMenuItem>(Screen(), name).PerformClick();
+
+        private static void Press(Keys key) =>
+            Workspace.Context.Navigator.ProcessCommand(null, new CommandEventArgs { KeyboardShortcut = new KeyboardShortcut { KeyCode = key } });
+
+        private static IEnumerable<string> Buttons() => Find<ButtonList>("buttonList1").Controls.Cast<Control>().Select(x => x.Text);
+
+        private static void Open(string list) => ((Button)Find<ButtonList>("buttonList1").Controls.Cast<Control>().Single(x => x.Text == list)).PerformClick();
+
+        private static void AddAbbreviation(string abbreviation, string fullText)
+        {
+            Type("tbAbbreviationAdd", abbreviation);
+            Type("tbFullTextAdd", fullText);
+            Click("addAbbrevationButton");
+        }
+
+        private static void SaveAs(string dialog, string file, Action action)
+        {
+            Field<FileDialog>(Screen(), dialog).FileName = file;
+            Answer(action, DialogResult.OK);
+            Assert.True(File.Exists(file));
+        }
+
+        /// <summary>
+        /// Answers in turn the dialogs the action opens, as its user would, and gives their titles. A
+        /// file dialog takes the file name already set and is confirmed with its own button, once its
+        /// file list is filled (Mono's dialog locks up when closed while it still reads the folder).
+        /// </summary>
+        private static List<string> Answer(Action action, params DialogResult[] answers)
+        {
+            var titles = new List<string>();
+            var seen = new Dictionary<Form, int>();
+            using var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal && !(seen.TryGetValue(x, out var n) && n < 0));
+                if (box == null)
+                    return;
+                var ok = Controls(box).OfType<Button>().FirstOrDefault(x => x.Text == "Open" || x.Text == "Save");
+                seen[box] = seen.TryGetValue(box, out var ticks) ? ticks + 1 : 1;
+                if (ok != null && seen[box] < 10)
+                    return;
+                seen[box] = -1;
+                titles.Add(box.Text);
+                if (ok != null)
+                    box.BeginInvoke((Action)ok.PerformClick);
+                else
+                    box.DialogResult = answers[Math.Min(titles.Count, answers.Length) - 1];
+            };
+            timer.Start();
+            action();
+            return titles;
+        }
+
+        private static IEnumerable<Control> Controls(Control parent) => parent.Controls.Cast<Control>().SelectMany(x => Controls(x).Prepend(x));
+
+        private static JObject Read(string file)
+        {
+            Pump(300);
+            return JObject.Parse(File.ReadAllText(file));
+        }
+
+        private static void Pump(int milliseconds)
+        {
+            for (var end = DateTime.Now.AddMilliseconds(milliseconds); DateTime.Now < end;)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(5);
+            }
+        }
+
+        private static KeyBindingModeType Keyboard()
+        {
+            var m = new Message();
+            Application.FilterMessage(ref m);
+            Pump(300);
+            return Model.Keyboards.Items[0].KeyboardModeType;
+        }
+
+        /// <summary>
+        /// A key message as Mono posts it, through the application's message filters to the first
+        /// stand-in keyboard.
+        /// </summary>
+        private static void Tap(Keys key, params Keys[] held)
+        {
+            foreach (var msg in new[] { 0x100, 0x101 })
+            {
+                foreach (var k in msg == 0x100 ? held.Append(key) : held.Prepend(key))
+                {
+                    var m = Message.Create(Workspace.Context.MainController.View.Handle, msg, (IntPtr)k, (IntPtr)((k == Keys.ControlKey ? 37 : 0) << 16));
+                    Application.FilterMessage(ref m);
+                }
+            }
+            Pump(50);
+        }
+
+        private static void RemoveLists()
+        {
+            Press(Keys.F1);
+            foreach (var list in Model.Lists.Items.Where(x => x.Name.StartsWith("FL")).ToList())
+                Model.Lists.Items.Remove(list);
+        }
+    }
+}
