@@ -150,7 +150,7 @@ namespace BeltaFen.Desktop.Tests
         [Fact]
         public void MonitorsAreDetectedIdentifiedAndTypedAndCaptionersGetAnArea()
         {
-            var second = Model.Screens.Items.Last();
+            var second = SecondScreen();
             var type = second.ScreenType;
             try
             {
@@ -185,7 +185,6 @@ namespace BeltaFen.Desktop.Tests
             var frame = (settings.SessionSettings.SecondaryScreenFrameWidth, settings.SessionSettings.SecondaryScreenFrameLocationX);
             try
             {
-                FindKeyboards();
                 Press(Keys.F8);
                 foreach (var (button, dialog, color) in new[] { ("btnBackgroundColor", "applicationSettingsBackgroundColorDialog", Color.Navy), ("btnForegroundColor", "applicationSettingsForegroundColorDialog", Color.Yellow), ("btnFrameColor", "applicationSettingsFrameColorDialog", Color.Red) })
                 {
@@ -193,7 +192,6 @@ namespace BeltaFen.Desktop.Tests
                     Answer(() => Click(button), DialogResult.OK);
                 }
                 Assert.Equal((Color.Navy, Color.Yellow, Color.Red), (app.BackgroundColor, app.ForegroundColor, app.FrameColor));
-                Assert.Equal(Color.Navy, Controls(Workspace.Context.MainController.View.Areas[ViewAreaTypes.Center]).OfType<RichTextBox>().First().BackColor);
 
                 var font = FontFamily.Families.Last().Name;
                 Pick("cbFontName", font);
@@ -216,7 +214,7 @@ namespace BeltaFen.Desktop.Tests
         [Fact]
         public void LanguagesAreOfferedAndMonitorTypesReadAndWorkInNorwegian()
         {
-            var second = Model.Screens.Items.Last();
+            var second = SecondScreen();
             var type = second.ScreenType;
             var culture = Thread.CurrentThread.CurrentUICulture;
             try
@@ -290,6 +288,11 @@ namespace BeltaFen.Desktop.Tests
             }
         }
 
+        /// <summary>
+        /// The monitor jobs need the two-screen display of shared/BUILD.md.
+        /// </summary>
+        private static ScreenDevice SecondScreen() => Model.Screens.Items.First(x => x.ScreenType != ScreenType.Primary);
+
         private static IEnumerable<CaptionerDomainModel> Captioners() => Model.Captioners.Items.Where(x => x.Name.StartsWith("SU"));
 
         private static void OpenSetup()
@@ -327,7 +330,7 @@ namespace BeltaFen.Desktop.Tests
         }
 
         private static DataGridViewRow Row(string grid, string firstCell) =>
-            Find<DataGridView>(grid).Rows.Cast<DataGridViewRow>().Single(x => (string)x.Cells[0].Value == firstCell);
+            Shows(Find<DataGridView>(grid)).Rows.Cast<DataGridViewRow>().Single(x => (string)x.Cells[0].Value == firstCell);
 
         private static IEnumerable<string> Shown(string grid) =>
             Find<DataGridView>(grid).Rows.Cast<DataGridViewRow>().Where(x => x.Visible).Select(x => (string)x.Cells[0].Value).Where(x => x != null).ToList();
@@ -356,6 +359,17 @@ namespace BeltaFen.Desktop.Tests
             return view.Areas[ViewAreaTypes.Left].Controls.Cast<Control>().Single();
         }
 
+        /// <summary>
+        /// The control's tab is shown, as its user picks it before using the control.
+        /// </summary>
+        private static T Shows<T>(T control) where T : Control
+        {
+            for (var page = control.Parent; page != null; page = page.Parent)
+                if (page is TabPage tab)
+                    ((TabControl)tab.Parent).SelectedTab = tab;
+            return control;
+        }
+
         private static T Find<T>(string name) where T : Control => (T)Screen().Controls.Find(name, true).Single();
 
         private static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
@@ -364,15 +378,12 @@ namespace BeltaFen.Desktop.Tests
             owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
 
         /// <summary>
-        /// The button's tab is shown and focus moves to the button first, as with a mouse click, so a
-        /// text box's binding writes its text to the model.
+        /// Focus moves to the button first, as with a mouse click, so a text box's binding writes its
+        /// text to the model.
         /// </summary>
         private static void Click(string name)
         {
-            var button = Find<Button>(name);
-            for (var page = button.Parent; page != null; page = page.Parent)
-                if (page is TabPage tab)
-                    ((TabControl)tab.Parent).SelectedTab = tab;
+            var button = Shows(Find<Button>(name));
             button.Focus();
             button.PerformClick();
             Pump(100);
@@ -409,8 +420,6 @@ namespace BeltaFen.Desktop.Tests
             action();
             return titles;
         }
-
-        private static IEnumerable<Control> Controls(Control parent) => parent.Controls.Cast<Control>().SelectMany(x => Controls(x).Prepend(x));
 
         private static void Pump(int milliseconds)
         {

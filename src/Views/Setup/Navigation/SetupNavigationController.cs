@@ -143,6 +143,10 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
 
             if (keyboard != null)
             {
+                // Mono reports the cell again each time it is left: a keyboard already with this
+                // captioner is not moved again.
+                if (keyboard.KeyboardCaptionerName == e.Data.KeyboardCaptionerName) return;
+
                 var oldCaptionerName = keyboard.KeyboardCaptionerName;
                 var oldCaptioner = Model.Captioners.SingleOrDefault(x => x.Name == oldCaptionerName);
                 // The session list can hold several captioners with the same name, and the last
@@ -197,7 +201,10 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                         var newSessionCaptioner = ApplicationContext.Instance.Session.Captioners.Items.LastOrDefault(x => x.Name == e.Data.KeyboardCaptionerName);
                         // This is not null-checked. A captioner shown in the list must also exist
                         // in the session under the same name.
-                        newSessionCaptioner.KeyboardCollection.Add(keyboard);
+                        // A captioner added in this session is the same object in both lists, so its
+                        // keyboards are added to it once.
+                        if (newSessionCaptioner != newCaptioner.DomainModel)
+                            newSessionCaptioner.KeyboardCollection.Add(keyboard);
                         newSessionCaptioner.OnlineStatus = OnlineStatusType.Online;
 
                         CaptionerAreaChanged?.Invoke(this, SZ.EventArgs.Empty);

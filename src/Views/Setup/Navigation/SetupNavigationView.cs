@@ -199,6 +199,10 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
             addCaptionerBindingSource.DataSource = new SetupNavigationCaptionerModel(Model.CaptionerCollectionDomainModel);
         }
 
+        /// <summary>
+        /// Points the lists that follow the captioners, keyboards and screens at the model's current
+        /// collections and reads them again (see the constructor).
+        /// </summary>
         private void ResetLists()
         {
             captionersBindingSource.DataSource = Model.Captioners;
@@ -490,7 +494,9 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                     select x).ToList();
             var items = new System.Collections.ObjectModel.ObservableCollection<SetupNavigationKeyboardModel>(filteredKeyboards);
 
-            // The grid is pointed at a filtered copy; Model.Keyboards itself is left unchanged.
+            // The grid is pointed at a filtered copy; Model.Keyboards itself is left unchanged. The
+            // current cell is left first, as Mono keeps showing an edited cell's old text.
+            dgvKeyboards.CurrentCell = null;
             keyboardsBindingSource.DataSource = items;
         }
 
@@ -758,6 +764,10 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
         {
             if (e.ColumnIndex != MonitorType.Index) return;
             SetupNavigationScreenModel screen = dgvMonitors.Rows[e.RowIndex].DataBoundItem as SetupNavigationScreenModel;
+            // Mono reports the cell again each time it is left: a type the screen already has is not
+            // reported again.
+            ScreenDevice device = Model.ScreenDeviceCollectionDomainModel.Items.FirstOrDefault(x => x.Name == screen.Code);
+            if (device != null && rm.GetString(device.ScreenType.ToString()) == screen.MonitorType) return;
             // The status entry is matched by its display string, which is the combobox value
             // member.
             var monitorStatus = Model.MonitorStatuses.SingleOrDefault(m => m.MonitorTypeString == screen.MonitorType);
