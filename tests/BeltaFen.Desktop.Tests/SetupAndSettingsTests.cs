@@ -291,11 +291,11 @@ namespace BeltaFen.Desktop.Tests
         /// <summary>
         /// The monitor jobs need the two-screen display of shared/BUILD.md.
         /// </summary>
-        private static ScreenDevice SecondScreen() => Model.Screens.Items.First(x => x.ScreenType != ScreenType.Primary);
+        internal static ScreenDevice SecondScreen() => Model.Screens.Items.First(x => x.ScreenType != ScreenType.Primary);
 
         private static IEnumerable<CaptionerDomainModel> Captioners() => Model.Captioners.Items.Where(x => x.Name.StartsWith("SU"));
 
-        private static void OpenSetup()
+        internal static void OpenSetup()
         {
             Press(Keys.F1);
             Press(Keys.F7);
@@ -329,7 +329,7 @@ namespace BeltaFen.Desktop.Tests
             Press(Keys.F1);
         }
 
-        private static DataGridViewRow Row(string grid, string firstCell) =>
+        internal static DataGridViewRow Row(string grid, string firstCell) =>
             Shows(Find<DataGridView>(grid)).Rows.Cast<DataGridViewRow>().Single(x => (string)x.Cells[0].Value == firstCell);
 
         private static IEnumerable<string> Shown(string grid) =>
@@ -341,7 +341,7 @@ namespace BeltaFen.Desktop.Tests
             box.SelectedIndex = box.FindStringExact(text);
         }
 
-        private static void Slide(string name, int value)
+        internal static void Slide(string name, int value)
         {
             var bar = Find<TrackBar>(name);
             bar.Value = value;
@@ -396,7 +396,7 @@ namespace BeltaFen.Desktop.Tests
             box.Text = text;
         }
 
-        private static void Press(Keys key) =>
+        internal static void Press(Keys key) =>
             Workspace.Context.Navigator.ProcessCommand(null, new CommandEventArgs { KeyboardShortcut = new KeyboardShortcut { KeyCode = key } });
 
         /// <summary>
@@ -433,7 +433,7 @@ namespace BeltaFen.Desktop.Tests
         /// <summary>
         /// In the shown main window, the first message lets the stand-in keyboards be found.
         /// </summary>
-        private static void FindKeyboards()
+        internal static void FindKeyboards()
         {
             Workspace.Context.MainController.View.Show();
             var m = new Message();

@@ -692,6 +692,9 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
             richTextBox.Font = new System.Drawing.Font(Model.FontName, Model.FontWeight);
             richTextBox.ReadOnly = true;
 
+            // Mono wraps text added before the box has a handle at a narrow width and keeps it so.
+            richTextBox.CreateControl();
+
             // The new box is filled from the full replay list, so a caption window opened
             // mid-session shows all current lines at once.
             List<LineChangedMessage> replays = GetSessionReplayList();
@@ -747,7 +750,9 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
         /// <param name="model"></param>
         private void StopCaptionerScreen(SetupNavigationScreenModel model)
         {
-            Form captionerForm = captionerForms.FirstOrDefault(x => x.Name == model.Code);
+            // Leaving F7 disposes its view and with it the controller that opened the window, so the
+            // window is looked up among the open forms.
+            Form captionerForm = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Name == model.Code);
 
             if (captionerForm != null)
             {
