@@ -1,18 +1,15 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
-using BeltaFen.Desktop.EventArgs;
 using BeltaFen.Desktop.Enums;
 using BeltaFen.Desktop.Models;
-using BeltaFen.Desktop.Views;
 using BeltaFen.Desktop.Views.Category.Main;
 using BeltaFen.Desktop.Views.Category.Navigation;
 using BeltaFen.Desktop.Views.Script.Navigation;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static BeltaFen.Desktop.Tests.Ui;
 
 namespace BeltaFen.Desktop.Tests
 {
@@ -23,8 +20,6 @@ namespace BeltaFen.Desktop.Tests
     /// </summary>
     public class CategoryAndScriptTests
     {
-        private static MainDomainModel Model => Workspace.Context.Model;
-
         [Fact]
         public void CategoriesAreCreatedUnlessEmptyOrTakenOpenedAndDeletedAfterAsking()
         {
@@ -191,16 +186,16 @@ namespace BeltaFen.Desktop.Tests
                 Assert.Equal("kpl", script.Shortcode);
 
                 if (captioner)
-                    Tap(Keys.Q, Keys.ControlKey);
+                    Tap(100, Keys.Q, Keys.ControlKey);
                 var grid = Find<DataGridView>("linesDataGridView");
                 Edit(grid, 0, "first");
-                Tap(Keys.Return);
+                Tap(100, Keys.Return);
                 Edit(grid, 1, "second");
                 grid.CurrentCell = grid.Rows[0].Cells[1];
-                Tap(Keys.Return);
+                Tap(100, Keys.Return);
                 Edit(grid, 1, "between");
                 grid.CurrentCell = grid.Rows[2].Cells[1];
-                Tap(Keys.Delete);
+                Tap(100, Keys.Delete);
 
                 Assert.Equal(new[] { "1 first", "2 between" }, script.Lines.Items.OrderBy(x => x.Id).Select(x => x.Id + " " + x.Text));
                 Assert.Equal(new[] { "1 first", "2 between" }, Rows(grid));
@@ -208,7 +203,7 @@ namespace BeltaFen.Desktop.Tests
             finally
             {
                 if (captioner)
-                    Tap(Keys.Q, Keys.ControlKey);
+                    Tap(100, Keys.Q, Keys.ControlKey);
                 Clean();
             }
         }
@@ -244,42 +239,6 @@ namespace BeltaFen.Desktop.Tests
             }
         }
 
-        private static Control Screen()
-        {
-            var view = Workspace.Context.MainController.View;
-            if (!view.Visible)
-            {
-                view.Show();
-                Application.DoEvents();
-            }
-            return view.Areas[ViewAreaTypes.Left].Controls.Cast<Control>().Single();
-        }
-
-        private static T Find<T>(string name) where T : Control => (T)Screen().Controls.Find(name, true).Single();
-
-        private static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-
-        private static void Call(string handler, params object[] args) =>
-            Screen().GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Screen(), args);
-
-        /// <summary>
-        /// Focus moves to the button first, as with a mouse click, so a text box's binding writes its
-        /// text to the model.
-        /// </summary>
-        private static void Click(string name)
-        {
-            var button = Find<Button>(name);
-            button.Focus();
-            button.PerformClick();
-        }
-
-        private static void Type(string name, string text)
-        {
-            var box = Find<TextBox>(name);
-            box.Focus();
-            box.Text = text;
-        }
-
         /// <summary>
         /// Types into a line's text cell and ends the edit, as leaving the cell does.
         /// </summary>
@@ -292,98 +251,12 @@ namespace BeltaFen.Desktop.Tests
             Pump(100);
         }
 
-        private static void Menu(string name) => Field<ToolStripMenuItem>(Screen(), name).PerformClick();
-
-        private static void Press(Keys key) =>
-            Workspace.Context.Navigator.ProcessCommand(null, new CommandEventArgs { KeyboardShortcut = new KeyboardShortcut { KeyCode = key } });
-
-        /// <summary>
-        /// The names on the screen's button list, in order (the import renames the list control).
-        /// </summary>
-        private static IEnumerable<string> Buttons() => Controls(Screen()).OfType<ButtonList>().Single().Controls.Cast<Control>().Select(x => x.Text).Reverse();
-
-        private static void Open(string name) => Controls(Screen()).OfType<ButtonList>().Single().Controls.Cast<Button>().Single(x => x.Text == name).PerformClick();
-
         private static IEnumerable<string> Rows(DataGridView grid) => grid.Rows.Cast<DataGridViewRow>().Select(x => x.Cells[0].Value + " " + x.Cells[1].Value);
 
         private static List<string> Import(string dialog, string file, params DialogResult[] answers)
         {
             Field<FileDialog>(Screen(), dialog).FileName = file;
             return Answer(() => Menu("tsmiImport"), answers.Prepend(DialogResult.OK).ToArray()).Skip(1).ToList();
-        }
-
-        private static void SaveAs(string dialog, string file, Action action)
-        {
-            Field<FileDialog>(Screen(), dialog).FileName = file;
-            Answer(action, DialogResult.OK);
-            Assert.True(File.Exists(file));
-        }
-
-        /// <summary>
-        /// Answers in turn the dialogs the action opens, as its user would, and gives their titles. A
-        /// file dialog takes the file name already set and is confirmed with its own button, once its
-        /// file list is filled (Mono's dialog locks up when closed while it still reads the folder).
-        /// </summary>
-        private static List<string> Answer(Action action, params DialogResult[] answers)
-        {
-            var titles = new List<string>();
-            var seen = new Dictionary<Form, int>();
-            using var timer = new Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
-            {
-                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal && !(seen.TryGetValue(x, out var n) && n < 0));
-                if (box == null)
-                    return;
-                var ok = Controls(box).OfType<Button>().FirstOrDefault(x => x.Text == "Open" || x.Text == "Save");
-                seen[box] = seen.TryGetValue(box, out var ticks) ? ticks + 1 : 1;
-                if (ok != null && seen[box] < 10)
-                    return;
-                seen[box] = -1;
-                titles.Add(box.Text);
-                if (ok != null)
-                    box.BeginInvoke((Action)ok.PerformClick);
-                else
-                    box.DialogResult = answers[Math.Min(titles.Count, answers.Length) - 1];
-            };
-            timer.Start();
-            action();
-            return titles;
-        }
-
-        private static IEnumerable<Control> Controls(Control parent) => parent.Controls.Cast<Control>().SelectMany(x => Controls(x).Prepend(x));
-
-        private static void Pump(int milliseconds)
-        {
-            for (var end = DateTime.Now.AddMilliseconds(milliseconds); DateTime.Now < end;)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(5);
-            }
-        }
-
-        private static KeyBindingModeType Keyboard()
-        {
-            var m = new Message();
-            Application.FilterMessage(ref m);
-            Pump(300);
-            return Model.Keyboards.Items[0].KeyboardModeType;
-        }
-
-        /// <summary>
-        /// A key message as Mono posts it, through the application's message filters to the first
-        /// stand-in keyboard.
-        /// </summary>
-        private static void Tap(Keys key, params Keys[] held)
-        {
-            foreach (var msg in new[] { 0x100, 0x101 })
-            {
-                foreach (var k in msg == 0x100 ? held.Append(key) : held.Prepend(key))
-                {
-                    var m = Message.Create(Workspace.Context.MainController.View.Handle, msg, (IntPtr)k, (IntPtr)((k == Keys.ControlKey ? 37 : 0) << 16));
-                    Application.FilterMessage(ref m);
-                }
-            }
-            Pump(100);
         }
 
         private static void Clean()

@@ -1,13 +1,10 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using BeltaFen.Desktop.Enums;
-using BeltaFen.Desktop.EventArgs;
 using BeltaFen.Desktop.Models;
-using BeltaFen.Desktop.Views;
 using BeltaFen.Desktop.Views.File.Add;
 using BeltaFen.Desktop.Views.File.Edit;
 using BeltaFen.Desktop.Views.File.Navigation;
@@ -18,6 +15,7 @@ using BeltaFen.Desktop.Views.List.Navigation;
 using BeltaFen.Desktop.Views.Notification;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static BeltaFen.Desktop.Tests.Ui;
 
 namespace BeltaFen.Desktop.Tests
 {
@@ -28,8 +26,6 @@ namespace BeltaFen.Desktop.Tests
     /// </summary>
     public class FileAndListTests
     {
-        private static MainDomainModel Model => Workspace.Context.Model;
-
         [Fact]
         public void NewSessionAndRenameRefuseAnEmptyName()
         {
@@ -147,10 +143,10 @@ namespace BeltaFen.Desktop.Tests
                 Type("tbAbbreviation", "fc");
                 Type("tbFullText", "third");
                 if (captioner)
-                    Tap(Keys.Q, Keys.ControlKey);
-                Tap(Keys.F11);
+                    Tap(50, Keys.Q, Keys.ControlKey);
+                Tap(50, Keys.F11);
                 if (captioner)
-                    Tap(Keys.Q, Keys.ControlKey);
+                    Tap(50, Keys.Q, Keys.ControlKey);
                 Type("tbAbbreviation", "fa");
                 Type("tbFullText", "taken");
                 Click("btnAddToEvents");
@@ -298,48 +294,6 @@ namespace BeltaFen.Desktop.Tests
             }
         }
 
-        private static Control Screen()
-        {
-            var view = Workspace.Context.MainController.View;
-            if (!view.Visible)
-            {
-                view.Show();
-                Application.DoEvents();
-            }
-            return view.Areas[ViewAreaTypes.Left].Controls.Cast<Control>().Single();
-        }
-
-        private static T Find<T>(string name) where T : Control => (T)Screen().Controls.Find(name, true).Single();
-
-        private static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-
-        /// <summary>
-        /// Focus moves to the button first, as with a mouse click, so a text box's binding writes its
-        /// text to the model.
-        /// </summary>
-        private static void Click(string name)
-        {
-            var button = Find<Button>(name);
-            button.Focus();
-            button.PerformClick();
-        }
-
-        private static void Type(string name, string text)
-        {
-            var box = Find<TextBox>(name);
-            box.Focus();
-            box.Text = text;
-        }
-
-        private static void Menu(string name) => Field<ToolStripMenuItem>(Screen(), name).PerformClick();
-
-        private static void Press(Keys key) =>
-            Workspace.Context.Navigator.ProcessCommand(null, new CommandEventArgs { KeyboardShortcut = new KeyboardShortcut { KeyCode = key } });
-
-        private static IEnumerable<string> Buttons() => Find<ButtonList>("buttonList1").Controls.Cast<Control>().Select(x => x.Text);
-
-        private static void Open(string list) => ((Button)Find<ButtonList>("buttonList1").Controls.Cast<Control>().Single(x => x.Text == list)).PerformClick();
-
         private static void AddAbbreviation(string abbreviation, string fullText)
         {
             Type("tbAbbreviationAdd", abbreviation);
@@ -347,84 +301,10 @@ namespace BeltaFen.Desktop.Tests
             Click("addAbbrevationButton");
         }
 
-        private static void SaveAs(string dialog, string file, Action action)
-        {
-            Field<FileDialog>(Screen(), dialog).FileName = file;
-            Answer(action, DialogResult.OK);
-            Assert.True(File.Exists(file));
-        }
-
-        /// <summary>
-        /// Answers in turn the dialogs the action opens, as its user would, and gives their titles. A
-        /// file dialog takes the file name already set and is confirmed with its own button, once its
-        /// file list is filled (Mono's dialog locks up when closed while it still reads the folder).
-        /// </summary>
-        private static List<string> Answer(Action action, params DialogResult[] answers)
-        {
-            var titles = new List<string>();
-            var seen = new Dictionary<Form, int>();
-            using var timer = new Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
-            {
-                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal && !(seen.TryGetValue(x, out var n) && n < 0));
-                if (box == null)
-                    return;
-                var ok = Controls(box).OfType<Button>().FirstOrDefault(x => x.Text == "Open" || x.Text == "Save");
-                seen[box] = seen.TryGetValue(box, out var ticks) ? ticks + 1 : 1;
-                if (ok != null && seen[box] < 10)
-                    return;
-                seen[box] = -1;
-                titles.Add(box.Text);
-                if (ok != null)
-                    box.BeginInvoke((Action)ok.PerformClick);
-                else
-                    box.DialogResult = answers[Math.Min(titles.Count, answers.Length) - 1];
-            };
-            timer.Start();
-            action();
-            return titles;
-        }
-
-        private static IEnumerable<Control> Controls(Control parent) => parent.Controls.Cast<Control>().SelectMany(x => Controls(x).Prepend(x));
-
         private static JObject Read(string file)
         {
             Pump(300);
             return JObject.Parse(File.ReadAllText(file));
-        }
-
-        private static void Pump(int milliseconds)
-        {
-            for (var end = DateTime.Now.AddMilliseconds(milliseconds); DateTime.Now < end;)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(5);
-            }
-        }
-
-        private static KeyBindingModeType Keyboard()
-        {
-            var m = new Message();
-            Application.FilterMessage(ref m);
-            Pump(300);
-            return Model.Keyboards.Items[0].KeyboardModeType;
-        }
-
-        /// <summary>
-        /// A key message as Mono posts it, through the application's message filters to the first
-        /// stand-in keyboard.
-        /// </summary>
-        private static void Tap(Keys key, params Keys[] held)
-        {
-            foreach (var msg in new[] { 0x100, 0x101 })
-            {
-                foreach (var k in msg == 0x100 ? held.Append(key) : held.Prepend(key))
-                {
-                    var m = Message.Create(Workspace.Context.MainController.View.Handle, msg, (IntPtr)k, (IntPtr)((k == Keys.ControlKey ? 37 : 0) << 16));
-                    Application.FilterMessage(ref m);
-                }
-            }
-            Pump(50);
         }
 
         private static void RemoveLists()

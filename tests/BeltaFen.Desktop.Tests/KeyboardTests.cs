@@ -1,12 +1,9 @@
-using System;
-using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
-using BeltaFen.Desktop.Components;
 using BeltaFen.Desktop.Enums;
 using BeltaFen.Desktop.Models;
 using Xunit;
+using static BeltaFen.Desktop.Tests.Ui;
 
 namespace BeltaFen.Desktop.Tests
 {
@@ -162,67 +159,5 @@ namespace BeltaFen.Desktop.Tests
             Pump(300, () => controller.Model.Keyboards.Items.Count == 2);
             return controller.Model;
         }
-
-        /// <summary>
-        /// Speaker 1 (created if there is none) starts a new line after the text.
-        /// </summary>
-        private static void NewLine()
-        {
-            Tap(Keys.NumPad1);
-            Tap(Keys.End, Keys.ControlKey);
-            Tap(Keys.Return);
-        }
-
-        internal static void Pump(int milliseconds, Func<bool> done = null)
-        {
-            var watch = Stopwatch.StartNew();
-            while (watch.ElapsedMilliseconds < milliseconds || done != null && !done() && watch.ElapsedMilliseconds < 5000)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(5);
-            }
-        }
-
-        internal static void Type(string text)
-        {
-            foreach (char c in text)
-            {
-                Tap(c == ' ' ? Keys.Space : (Keys)char.ToUpper(c));
-            }
-        }
-
-        internal static void Tap(Keys key, params Keys[] held)
-        {
-            foreach (var modifier in held)
-                Send(0x100, modifier);
-            Send(0x100, key);
-            Send(0x101, key);
-            foreach (var modifier in Enumerable.Reverse(held))
-                Send(0x101, modifier);
-            Pump(20);
-        }
-
-        /// <summary>
-        /// A key message as Mono posts it: the virtual key in wParam, the X keycode of the left-hand
-        /// Shift, Ctrl or Alt in bits 16-23 of lParam.
-        /// </summary>
-        private static void Send(int msg, Keys key)
-        {
-            var keycode = key == Keys.ShiftKey ? 50 : key == Keys.ControlKey ? 37 : key == Keys.Menu ? 64 : 0;
-            var m = Message.Create(Workspace.Context.MainController.View.Handle, msg, (IntPtr)key, (IntPtr)(keycode << 16));
-            Application.FilterMessage(ref m);
-        }
-
-        internal static ExtendedRichTextBox Area()
-        {
-            var areaId = Workspace.Context.Model.Captioners["Captioner 1"].ActiveAreaId;
-            return Controls(Workspace.Context.MainController.View).OfType<ExtendedRichTextBox>().Single(x => x.AreaId == areaId);
-        }
-
-        internal static IEnumerable<Control> Controls(Control parent)
-            => parent.Controls.Cast<Control>().SelectMany(x => Controls(x).Prepend(x));
-
-        internal static string LastNotification()
-            => Workspace.Context.Model.Notifications.Items.Last().Notification;
     }
 }

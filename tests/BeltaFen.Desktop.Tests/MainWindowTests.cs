@@ -3,37 +3,18 @@ using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using BeltaFen.Desktop.EventArgs;
 using BeltaFen.Desktop.Enums;
 using BeltaFen.Desktop.Models;
 using BeltaFen.Desktop.Views;
 using BeltaFen.Desktop.Views.File.Navigation;
 using BeltaFen.Desktop.Views.List.Navigation;
-using BeltaFen.Desktop.Views.Main;
 using Xunit;
+using static BeltaFen.Desktop.Tests.Ui;
 
 namespace BeltaFen.Desktop.Tests
 {
     public class MainWindowTests
     {
-        /// <summary>
-        /// The main view, shown as Application.Run shows it: its Load activates the captioning and
-        /// notification areas.
-        /// </summary>
-        private static MainView ShownView()
-        {
-            var view = Workspace.Context.MainController.View;
-            if (!view.Visible)
-            {
-                view.Show();
-                Application.DoEvents();
-            }
-            return view;
-        }
-
-        private static void Press(Keys key) =>
-            Workspace.Context.Navigator.ProcessCommand(null, new CommandEventArgs { KeyboardShortcut = new KeyboardShortcut { KeyCode = key } });
-
         [Fact]
         public void StartShowsTheFourAreasAndWritesTheDatabase()
         {
@@ -42,7 +23,10 @@ namespace BeltaFen.Desktop.Tests
             Assert.Equal(4, view.Areas.Count);
             Assert.All(view.Areas.Values, area => Assert.True(view.Contains(area)));
             Assert.Single(view.Areas[ViewAreaTypes.Center].Controls.OfType<ViewBase>());
-            Assert.True(File.Exists(Path.Combine(Workspace.Folder, "database.json")));
+            var database = Path.Combine(Workspace.Folder, "database.json");
+            // The first save comes through a 100 ms throttle once the keyboards are bound.
+            Pump(0, () => File.Exists(database));
+            Assert.True(File.Exists(database));
         }
 
         [Fact]

@@ -1,11 +1,10 @@
-using System;
 using System.Linq;
 using System.Windows.Forms;
 using BeltaFen.Desktop.Enums;
 using BeltaFen.Desktop.Models;
 using BeltaFen.Desktop.Views.Script.Preview;
 using Xunit;
-using static BeltaFen.Desktop.Tests.KeyboardTests;
+using static BeltaFen.Desktop.Tests.Ui;
 
 namespace BeltaFen.Desktop.Tests
 {

@@ -1,8 +1,7 @@
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
-using static BeltaFen.Desktop.Tests.KeyboardTests;
-using static BeltaFen.Desktop.Tests.SetupAndSettingsTests;
+using static BeltaFen.Desktop.Tests.Ui;
 
 namespace BeltaFen.Desktop.Tests
 {
@@ -24,9 +23,7 @@ namespace BeltaFen.Desktop.Tests
             try
             {
                 FindKeyboards();
-                Tap(Keys.NumPad1);
-                Tap(Keys.End, Keys.ControlKey);
-                Tap(Keys.Return);
+                NewLine();
                 Type("before ");
                 OpenSetup();
                 Row("dgvMonitors", second.FriendlyDeviceName).Cells[1].Value = "Secondary";

@@ -1,21 +1,18 @@
-using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Drawing;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using BeltaFen.Desktop.Enums;
-using BeltaFen.Desktop.EventArgs;
 using BeltaFen.Desktop.Extensions;
 using BeltaFen.Desktop.Models;
-using BeltaFen.Desktop.Views;
 using BeltaFen.Desktop.Views.Settings;
 using BeltaFen.Desktop.Views.Setup.EditCaptioner;
 using BeltaFen.Desktop.Views.Setup.Navigation;
 using Xunit;
+using static BeltaFen.Desktop.Tests.Ui;
 
 namespace BeltaFen.Desktop.Tests
 {
@@ -26,8 +23,6 @@ namespace BeltaFen.Desktop.Tests
     /// </summary>
     public class SetupAndSettingsTests
     {
-        private static MainDomainModel Model => Workspace.Context.Model;
-
         [Fact]
         public void CaptionersAreAddedRenamedAndGivenAListButNeverWithAnEmptyOrTakenName()
         {
@@ -95,7 +90,7 @@ namespace BeltaFen.Desktop.Tests
                 Type("tbName", "SU Anne");
                 var lists = Find<ComboBox>("cmbLists");
                 lists.SelectedItem = "SU list";
-                Invoke(Screen(), "CmbLists_SelectionChangeCommitted", lists, System.EventArgs.Empty);
+                Call("CmbLists_SelectionChangeCommitted", lists, System.EventArgs.Empty);
                 Click("btnUpdate");
                 Assert.IsType<SetupNavigationView>(Screen());
                 Assert.Equal(("SU Anne", "SU list"), (Captioners().First().Name, Captioners().First().ListName));
@@ -272,7 +267,7 @@ namespace BeltaFen.Desktop.Tests
                     if (SettingsView.hotKeyForm?.Visible != true)
                         return;
                     timer.Stop();
-                    Tap(Keys.Insert);
+                    Tap(50, Keys.Insert);
                 };
                 timer.Start();
                 grid.SelectedGridItem = Item("AddToEvents");
@@ -288,19 +283,7 @@ namespace BeltaFen.Desktop.Tests
             }
         }
 
-        /// <summary>
-        /// The monitor jobs need the two-screen display of shared/BUILD.md.
-        /// </summary>
-        internal static ScreenDevice SecondScreen() => Model.Screens.Items.First(x => x.ScreenType != ScreenType.Primary);
-
         private static IEnumerable<CaptionerDomainModel> Captioners() => Model.Captioners.Items.Where(x => x.Name.StartsWith("SU"));
-
-        internal static void OpenSetup()
-        {
-            Press(Keys.F1);
-            Press(Keys.F7);
-            Pump(100);
-        }
 
         private static void AddCaptioner(string name)
         {
@@ -314,7 +297,7 @@ namespace BeltaFen.Desktop.Tests
             var grid = Find<DataGridView>("dgvCaptioners");
             var row = Row("dgvCaptioners", captioner);
             grid.CurrentCell = row.Cells[2];
-            Invoke(Screen(), "CellContent_Click_ActivateEditCaptionerForm", grid, new DataGridViewCellEventArgs(2, row.Index));
+            Call("CellContent_Click_ActivateEditCaptionerForm", grid, new DataGridViewCellEventArgs(2, row.Index));
             Assert.IsType<EditCaptionerView>(Screen());
         }
 
@@ -329,8 +312,14 @@ namespace BeltaFen.Desktop.Tests
             Press(Keys.F1);
         }
 
-        internal static DataGridViewRow Row(string grid, string firstCell) =>
-            Shows(Find<DataGridView>(grid)).Rows.Cast<DataGridViewRow>().Single(x => (string)x.Cells[0].Value == firstCell);
+        /// <summary>
+        /// Clicks as Ui.Click does, then lets the screen settle.
+        /// </summary>
+        private static void Click(string name)
+        {
+            Ui.Click(name);
+            Pump(100);
+        }
 
         private static IEnumerable<string> Shown(string grid) =>
             Find<DataGridView>(grid).Rows.Cast<DataGridViewRow>().Where(x => x.Visible).Select(x => (string)x.Cells[0].Value).Where(x => x != null).ToList();
@@ -339,121 +328,6 @@ namespace BeltaFen.Desktop.Tests
         {
             var box = Find<ComboBox>(name);
             box.SelectedIndex = box.FindStringExact(text);
-        }
-
-        internal static void Slide(string name, int value)
-        {
-            var bar = Find<TrackBar>(name);
-            bar.Value = value;
-            typeof(TrackBar).GetMethod("OnScroll", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { System.EventArgs.Empty });
-        }
-
-        private static Control Screen()
-        {
-            var view = Workspace.Context.MainController.View;
-            if (!view.Visible)
-            {
-                view.Show();
-                Application.DoEvents();
-            }
-            return view.Areas[ViewAreaTypes.Left].Controls.Cast<Control>().Single();
-        }
-
-        /// <summary>
-        /// The control's tab is shown, as its user picks it before using the control.
-        /// </summary>
-        private static T Shows<T>(T control) where T : Control
-        {
-            for (var page = control.Parent; page != null; page = page.Parent)
-                if (page is TabPage tab)
-                    ((TabControl)tab.Parent).SelectedTab = tab;
-            return control;
-        }
-
-        private static T Find<T>(string name) where T : Control => (T)Screen().Controls.Find(name, true).Single();
-
-        private static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-
-        private static void Invoke(object owner, string method, params object[] args) =>
-            owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
-
-        /// <summary>
-        /// Focus moves to the button first, as with a mouse click, so a text box's binding writes its
-        /// text to the model.
-        /// </summary>
-        private static void Click(string name)
-        {
-            var button = Shows(Find<Button>(name));
-            button.Focus();
-            button.PerformClick();
-            Pump(100);
-        }
-
-        private static void Type(string name, string text)
-        {
-            var box = Find<TextBox>(name);
-            box.Focus();
-            box.Text = text;
-        }
-
-        internal static void Press(Keys key) =>
-            Workspace.Context.Navigator.ProcessCommand(null, new CommandEventArgs { KeyboardShortcut = new KeyboardShortcut { KeyCode = key } });
-
-        /// <summary>
-        /// Answers in turn the dialogs the action opens, as its user would, and gives their titles.
-        /// </summary>
-        private static List<string> Answer(Action action, params DialogResult[] answers)
-        {
-            var titles = new List<string>();
-            var seen = new HashSet<Form>();
-            using var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
-            {
-                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal && !seen.Contains(x));
-                if (box == null)
-                    return;
-                seen.Add(box);
-                titles.Add(box.Text);
-                box.DialogResult = answers[Math.Min(titles.Count, answers.Length) - 1];
-            };
-            timer.Start();
-            action();
-            return titles;
-        }
-
-        private static void Pump(int milliseconds)
-        {
-            for (var end = DateTime.Now.AddMilliseconds(milliseconds); DateTime.Now < end;)
-            {
-                Application.DoEvents();
-                Thread.Sleep(5);
-            }
-        }
-
-        /// <summary>
-        /// In the shown main window, the first message lets the stand-in keyboards be found.
-        /// </summary>
-        internal static void FindKeyboards()
-        {
-            Workspace.Context.MainController.View.Show();
-            var m = new Message();
-            Application.FilterMessage(ref m);
-            for (var waited = 0; waited < 3000 && Model.Keyboards.Items.Count == 0; waited += 100)
-                Pump(100);
-        }
-
-        /// <summary>
-        /// A key message as Mono posts it, through the application's message filters to the first
-        /// stand-in keyboard.
-        /// </summary>
-        private static void Tap(Keys key)
-        {
-            foreach (var msg in new[] { 0x100, 0x101 })
-            {
-                var m = Message.Create(Workspace.Context.MainController.View.Handle, msg, (IntPtr)key, IntPtr.Zero);
-                Application.FilterMessage(ref m);
-            }
-            Pump(50);
         }
     }
 }
