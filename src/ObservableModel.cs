@@ -30,15 +30,17 @@ namespace BeltaFen.Desktop
         }
 
         /// <summary>
-        /// Stores a different value and raises the change with the old and new values.
+        /// Stores a different value and raises the change with the old and new values; true when
+        /// the value changed.
         /// </summary>
-        protected void SetProperty<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
+        protected bool SetProperty<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
         {
-            if (EqualityComparer<T>.Default.Equals(field, value)) return;
+            if (EqualityComparer<T>.Default.Equals(field, value)) return false;
 
             var oldValue = field;
             field = value;
             OnPropertyChanged(propertyName, oldValue, value);
+            return true;
         }
 
         #endregion

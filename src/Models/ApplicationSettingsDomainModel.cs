@@ -27,9 +27,8 @@ namespace BeltaFen.Desktop.Models
             get => backgroundColor;
             set
             {
-                if (backgroundColor == value) return;
-                SetProperty(ref backgroundColor, value);
-                BackgroundColorChanged?.Invoke(this, new BackgroundColorChangedEventArgs { BackgroundColor = value });
+                if (SetProperty(ref backgroundColor, value))
+                    BackgroundColorChanged?.Invoke(this, new BackgroundColorChangedEventArgs { BackgroundColor = value });
             }
         }
 
@@ -38,9 +37,8 @@ namespace BeltaFen.Desktop.Models
             get => foregroundColor;
             set
             {
-                if (foregroundColor == value) return;
-                SetProperty(ref foregroundColor, value);
-                ForegroundColorChanged?.Invoke(this, new ForegroundColorChangedEventArgs { ForegroundColor = value });
+                if (SetProperty(ref foregroundColor, value))
+                    ForegroundColorChanged?.Invoke(this, new ForegroundColorChangedEventArgs { ForegroundColor = value });
             }
         }
 
@@ -49,9 +47,8 @@ namespace BeltaFen.Desktop.Models
             get => frameColor;
             set
             {
-                if (frameColor == value) return;
-                SetProperty(ref frameColor, value);
-                FrameColorChanged?.Invoke(this, new FrameColorChangedEventArgs { FrameColor = value });
+                if (SetProperty(ref frameColor, value))
+                    FrameColorChanged?.Invoke(this, new FrameColorChangedEventArgs { FrameColor = value });
             }
         }
 
@@ -60,9 +57,8 @@ namespace BeltaFen.Desktop.Models
             get => fontName;
             set
             {
-                if (String.Equals(fontName, value, StringComparison.Ordinal)) return;
-                SetProperty(ref fontName, value);
-                FontChanged?.Invoke(this, new FontChangedEventArgs { FontName = value });
+                if (SetProperty(ref fontName, value))
+                    FontChanged?.Invoke(this, new FontChangedEventArgs { FontName = value });
             }
         }
 
@@ -71,9 +67,8 @@ namespace BeltaFen.Desktop.Models
             get => fontWeight;
             set
             {
-                if (fontWeight == value) return;
-                SetProperty(ref fontWeight, value);
-                FontChanged?.Invoke(this, new FontChangedEventArgs { FontWeight = value });
+                if (SetProperty(ref fontWeight, value))
+                    FontChanged?.Invoke(this, new FontChangedEventArgs { FontWeight = value });
             }
         }
 
