@@ -5,6 +5,7 @@ using BeltaFen.Desktop.Enums;
 using BeltaFen.Desktop.EventArgs;
 using BeltaFen.Desktop.Models;
 
+using BeltaFen.RawInput;
 using System.Windows.Forms;
 using System.Collections.Generic;
 

@@ -1,3 +1,4 @@
+using WindowsDisplayAPI;
 
 namespace BeltaFen.Desktop.EventArgs
 {

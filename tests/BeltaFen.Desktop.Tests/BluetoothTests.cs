@@ -1,12 +1,13 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
+using System.Reflection;
+using System.Windows.Forms;
 using BeltaFen.Desktop.Models.Bluetooth;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static BeltaFen.Desktop.Tests.Ui;
 
 namespace BeltaFen.Desktop.Tests
 {
@@ -23,7 +24,9 @@ namespace BeltaFen.Desktop.Tests
             void PhoneShows() => File.WriteAllText(Path.Combine(phone, "read.json"), JsonConvert.SerializeObject(phoneState));
 
             PhoneShows();
-            Assert.True(Bluetooth.Start());
+            FindKeyboards();
+            Toggle();
+            Assert.EndsWith(LocalResource.BluetoothBroadcastingStartedNot, LastNotification());
             var desktop = WaitForWrite(written, x => x["desktopInfo"] != null);
 
             phoneState.SelectedDesktopUuid = (Guid)desktop["desktopInfo"]["uuid"];
@@ -38,10 +41,21 @@ namespace BeltaFen.Desktop.Tests
             phoneState.IsLogged = true;
             PhoneShows();
             Assert.NotNull(WaitForWrite(written, x => x["speakers"] != null));
-            Bluetooth.QueueMessages(new List<Message> { new LineChangedMessage(new Line { LineId = 0, Text = "Good morning" }) });
-            Assert.NotNull(WaitForWrite(written, x => (string)x["line"]?["text"] == "Good morning"));
+            NewLine();
+            Type("good morning");
+            Assert.NotNull(WaitForWrite(written, x => (string)x["line"]?["text"] == "good morning"));
 
-            Bluetooth.Stop();
+            Toggle();
+            Assert.EndsWith(LocalResource.BluetoothBroadcastingAbortedNot, LastNotification());
+        }
+
+        /// <summary>
+        /// A click on the menu's broadcast switch.
+        /// </summary>
+        private static void Toggle()
+        {
+            var toggle = ShownView().Controls.Find("toggleButton1", true).Single();
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(toggle, new object[] { System.EventArgs.Empty });
         }
 
         /// <summary>
@@ -62,7 +76,7 @@ namespace BeltaFen.Desktop.Tests
                             return found;
                     }
                 }
-                Thread.Sleep(100);
+                Pump(100);
             }
             return null;
         }

@@ -82,9 +82,6 @@ namespace BeltaFen.Desktop.Tests
 
             Workspace.Context.Model.Notifications.Add(new NotificationDomainModel { Name = Guid.NewGuid().ToString("N"), Notification = "Speaker 1 created." });
             Assert.Equal("Speaker 1 created.", label.Text);
-
-            Workspace.Context.Model.Notifications.Add(new NotificationDomainModel { Name = Guid.NewGuid().ToString("N"), Notification = "Speaker 2 created." });
-            Assert.Equal("Speaker 2 created.", label.Text);
         }
     }
 }

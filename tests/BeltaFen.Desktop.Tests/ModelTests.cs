@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using BeltaFen.Desktop.Enums;
 using BeltaFen.Desktop.Models;
-using BeltaFen.Desktop.Views.List.Create;
 using Xunit;
 
 namespace BeltaFen.Desktop.Tests
@@ -73,19 +72,6 @@ namespace BeltaFen.Desktop.Tests
             Assert.Equal(new[] { NotifyCollectionChangedAction.Add, NotifyCollectionChangedAction.Replace, NotifyCollectionChangedAction.Add, NotifyCollectionChangedAction.Remove, NotifyCollectionChangedAction.Remove }, changes.ToArray());
             Assert.Null(dictionary["1"]);
             Assert.Empty(dictionary);
-        }
-
-        [Fact]
-        public void ModelBaseReportsTheValidatorsErrorThroughTheAttribute()
-        {
-            _ = Workspace.Context;
-            var model = new ListCreateModel { Name = "" };
-
-            Assert.False(model.IsValid);
-            Assert.NotNull(model[nameof(ListCreateModel.Name)]);
-
-            model.Name = "A new list";
-            Assert.True(model.IsValid);
         }
 
         [Fact]

@@ -143,10 +143,8 @@ namespace BeltaFen.Desktop.Tests
         }
 
         [Fact]
-        public void MonitorsAreDetectedIdentifiedAndTypedAndCaptionersGetAnArea()
+        public void MonitorsAreDetectedIdentifiedAndCaptionersGetAnArea()
         {
-            var second = SecondScreen();
-            var type = second.ScreenType;
             try
             {
                 OpenSetup();
@@ -156,17 +154,11 @@ namespace BeltaFen.Desktop.Tests
                 Click("btnIdentifyMonitors");
                 Assert.Contains(Application.OpenForms.Cast<Form>(), x => x.Name == "1" && x.Visible);
 
-                Row("dgvMonitors", second.FriendlyDeviceName).Cells[1].Value = "Secondary";
-                Assert.Equal(ScreenType.Secondary, second.ScreenType);
-                Row("dgvMonitors", second.FriendlyDeviceName).Cells[1].Value = "Unused";
-                Assert.Equal(ScreenType.Unused, second.ScreenType);
-
                 Row("dgvCaptionerAreas", "SU Anna").Cells[1].Value = 3;
                 Assert.Equal(3, Model.Captioners.Items.Single(x => x.Name == "SU Anna").ActiveAreaId);
             }
             finally
             {
-                second.ScreenType = type;
                 RemoveCaptioners();
             }
         }

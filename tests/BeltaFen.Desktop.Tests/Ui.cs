@@ -226,7 +226,7 @@ namespace BeltaFen.Desktop.Tests
             => Model.Notifications.Items.Last().Notification;
 
         /// <summary>
-        /// The monitor jobs need the two-screen display of shared/BUILD.md.
+        /// The monitor jobs need the two screens of the README's start.
         /// </summary>
         internal static ScreenDevice SecondScreen() => Model.Screens.Items.First(x => x.ScreenType != ScreenType.Primary);
 

@@ -1472,8 +1472,10 @@ namespace BeltaFen.Desktop.Views.Captioning
 
             bool show = ApplicationContext.Instance.Session.ShowSpeakerNameForCaptioners;
             var speaker = GetSpeakerByCaptionerId(captioner.Id);
-            foreach (var word in expandedText.Split(' '))
+            for (int i = 0; i < expandedText.Split(' ').Length; i++)
+            {
                 rtb.ProcessEraseWord(lastWord, out var linesRemoved);
+            }
             var predifinedText = show ? speaker.Name : string.Empty;
 
             // A trailing space is added unless the triggering key is Space, which supplies its own

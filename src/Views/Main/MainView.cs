@@ -7,6 +7,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
+using WindowsDisplayAPI;
 
 namespace BeltaFen.Desktop.Views.Main
 {

@@ -812,6 +812,7 @@ namespace BeltaFen.Desktop.Views.Settings
             // 
             pgKeyBindings.AccessibleRole = AccessibleRole.None;
             pgKeyBindings.Cursor = Cursors.Default;
+            // Mono's PropertyGrid has no DisabledItemForeColor or SelectedItemWithFocus colours: they are not set.
             resources.ApplyResources(pgKeyBindings, "pgKeyBindings");
             pgKeyBindings.Name = "pgKeyBindings";
             pgKeyBindings.SelectedObject = pgKeyBindings;

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 
 using BeltaFen.Desktop.Enums;
 using BeltaFen.Desktop.Views.EventArgs;
+using BeltaFen.Desktop.Properties;
 
 namespace BeltaFen.Desktop.Views.Category.Navigation
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 
+using FluentValidation.Attributes;
 
 using BeltaFen.Desktop.Views.EventArgs;
 

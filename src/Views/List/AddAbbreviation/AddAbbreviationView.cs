@@ -329,6 +329,7 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
             this.fieldsPanel.Controls.Add(this.cmbListItems);
             this.fieldsPanel.Controls.Add(label2);
             this.fieldsPanel.Name = "fieldsPanel";
+            // Mono does not implement ContainerControl.Validate, which TextChanged calls to write the text: the binding writes on each change.
             this.tbFullText.DataBindings.Add(new Binding("Text", this.mainBindingSource, "FullText", true, DataSourceUpdateMode.OnPropertyChanged));
             resources.ApplyResources(this.tbFullText, "tbFullText");
             this.tbFullText.Name = "tbFullText";
@@ -336,6 +337,7 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
             this.mainBindingSource.DataSource = typeof(AddAbbreviationMainModel);
             resources.ApplyResources(this.lbFullText, "lbFullText");
             this.lbFullText.Name = "lbFullText";
+            // Mono does not implement ContainerControl.Validate, which TextChanged calls to write the text: the binding writes on each change.
             this.tbAbbreviation.DataBindings.Add(new Binding("Text", this.mainBindingSource, "Abbreviation", true, DataSourceUpdateMode.OnPropertyChanged));
             resources.ApplyResources(this.tbAbbreviation, "tbAbbreviation");
             this.tbAbbreviation.Name = "tbAbbreviation";

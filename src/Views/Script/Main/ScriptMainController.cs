@@ -2,6 +2,7 @@ namespace BeltaFen.Desktop.Views.Script.Main
 {
 	using Desktop.Models;
 	using Desktop.Views.Script.Main.EventArgs;
+	using Properties;
 	using System;
 	using System.Collections.Generic;
 	using System.ComponentModel;

@@ -2,6 +2,7 @@ namespace BeltaFen.Desktop.Views.Script.Navigation
 {
 	using Desktop.Models;
 	using Models;
+	using Properties;
 	using System;
 	using System.Collections.Generic;
 	using System.ComponentModel;

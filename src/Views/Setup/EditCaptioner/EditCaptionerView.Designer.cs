@@ -113,6 +113,7 @@ namespace BeltaFen.Desktop.Views.Setup.EditCaptioner
             // 
             resources.ApplyResources(this.cbDefaultCaptioner, "cbDefaultCaptioner");
             this.cbDefaultCaptioner.CausesValidation = false;
+            // Mono throws on binding the bool to CheckState and CheckAlign, where Windows reports a format error: Checked alone is bound.
             this.cbDefaultCaptioner.DataBindings.Add(new System.Windows.Forms.Binding("Checked", mainBindingSource, "IsDefault", true));
             this.cbDefaultCaptioner.Name = "cbDefaultCaptioner";
             this.cbDefaultCaptioner.UseVisualStyleBackColor = true;

@@ -2,6 +2,7 @@ using System.Drawing;
 using Color = System.Drawing.Color;
 using FluentValidation.Attributes;
 using BeltaFen.Desktop.Models;
+using BeltaFen.Desktop.Properties;
 
 namespace BeltaFen.Desktop.Views.Speaker.Add
 {
