@@ -194,6 +194,7 @@ namespace BeltaFen.Desktop
                                 {
                                     Id = lastCaptioner.Id + 1,
                                     Name = $"Captioner {lastCaptioner.Id + 1}",
+                                    ActiveAreaId = Math.Min(captioners.Max(x => x.ActiveAreaId) + 1, 9),
                                     IsDefault = false,
                                     OnlineStatus = OnlineStatusType.Online,
                                     KeyboardCollection = new List<KeyboardDevice>()

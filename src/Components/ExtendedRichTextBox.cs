@@ -325,7 +325,7 @@ namespace BeltaFen.Desktop.Components
 
         /// <summary>
         /// The caret ends after the inserted text, as on Windows; Mono leaves it behind when the
-        /// insert makes the line wrap.
+        /// insert makes the line wrap, and its SelectionStart setter keeps the old selection length.
         /// </summary>
         public override string SelectedText
         {
@@ -334,7 +334,7 @@ namespace BeltaFen.Desktop.Components
             {
                 var start = SelectionStart;
                 base.SelectedText = value;
-                SelectionStart = start + (value ?? "").Length;
+                Select(start + (value ?? "").Length, 0);
             }
         }
 
@@ -421,13 +421,14 @@ namespace BeltaFen.Desktop.Components
             var newSelectionStart = newCurrentLine.Length;
             CurrentLine = newCurrentLine ?? "";
 
-            SelectionStart = newSelectionStart;
             // Taken before Text is replaced, so it reports how many lines existed beyond the
             // first.
             var changedLinePosition = GetLineFromCharIndex(Text.Length);
             linesRemoved = Math.Abs(changedLinePosition);
-            RedrawVirtualCaret();
             Text = newCurrentLine;
+            // Replacing Text puts the caret back at 0, inside the prefix.
+            SelectionStart = newSelectionStart;
+            RedrawVirtualCaret();
             tmpRtb.Text = Text;
             return true;
         }

@@ -50,6 +50,7 @@ namespace BeltaFen.Desktop.Tests
                 var captioner = model.Keyboards.Items[1].KeyboardCaptionerName;
                 Assert.NotEqual("Captioner 1", captioner);
                 Assert.Contains($"is now connected to {captioner} captioner", LastNotification());
+                Assert.Equal(2, model.Captioners[captioner].ActiveAreaId);
 
                 Tap(Keys.Q, Keys.ControlKey, Keys.ShiftKey);
                 Assert.EndsWith($"is the last keyboard connected to {captioner}.", LastNotification());
@@ -90,7 +91,12 @@ namespace BeltaFen.Desktop.Tests
             Tap(Keys.Home);
             Tap(Keys.Right);
             Tap(Keys.Delete);
-            Assert.Equal("oe twxo ", Area().TextWithoutPreDefinitionCurrentLine);
+            Type("n");
+            Assert.Equal("one twxo ", Area().TextWithoutPreDefinitionCurrentLine);
+
+            Tap(Keys.Delete, Keys.ControlKey);
+            Type("fresh");
+            Assert.Equal("fresh", Area().TextWithoutPreDefinitionCurrentLine);
         }
 
         [Fact]
