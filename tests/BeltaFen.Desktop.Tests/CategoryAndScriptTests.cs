@@ -209,29 +209,37 @@ namespace BeltaFen.Desktop.Tests
         }
 
         [Fact]
-        public void ScriptIsExportedAndImportedAsNewOrInPlaceAfterAskingButNotFromOtherFiles()
+        public void ScriptIsExportedAndImportedAsNewUnderAFreeIdOrInPlaceAfterAskingButNotFromOtherFiles()
         {
             Model.Scripts.Add(new ScriptDomainModel { Id = 9101, Name = "KP exported", Shortcode = "kpe" }).Lines.Add(new ScriptLineDomainModel { Id = 1, Text = "hello" });
             var file = Path.Combine(Workspace.Folder, "kp-script.json");
             var renamed = Path.Combine(Workspace.Folder, "kp-copy.json");
+            var again = Path.Combine(Workspace.Folder, "kp-again.json");
             var other = Path.Combine(Workspace.Folder, "kp-script.txt");
             try
             {
                 Press(Keys.F6);
                 Open("KP exported");
                 SaveAs("scriptSaveFileDialog", file, () => Menu("tsmiScriptExport"));
-                File.WriteAllText(renamed, File.ReadAllText(file).Replace("KP exported", "KP copy").Replace("kpe", "kpc").Replace("9101", "9102"));
+                File.WriteAllText(renamed, File.ReadAllText(file).Replace("KP exported", "KP copy").Replace("kpe", "kpc"));
+                File.WriteAllText(again, File.ReadAllText(file).Replace("KP exported", "KP again"));
                 File.WriteAllText(other, "");
                 Click("btnBack");
 
                 Assert.Single(Import("scriptOpenFileDialog", other, DialogResult.OK));
                 Assert.Empty(Import("scriptOpenFileDialog", renamed));
-                Assert.Single(Import("scriptOpenFileDialog", file, DialogResult.Yes));
-                Assert.Equal(new[] { "KP copy", "KP exported" }, Buttons().Where(x => x.StartsWith("KP")).OrderBy(x => x));
+                Assert.Single(Import("scriptOpenFileDialog", again, DialogResult.Yes));
+                Assert.Equal(new[] { "KP again", "KP copy" }, Buttons().Where(x => x.StartsWith("KP")).OrderBy(x => x));
+                Click("btnCreateScript");
+                Type("nameTextBox", "KP new");
+                Click("createButton");
+                Assert.Equal(3, Model.Scripts.Items.Where(x => x.Name.StartsWith("KP")).Select(x => x.Id).Distinct().Count());
                 var copy = Model.Scripts.Items.Single(x => x.Name == "KP copy");
                 Assert.Equal("hello", copy.Lines.Items.Single().Text);
                 Assert.False(copy.IsInEditStatus);
                 Assert.Single(Model.Scripts.Items, x => x.Shortcode == "kpe");
+                Open("KP copy");
+                Assert.True(copy.IsInEditStatus);
             }
             finally
             {

@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using static BeltaFen.Desktop.Tests.Ui;
@@ -7,16 +9,19 @@ namespace BeltaFen.Desktop.Tests
 {
     /// <summary>
     /// The caption window on the second screen of the two-screen display, opened and closed from
-    /// F7's Monitors grid and framed from F8, as the navigator joins their controllers; the first
-    /// stand-in keyboard types the captions.
+    /// F7's Monitors grid and framed from F8, in English and in Norwegian, as the navigator joins
+    /// their controllers; the first stand-in keyboard types the captions.
     /// </summary>
     public class SecondScreenTests
     {
-        [Fact]
-        public void SecondaryOpensTheCaptionWindowThatFollowsCaptionsAndTheFrameAndUnusedClosesIt()
+        [Theory]
+        [InlineData("en", "Secondary", "Unused")]
+        [InlineData("no", "Sekundærs", "Ubrukt")]
+        public void SecondaryOpensTheCaptionWindowThatFollowsCaptionsAndTheFrameAndUnusedClosesIt(string language, string secondary, string unused)
         {
             var second = SecondScreen();
             var type = second.ScreenType;
+            var culture = Thread.CurrentThread.CurrentUICulture;
             var settings = Workspace.Context.Model.Settings.SessionSettings;
             var frame = (settings.SecondaryScreenFrameWidth, settings.SecondaryScreenFrameLocationX);
             Form window = null;
@@ -25,8 +30,9 @@ namespace BeltaFen.Desktop.Tests
                 FindKeyboards();
                 NewLine();
                 Type("before ");
+                Thread.CurrentThread.CurrentUICulture = new CultureInfo(language);
                 OpenSetup();
-                Row("dgvMonitors", second.FriendlyDeviceName).Cells[1].Value = "Secondary";
+                Row("dgvMonitors", second.FriendlyDeviceName).Cells[1].Value = secondary;
                 window = Application.OpenForms.Cast<Form>().Single(x => x.Name == second.Name);
                 var captions = Controls(window).OfType<RichTextBox>().Single();
                 Assert.True(window.Visible);
@@ -36,18 +42,28 @@ namespace BeltaFen.Desktop.Tests
                 Pump(300);
                 Assert.Contains("before after", captions.Text);
 
+                // A new line's first text comes before the window shows it, after a line written in place.
+                NewLine();
+                Pump(300);
+                Type("follow me");
+                NewLine();
+                Type("last words");
+                Pump(300);
+                Assert.EndsWith("follow me\nlast words\n", captions.Text);
+
                 Press(Keys.F8);
                 Slide("trackBarHSize", 40);
                 Slide("trackBarHPosition", 10);
                 Assert.Equal((window.Width * 6 / 10, window.Width / 10), (captions.Parent.Width, captions.Parent.Left));
 
                 OpenSetup();
-                Row("dgvMonitors", second.FriendlyDeviceName).Cells[1].Value = "Unused";
+                Row("dgvMonitors", second.FriendlyDeviceName).Cells[1].Value = unused;
                 Assert.True(window.IsDisposed);
             }
             finally
             {
                 window?.Dispose();
+                Thread.CurrentThread.CurrentUICulture = culture;
                 second.ScreenType = type;
                 (settings.SecondaryScreenFrameWidth, settings.SecondaryScreenFrameLocationX) = frame;
                 Workspace.Context.Model.Save();

@@ -34,10 +34,10 @@ namespace BeltaFen.Desktop.Views.Script.Add
             // closes the dialog below.
             if (e.Data == DialogResult.OK && Model.IsValid == true)
             {
-                ScriptDomainModel? lastScript = Model.CollectionDomainModel.Items.LastOrDefault();
+                ScriptDomainModel? lastScript = Model.CollectionDomainModel.Items.OrderBy(x => x.Id).LastOrDefault();
 
                 ScriptCollectionDomainModel collection = Model.CollectionDomainModel;
-                // The new Id is the last item's Id plus one, so ids 1, 2, 5 give 6; an empty
+                // The new Id is the highest Id plus one, so ids 1, 5, 2 give 6; an empty
                 // collection starts at 1.
                 ScriptDomainModel script = lastScript is not null
                     ? new ScriptDomainModel

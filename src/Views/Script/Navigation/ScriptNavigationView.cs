@@ -98,6 +98,12 @@ namespace BeltaFen.Desktop.Views.Script.Navigation
 						// A script is exported from its edit screen, so the file marks it as
 						// being edited; like a loaded script, the imported one starts out of it.
 						import.IsInEditStatus = false;
+						// An Id held by another script than the one it may replace becomes the next
+						// free one, as a new script gets.
+						if (Desktop.ApplicationContext.Instance.Model.Scripts.Items.Any(x => x.Id == import.Id && x.Shortcode != import.Shortcode))
+						{
+							import.Id = Desktop.ApplicationContext.Instance.Model.Scripts.Items.Max(x => x.Id) + 1;
+						}
 						ScriptNavigationItemModel model = new ScriptNavigationItemModel
 						{
 							Id = import.Id, Name = import.Name
@@ -120,7 +126,7 @@ namespace BeltaFen.Desktop.Views.Script.Navigation
 								// shortcode at once.
 								this.ScriptModelRemove?.Invoke(this, new Views.Script.Navigation.EventArgs.ScriptDomainModelEventArgs(existingScript));
 								this.ScriptModelAdd?.Invoke(this, new Views.Script.Navigation.EventArgs.ScriptDomainModelEventArgs(import));
-								this.RecreateButtonScript(model);
+								this.RecreateButtonScript(model, existingScript.Id);
 							}
 						}
 						else
@@ -133,11 +139,10 @@ namespace BeltaFen.Desktop.Views.Script.Navigation
 
 			}
 		}
-		private void RecreateButtonScript(ScriptNavigationItemModel model)
+		private void RecreateButtonScript(ScriptNavigationItemModel model, int? replacedId = null)
 		{
-			// The existing entry is found by Name, not by Id or shortcode, so a replaced script
-			// with a different name leaves its old button in the list.
-			int index = this.Model.Items.ToList().FindIndex(x => x.Name == model.Name);
+			// The replaced script's entry, if any, is found by its Id and removed.
+			int index = this.Model.Items.ToList().FindIndex(x => x.Id == replacedId);
 
 			// These repeat the designer setup for the button list after its source has changed.
 			this.buttonScript.AutoSize = true;

@@ -58,7 +58,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
         {
             // Only the first non-primary screen is adjusted, and this handler works on the single
             // shared captionerPanel.
-            SetupNavigationScreenModel screen = Model.Screens.FirstOrDefault(x => !x.MonitorType.Equals(ScreenType.Primary.ToString()));
+            SetupNavigationScreenModel screen = Model.Screens.FirstOrDefault(x => !(x.MonitorType.Equals("Primary") || x.MonitorType.Equals("Primær")));
 
             if (screen != null)
             {
@@ -89,7 +89,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
         /// <param name="e"></param>
         private void SessionSettings_ControlPositionChanged(object sender, MoveControlEventArgs e)
         {
-            SetupNavigationScreenModel screen = Model.Screens.FirstOrDefault(x => !x.MonitorType.Equals(ScreenType.Primary.ToString()));
+            SetupNavigationScreenModel screen = Model.Screens.FirstOrDefault(x => !(x.MonitorType.Equals("Primary") || x.MonitorType.Equals("Primær")));
 
             if (screen != null)
             {
@@ -500,7 +500,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                 {
                     screen.ScreenType = ScreenType.Unused;
 
-                    foreach (SetupNavigationScreenModel secondaryScreen in Model.Screens.Where(x => !x.MonitorType.Equals(ScreenType.Primary.ToString())).ToList())
+                    foreach (SetupNavigationScreenModel secondaryScreen in Model.Screens.Where(x => !(x.MonitorType.Equals("Primary") || x.MonitorType.Equals("Primær"))).ToList())
                     {
                         StopCaptionerScreen(secondaryScreen);
                     }
@@ -566,7 +566,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
             if (model == null)
             {
                 List<SetupNavigationScreenModel> seupNavigationScreens = SetupNavigationScreenModel.FromDomainModel();
-                model = seupNavigationScreens.FirstOrDefault(x => x.MonitorType.Equals(ScreenType.Secondary.ToString()));
+                model = seupNavigationScreens.FirstOrDefault(x => x.MonitorType.Equals("Secondary") || x.MonitorType.Equals("Sekundærs"));
             }
 
             if (model == null) return;
@@ -893,22 +893,22 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
         {
             if (!richTextBox.IsDisposed)
             {
-                // When a line's text is empty and the box doesn't already end in a newline, a
-                // newline goes in front of the appended text. This keeps the empty line separate
-                // from the previous text.
-                bool isEmptyLine = line.Text == "" && richTextBox.Text.Length > 0 && richTextBox.Text.Last() != '\n';
+                // When the box doesn't already end in a newline (an in-place update writes a line
+                // without one), a newline goes in front of the appended text, so the new line
+                // starts on its own row.
+                bool needsNewline = richTextBox.Text.Length > 0 && richTextBox.Text.Last() != '\n';
 
                 if (isShowSpeakerName)
                 {
                     richTextBox.SelectionColor = System.Drawing.Color.FromArgb(int.Parse(line.Speaker.Color));
-                    richTextBox.AppendText(isEmptyLine ? "\n" + line.Speaker.Name + ": " : line.Speaker.Name + ": ");
+                    richTextBox.AppendText(needsNewline ? "\n" + line.Speaker.Name + ": " : line.Speaker.Name + ": ");
                     richTextBox.SelectionColor = isForegroundColorOnSpeakerText ? ApplicationContext.Instance.Model.Settings.ApplicationSettings.ForegroundColor : System.Drawing.Color.Yellow;
                     richTextBox.AppendText(line.Text + "\n");
                 }
                 else
                 {
                     richTextBox.SelectionColor = isForegroundColorOnSpeakerText ? ApplicationContext.Instance.Model.Settings.ApplicationSettings.ForegroundColor : System.Drawing.Color.Yellow;
-                    richTextBox.AppendText(isEmptyLine ? "\n" + line.Text + "\n" : line.Text + "\n");
+                    richTextBox.AppendText(needsNewline ? "\n" + line.Text + "\n" : line.Text + "\n");
                 }
             }
         }
