@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using BeltaFen.Desktop.Components;
 using BeltaFen.Desktop.Enums;
 using BeltaFen.Desktop.Extensions;
 using BeltaFen.Desktop.Models;
@@ -38,6 +39,7 @@ namespace BeltaFen.Desktop.Tests
                 bob.Cells[0].Value = "SU Anna";
                 Assert.Equal(new[] { "SU Anna", "SU Bob" }, Captioners().Select(x => x.Name));
                 bob.Cells[0].Value = "SU Bea";
+                Assert.Equal(new[] { "SU Anna", "SU Bea" }, Find<ComboBox>("cmbKeyboardStatusFilter").Items.Cast<SetupNavigationKeyboardCaptionerFilterModel>().Select(x => x.Name).Where(x => x.StartsWith("SU")));
                 bob.Cells[1].Value = "SU list";
                 Assert.Equal(new[] { "SU Anna", "SU Bea" }, Captioners().Select(x => x.Name));
                 Assert.Equal("SU list", Captioners().Last().ListName);
@@ -60,7 +62,8 @@ namespace BeltaFen.Desktop.Tests
                 AddCaptioner("SU Bob");
                 Row("dgvCaptioners", "SU Bob").Cells[1].Value = "SU list";
 
-                Find<TextBox>("tbSearchCaptioners").Text = "su";
+                Type("tbSearchCaptioners", "su");
+                Assert.True(Find<TextBox>("tbSearchCaptioners").Focused);
                 Assert.Equal(new[] { "SU Anna", "SU Bob" }, Shown("dgvCaptioners"));
                 Click("btnClearCaptionerSearch");
                 Pick("cmbListFilter", "SU list");
@@ -68,6 +71,10 @@ namespace BeltaFen.Desktop.Tests
                 Click("btnClearCaptionerListFilter");
                 Pick("cmbCaptionerStatusFilter", "Offline");
                 Assert.Equal(Model.Captioners.Items.Where(x => x.OnlineStatus == OnlineStatusType.Offline).Select(x => x.Name), Shown("dgvCaptioners"));
+                Pick("cmbCaptionerStatusFilter", "Online");
+                Assert.Equal(Model.Captioners.Items.Where(x => x.OnlineStatus == OnlineStatusType.Online).Select(x => x.Name), Shown("dgvCaptioners"));
+                Type("tbSearchCaptioners", "SU none");
+                Assert.Empty(Shown("dgvCaptioners"));
             }
             finally
             {
@@ -100,9 +107,13 @@ namespace BeltaFen.Desktop.Tests
                 Assert.IsType<EditCaptionerView>(Screen());
                 Click("btnCancel");
 
+                // After a restart the session holds its own copies of the captioners.
+                Pump(300);
+                Workspace.Context.Session.Captioners = Serializer.Load<SessionDomainModel>("session.json").Captioners;
                 Edit("SU Bob");
                 Assert.Equal(new[] { "Warning" }, Answer(() => Click("btnDelete"), DialogResult.Yes));
                 Assert.Equal(new[] { "SU Anne" }, Captioners().Select(x => x.Name));
+                Assert.Null(Workspace.Context.Session.Captioners["SU Bob"]);
             }
             finally
             {
@@ -129,6 +140,10 @@ namespace BeltaFen.Desktop.Tests
                 Pick("cmbKeyboardStatusFilter", "SU Anna");
                 Assert.Equal(new[] { "SU keyboard" }, Shown("dgvKeyboards"));
                 Click("btnClearKeyboardStatusFilter");
+                Find<DataGridView>("dgvKeyboards").CurrentCell = Row("dgvKeyboards", "SU keyboard").Cells[0];
+                Type("tbSearchKeyboards", "SU key");
+                Assert.True(Find<TextBox>("tbSearchKeyboards").Focused);
+                Click("btnClearKeyboardSearch");
                 Click("btnDetectKeyboards");
                 Assert.Equal(Model.Keyboards.Items.Select(x => x.Name), Shown("dgvKeyboards"));
                 Assert.Contains("SU keyboard", Shown("dgvKeyboards"));
@@ -167,6 +182,41 @@ namespace BeltaFen.Desktop.Tests
             finally
             {
                 second.ScreenType = type;
+                RemoveCaptioners();
+            }
+        }
+
+        [Fact]
+        public void AreasPickedOneAfterTheOtherInTheGridRebuildTheCaptionAreas()
+        {
+            FindKeyboards();
+            var keyboard = Model.Keyboards.Items.Last();
+            var (captioner, area) = (keyboard.KeyboardCaptionerName, Model.Captioners["Captioner 1"].ActiveAreaId);
+            try
+            {
+                OpenSetup();
+                AddCaptioner("SU Anna");
+                Row("dgvKeyboards", keyboard.Name).Cells[1].Value = "SU Anna";
+                Row("dgvCaptionerAreas", "SU Anna").Cells[1].Value = 3;
+                Row("dgvCaptionerAreas", "Captioner 1").Cells[1].Value = 1;
+
+                // As from the keyboard: "2" in Captioner 1's cell, Return moves down, "2" again.
+                var grid = Find<DataGridView>("dgvCaptionerAreas");
+                foreach (var name in new[] { "Captioner 1", "SU Anna" })
+                {
+                    grid.CurrentCell = Row("dgvCaptionerAreas", name).Cells[1];
+                    var box = (ComboBox)grid.EditingControl;
+                    box.SelectedIndex = box.FindStringExact("2");
+                }
+                Pump(400);
+
+                Assert.Equal((2, 2), (Model.Captioners["Captioner 1"].ActiveAreaId, Model.Captioners["SU Anna"].ActiveAreaId));
+                Assert.Equal(new[] { 2 }, Controls(Workspace.Context.MainController.View).OfType<ExtendedRichTextBox>().Select(x => x.AreaId));
+            }
+            finally
+            {
+                Row("dgvKeyboards", keyboard.Name).Cells[1].Value = captioner;
+                Row("dgvCaptionerAreas", "Captioner 1").Cells[1].Value = area;
                 RemoveCaptioners();
             }
         }
@@ -306,7 +356,7 @@ namespace BeltaFen.Desktop.Tests
             foreach (var captioner in Captioners().ToList())
             {
                 Model.Captioners.Items.Remove(captioner);
-                Workspace.Context.Session.Captioners.Items.Remove(captioner);
+                Workspace.Context.Session.Captioners.Remove(captioner.Name);
             }
             Model.Save();
             Press(Keys.F1);

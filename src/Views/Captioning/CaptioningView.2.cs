@@ -61,7 +61,9 @@ namespace BeltaFen.Desktop.Views.Captioning
                 var column = 0;
                 var row = 0;
                 var settings = Model.ApplicationSettings;
-                for (int i = 0; i < itemCount; i++)
+                // Focusing a box below can end an edit in the Setup grids, which may remove an area
+                // meanwhile; the removal asks for another rebuild.
+                for (int i = 0; i < itemCount && i < Model.CurrentViewModelContainer.Count; i++)
                 {
                     var item = Model.CurrentViewModelContainer[i];
                     var listBindingSource = new BindingSource(components);

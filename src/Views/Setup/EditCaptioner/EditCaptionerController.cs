@@ -168,7 +168,7 @@ namespace BeltaFen.Desktop.Views.Setup.EditCaptioner
 
                         // Removed from both the collection and the session lists before saving.
                         Model.CollectionDomainModel.Items.Remove(captioner);
-                        ApplicationContext.Instance.Session.Captioners.Items.Remove(captioner);
+                        ApplicationContext.Instance.Session.Captioners.Remove(captioner.Name);
                         ApplicationContext.Instance.Model.Save();
                         ApplicationContext.Instance.Session.Save();
 

@@ -266,13 +266,20 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
 
                 // WinForms will not hide the row that holds the grid's current cell, so the
                 // current cell is cleared before any row is hidden.
+                // Under Mono a cell made current starts an edit that takes the focus from the search box.
+                dgvCaptioners.EditMode = DataGridViewEditMode.EditProgrammatically;
+                // Under Mono the row at the binding position cannot be hidden: with no match the grid is unbound.
+                dgvCaptioners.DataSource = matchingCaptioners.Any() ? captionersBindingSource : null;
                 if (matchingCaptioners.Any())
                 {
-                    // Mono will not hide the row at the binding position either, so a matching
-                    // captioner is made the current one first.
-                    captionersBindingSource.Position = Model.Captioners.IndexOf(Model.Captioners.First(c => matchingCaptioners.Contains(c.Id)));
+                    // Mono will not hide the row at the binding position either, nor move it to a
+                    // hidden row, so a matching captioner is shown and made the current one first.
+                    int first = Model.Captioners.IndexOf(Model.Captioners.First(c => matchingCaptioners.Contains(c.Id)));
+                    dgvCaptioners.Rows[first].Visible = true;
+                    captionersBindingSource.Position = first;
                     dgvCaptioners.CurrentCell = null;
                 }
+                dgvCaptioners.EditMode = DataGridViewEditMode.EditOnEnter;
 
                 // suspend binding while the row visibility is changed
                 captionersBindingSource.SuspendBinding();
@@ -348,7 +355,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
         /// Listen for the event in the Captioners DataGridView indicating the user has changed either
         /// the Captioner's name or list assignment so the application can adjust its domain model.
         /// 
-        /// A captioner name change updates the matching keyboard captioner entry.
+        /// A captioner name change updates the matching keyboard captioner and captioner filter entries.
         /// A list change involves invoking the <see cref="ListForCaptionerChanged"/> event which will
         /// eventually result in updating the Keyboard's list of areas.
         /// </summary>
@@ -371,6 +378,9 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                     SetupNavigationKeyboardCaptionerModel keyboardKeyboardCaptioner = Model.KeyboardCaptioners.SingleOrDefault(k => k.CaptionerId == captionerId);
                     if (keyboardKeyboardCaptioner != null)
                     {
+                        SetupNavigationKeyboardCaptionerFilterModel filterCaptioner = Model.KeyboardCaptionerFilter.First(f => f.Value == keyboardKeyboardCaptioner.Value);
+                        filterCaptioner.Name = captionerModel.Name;
+                        filterCaptioner.Value = captionerModel.Name;
                         keyboardKeyboardCaptioner.Name = captionerModel.Name;
                         keyboardKeyboardCaptioner.Value = captionerModel.Name;
                     }
@@ -496,8 +506,13 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
 
             // The grid is pointed at a filtered copy; Model.Keyboards itself is left unchanged. The
             // current cell is left first, as Mono keeps showing an edited cell's old text.
+            // Under Mono a cell made current starts an edit that takes the focus from the search box.
+            dgvKeyboards.EditMode = DataGridViewEditMode.EditProgrammatically;
             dgvKeyboards.CurrentCell = null;
+            // Under Mono a binding position past the filtered rows throws when the rows are read again.
+            keyboardsBindingSource.Position = 0;
             keyboardsBindingSource.DataSource = items;
+            dgvKeyboards.EditMode = DataGridViewEditMode.EditOnEnter;
         }
 
         private void BtnClearKeyboardSearch_Click(object sender, System.EventArgs e)
