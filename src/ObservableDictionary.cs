@@ -89,7 +89,7 @@ internal class ObservableDictionary<TKey, TValue> : IDictionary<TKey, TValue>, I
 		return item != null;
 	}
 
-	public void CopyTo(KeyValuePair<TKey, TValue>[] array, int arrayIndex) => this.ToList().CopyTo(array, arrayIndex);
+	public void CopyTo(KeyValuePair<TKey, TValue>[] array, int arrayIndex) => items.Select(x => new KeyValuePair<TKey, TValue>(x.Key, x.Value)).ToList().CopyTo(array, arrayIndex);
 
 	public IEnumerator<KeyValuePair<TKey, TValue>> GetEnumerator() =>
 		items.Select(x => new KeyValuePair<TKey, TValue>(x.Key, x.Value)).ToList().GetEnumerator();

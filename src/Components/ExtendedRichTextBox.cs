@@ -9,6 +9,9 @@ using BeltaFen.Desktop.Enums;
 
 namespace BeltaFen.Desktop.Components
 {
+    // BeltaFen.Desktop.EventArgs is a namespace: EventArgs here is the system's.
+    using EventArgs = System.EventArgs;
+
     /// <summary>
     /// Rich text box with predefined text (speaker) at the start of lines and a virtual caret.
     /// </summary>
@@ -286,14 +289,14 @@ namespace BeltaFen.Desktop.Components
             RedrawVirtualCaret();
         }
 
-        protected override void OnVScroll(System.EventArgs e)
+        protected override void OnVScroll(EventArgs e)
         {
             base.OnVScroll(e);
 
             RedrawVirtualCaret();
         }
 
-        protected override void OnBindingContextChanged(System.EventArgs e)
+        protected override void OnBindingContextChanged(EventArgs e)
         {
             base.OnBindingContextChanged(e);
             // After binding the caret goes to the end of the text, and the view scrolls there.
@@ -302,7 +305,7 @@ namespace BeltaFen.Desktop.Components
             RedrawVirtualCaret();
         }
 
-        protected override void OnTextChanged(System.EventArgs e)
+        protected override void OnTextChanged(EventArgs e)
         {
             // Keeps tmpRtb in step with every change to Text before handlers run.
             tmpRtb.Text = Text;
@@ -312,7 +315,7 @@ namespace BeltaFen.Desktop.Components
         #endregion
         
         #region Font
-        protected override void OnFontChanged(System.EventArgs e)
+        protected override void OnFontChanged(EventArgs e)
         {
             base.OnFontChanged(e);
             // FontWeight is read again here; the new Font itself is not used.
@@ -421,12 +424,15 @@ namespace BeltaFen.Desktop.Components
             var newSelectionStart = newCurrentLine.Length;
             CurrentLine = newCurrentLine ?? "";
 
+            SelectionStart = newSelectionStart;
             // Taken before Text is replaced, so it reports how many lines existed beyond the
             // first.
             var changedLinePosition = GetLineFromCharIndex(Text.Length);
             linesRemoved = Math.Abs(changedLinePosition);
+            RedrawVirtualCaret();
             Text = newCurrentLine;
-            // Replacing Text puts the caret back at 0, inside the prefix.
+            // Replacing Text puts the caret back at 0, inside the prefix. The caret set above, on
+            // the first line, is what Mono reads while it empties the box and scrolls.
             SelectionStart = newSelectionStart;
             RedrawVirtualCaret();
             tmpRtb.Text = Text;
@@ -994,7 +1000,7 @@ namespace BeltaFen.Desktop.Components
             base.InitLayout();
         }
 
-        protected override void OnVisibleChanged(System.EventArgs e)
+        protected override void OnVisibleChanged(EventArgs e)
         {
             base.OnVisibleChanged(e);
 
@@ -1007,14 +1013,14 @@ namespace BeltaFen.Desktop.Components
             base.DestroyHandle();
         }
 
-        protected override void OnLostFocus(System.EventArgs e)
+        protected override void OnLostFocus(EventArgs e)
         {
             HideVirtualCaret();
             PrepareVirtualCaret();
             base.OnLostFocus(e);
         }
 
-        protected override void OnGotFocus(System.EventArgs e)
+        protected override void OnGotFocus(EventArgs e)
         {
             _timerCaret.Stop();
             HideVirtualCaret();
@@ -1055,7 +1061,7 @@ namespace BeltaFen.Desktop.Components
             ShowCaret(Handle);
         }
 
-        private void TimerCaretTick(object obj, System.EventArgs e)
+        private void TimerCaretTick(object obj, EventArgs e)
         {
             if (_privateShowCaret)
             {

@@ -210,6 +210,8 @@ namespace BeltaFen.Desktop.Tests
                 Row("dgvKeyboards", keyboard.Name).Cells[1].Value = captioner;
                 Row("dgvCaptionerAreas", "Captioner 1").Cells[1].Value = area;
                 RemoveCaptioners();
+                // The areas are rebuilt after a pause: the next test types into them.
+                Pump(400);
             }
         }
 

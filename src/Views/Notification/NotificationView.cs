@@ -4,6 +4,9 @@ using BeltaFen.Desktop.Models;
 
 namespace BeltaFen.Desktop.Views.Notification
 {
+    // BeltaFen.Desktop.EventArgs is a namespace: EventArgs here is the system's.
+    using EventArgs = System.EventArgs;
+
     internal partial class NotificationView : ViewBase
     {
         private System.Windows.Forms.Timer timer = new();
@@ -50,13 +53,13 @@ namespace BeltaFen.Desktop.Views.Notification
             timer.Enabled = true;
         }
 
-        private void timer1_Tick(object sender, System.EventArgs e)
+        private void timer1_Tick(object sender, EventArgs e)
         {
             // Stopping makes the hide one-shot until the next notification restarts it.
             lbNotification.Text = "";
             hideStatusTimer.Stop();
         }
-		private void tmr_Tick(object sender, System.EventArgs e)
+		private void tmr_Tick(object sender, EventArgs e)
 		{
 			// Shows hours and minutes in 24-hour form, for example 14:05.
 			lbTime.Text = DateTime.Now.ToString("HH:mm");

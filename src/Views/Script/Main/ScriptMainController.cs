@@ -8,6 +8,8 @@ namespace BeltaFen.Desktop.Views.Script.Main
 	using System.ComponentModel;
 	using System.Linq;
 	using System.Windows.Forms;
+	// System.Windows.Forms has an ApplicationContext too: this one is the program's.
+	using ApplicationContext = BeltaFen.Desktop.ApplicationContext;
 
 	/// <summary>
 	/// Edits one script: keeps its lines in step with the view and saves the whole application
@@ -48,7 +50,7 @@ namespace BeltaFen.Desktop.Views.Script.Main
 			if (scriptLine != null)
 			{
 				scriptLine.Text = e.Data.Text;
-				Desktop.ApplicationContext.Instance.Model.Save();
+				ApplicationContext.Instance.Model.Save();
 			}
 		}
 
@@ -56,7 +58,7 @@ namespace BeltaFen.Desktop.Views.Script.Main
 		{
 			this.Model.DomainModel.Shortcode = e.Data;
 
-			Desktop.ApplicationContext.Instance.Model.Save();
+			ApplicationContext.Instance.Model.Save();
 		}
 
 		private void View_ScriptLineRemoved(object sender, Script.Main.EventArgs.ScriptMainLineModelEventArgs e)
@@ -91,7 +93,7 @@ namespace BeltaFen.Desktop.Views.Script.Main
 			// the renumbering above.
 			this.Model.DomainModel.Lines.Items.OrderBy(x => x.Id);
 
-			Desktop.ApplicationContext.Instance.Model.Save();
+			ApplicationContext.Instance.Model.Save();
 		}
 		private void View_ScriptLineAdded(object sender, Script.Main.EventArgs.ScriptMainLineModelEventArgs e)
 		{
@@ -143,7 +145,7 @@ namespace BeltaFen.Desktop.Views.Script.Main
 
 					
 			}
-			Desktop.ApplicationContext.Instance.Model.Save();
+			ApplicationContext.Instance.Model.Save();
 		}
 
 		private void View_ActiveScriptLineChanged(object sender, Script.Main.EventArgs.ScriptMainLineModelEventArgs e)
@@ -178,11 +180,11 @@ namespace BeltaFen.Desktop.Views.Script.Main
 
 		private void View_GoBackActivated(object sender, Views.EventArgs.ControllerActionEventArgs e)
 		{
-			ScriptDomainModel item = Desktop.ApplicationContext.Instance.Model.Scripts.Items.SingleOrDefault(x => x.Id == this.Model.Id);
+			ScriptDomainModel item = ApplicationContext.Instance.Model.Scripts.Items.SingleOrDefault(x => x.Id == this.Model.Id);
 			// Clears the edit flag and saves before leaving, so the script is not left marked as
 			// being edited.
 			item.IsInEditStatus = false;
-			Desktop.ApplicationContext.Instance.Model.Save();
+			ApplicationContext.Instance.Model.Save();
 			this.GoBackActivated?.Invoke(this, new Views.EventArgs.ControllerActionEventArgs());
 		}
 		#endregion

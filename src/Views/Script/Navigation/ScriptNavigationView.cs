@@ -8,6 +8,8 @@ namespace BeltaFen.Desktop.Views.Script.Navigation
 	using System.ComponentModel;
 	using System.Linq;
 	using System.Windows.Forms;
+	// System.Windows.Forms has an ApplicationContext too: this one is the program's.
+	using ApplicationContext = BeltaFen.Desktop.ApplicationContext;
 
 	/// <summary>
 	/// Side panel listing scripts as buttons, with actions to create a script and to import one
@@ -101,9 +103,9 @@ namespace BeltaFen.Desktop.Views.Script.Navigation
 						import.IsInEditStatus = false;
 						// An Id held by another script than the one it may replace becomes the next
 						// free one, as a new script gets.
-						if (Desktop.ApplicationContext.Instance.Model.Scripts.Items.Any(x => x.Id == import.Id && x.Shortcode != import.Shortcode))
+						if (ApplicationContext.Instance.Model.Scripts.Items.Any(x => x.Id == import.Id && x.Shortcode != import.Shortcode))
 						{
-							import.Id = Desktop.ApplicationContext.Instance.Model.Scripts.Items.Max(x => x.Id) + 1;
+							import.Id = ApplicationContext.Instance.Model.Scripts.Items.Max(x => x.Id) + 1;
 						}
 						ScriptNavigationItemModel model = new ScriptNavigationItemModel
 						{
@@ -114,7 +116,7 @@ namespace BeltaFen.Desktop.Views.Script.Navigation
 
 						// Shortcodes are matched exactly and case-sensitively; SingleOrDefault
 						// throws if two stored scripts already share the shortcode.
-						ScriptDomainModel existingScript = Desktop.ApplicationContext.Instance.Model.Scripts.Items.SingleOrDefault(x => x.Shortcode.Equals(import.Shortcode));
+						ScriptDomainModel existingScript = ApplicationContext.Instance.Model.Scripts.Items.SingleOrDefault(x => x.Shortcode.Equals(import.Shortcode));
 						if (existingScript != null)
 						{
 							MessageBoxManager.Register();

@@ -355,7 +355,8 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
         /// Listen for the event in the Captioners DataGridView indicating the user has changed either
         /// the Captioner's name or list assignment so the application can adjust its domain model.
         /// 
-        /// A captioner name change updates the matching keyboard captioner and captioner filter entries.
+        /// A captioner name change updates the matching keyboard captioner entry.
+        /// It also updates the matching entry of the keyboards' captioner filter.
         /// A list change involves invoking the <see cref="ListForCaptionerChanged"/> event which will
         /// eventually result in updating the Keyboard's list of areas.
         /// </summary>
