@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
@@ -8,8 +9,8 @@ namespace BeltaFen.Desktop.Models
 {
     /// <summary>
     /// Named items keyed by Name. CollectionChanged follows the current Items, also after Items is
-    /// replaced (the replacement itself raises none, so a model being loaded saves nothing);
-    /// every change of the items also raises Changed.
+    /// replaced (the replacement itself raises nothing, so a model being loaded saves nothing);
+    /// every change of the items, and every change of one of them, also raises Changed.
     /// </summary>
     internal class CollectionDomainModel<T> : DomainModelBase where T : NamedDomainModel
     {
@@ -36,7 +37,7 @@ namespace BeltaFen.Desktop.Models
                 if (value != null)
                     value.CollectionChanged += this.Items_CollectionChanged;
 
-                this.OnPropertyChanged(nameof(this.Items), previous, value);
+                this.FollowItems(previous, value);
             }
         }
 
@@ -73,8 +74,17 @@ namespace BeltaFen.Desktop.Models
 
         private void Items_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
+            this.FollowItems(e.OldItems, e.NewItems);
             this.CollectionChanged?.Invoke(this, e);
             this.OnChanged();
+        }
+
+        private void FollowItems(IEnumerable before, IEnumerable after)
+        {
+            foreach (var item in before ?? new object[0])
+                this.Follow(item, null);
+            foreach (var item in after ?? new object[0])
+                this.Follow(null, item);
         }
     }
 }

@@ -54,13 +54,13 @@ namespace BeltaFen.Desktop.Models
             this.Scripts = new ScriptCollectionDomainModel();
             this.ScriptLines = new ScriptLineCollectionDomainModel();
 
-            // Every tracked collection change schedules a throttled save. Collections swapped in
-            // by Load keep the handlers of the copy they were loaded with, which saves the
-            // application's model too.
-            this.Lists.CollectionChanged += (sender, e) => this.Save();
+            // Every tracked collection change schedules a throttled save; lists and categories also
+            // save on a change inside one of them. Collections swapped in by Load keep the
+            // handlers of the copy they were loaded with, which saves the application's model too.
+            this.Lists.Changed += (sender, e) => this.Save();
             this.Keyboards.CollectionChanged += (sender, e) => this.Save();
             this.Screens.CollectionChanged += (sender, e) => this.Save();
-            this.Categories.CollectionChanged += (sender, e) => this.Save();
+            this.Categories.Changed += (sender, e) => this.Save();
             this.Notifications.CollectionChanged += (sender, e) => this.Save();
             this.Abbreviations.CollectionChanged += (sender, e) => this.Save();
             this.Scripts.CollectionChanged += (sender, e) => this.Save();

@@ -86,6 +86,8 @@ namespace BeltaFen.Desktop.Tests
                 var overrides = Find<DataGridView>("dgvOverridesAbbreviations");
                 Edit(overrides, 1, "treatment plan");
                 Assert.Equal("ktx treatment plan", category.Overrides.Items.Select(x => x.Abbreviation + " " + x.FullText).Last());
+                // The edit's save is written; the moves and the delete below reach database.json by themselves.
+                Pump(300);
 
                 // "->" moves khr to the overrides, "<-" moves ktx to the reminders, and X deletes kbp.
                 Call("DgvRemindersAbbreviations_CellContentClick", reminders, new DataGridViewCellEventArgs(2, 1));

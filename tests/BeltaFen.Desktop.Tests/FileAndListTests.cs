@@ -8,7 +8,6 @@ using BeltaFen.Desktop.Models;
 using BeltaFen.Desktop.Views.File.Add;
 using BeltaFen.Desktop.Views.File.Edit;
 using BeltaFen.Desktop.Views.File.Navigation;
-using BeltaFen.Desktop.Views.List.AddAbbreviation;
 using BeltaFen.Desktop.Views.List.AddPreset;
 using BeltaFen.Desktop.Views.List.Main;
 using BeltaFen.Desktop.Views.List.Navigation;
@@ -57,7 +56,7 @@ namespace BeltaFen.Desktop.Tests
             lines.ForEach(x => { session.Session.Items.Add(x); session.SessionLocal.Items.Add(x); });
             var json = Path.Combine(Workspace.Folder, "fl-session.json");
             var txt = Path.Combine(Workspace.Folder, "fl-session.txt");
-            var path = session.SessionPath;
+            var (name, path) = (session.SessionName, session.SessionPath);
             try
             {
                 Press(Keys.F1);
@@ -73,12 +72,23 @@ namespace BeltaFen.Desktop.Tests
                 Assert.Equal(2, Answer(() => Click("btnOpenProject"), DialogResult.OK, DialogResult.No).Count);
                 Assert.Same(record, session.Session);
                 Assert.Equal(new[] { "first line", "second line" }, ((JArray)Read(json)["Session"]["Items"]).Where(x => (int)x["SpeakerId"] == 901).Select(x => (string)x["Text"]));
+
+                // With no session recorded, another session file opens at once; the screen shows its name.
+                var other = Read(json);
+                other["SessionName"] = "FL other";
+                var opened = Path.Combine(Workspace.Folder, "fl-other.json");
+                File.WriteAllText(opened, other.ToString());
+                File.Delete(Path.Combine(Workspace.Folder, "session.json"));
+                Field<FileDialog>(Screen(), "openFileDialogOpenProject").FileName = opened;
+                Answer(() => Click("btnOpenProject"), DialogResult.OK);
+                Assert.Equal("FL other", Find<Label>("labelSessionName").Text);
             }
             finally
             {
-                lines.ForEach(x => { session.Session.Items.Remove(x); session.SessionLocal.Items.Remove(x); });
-                session.Speakers.Items.Remove(speaker);
-                session.SessionPath = path;
+                // The opened session holds copies of the lines and the speaker.
+                session.Session.Items.Where(x => x.SpeakerId == 901).ToList().ForEach(x => { session.Session.Items.Remove(x); session.SessionLocal.Items.Remove(x); });
+                session.Speakers.Remove(speaker.Name);
+                (session.SessionName, session.SessionPath) = (name, path);
                 session.Save();
             }
         }
@@ -124,19 +134,18 @@ namespace BeltaFen.Desktop.Tests
         public void AbbreviationsGoToEachSubListByButtonOrKeyAndNoListEmptyOrTakenAreRefused()
         {
             var list = Model.Lists.Add(new ListDomainModel("FL F2"));
+            Model.Lists.Add(new ListDomainModel("FL F2 other"));
             var captioner = Keyboard() != KeyBindingModeType.Admin;
             try
             {
+                // In the shown window the first of the lists is picked at once, and an add empties the boxes.
+                ShownView();
                 Press(Keys.F2);
-                var view = (AddAbbreviationView)Screen();
-                Find<ComboBox>("cmbListItems").SelectedIndex = -1;
+                Assert.Equal("FL F2", Find<ComboBox>("cmbListItems").Text);
                 Type("tbAbbreviation", "fa");
                 Type("tbFullText", "first");
-                Assert.Single(Answer(() => Click("btnAddToShortForms"), DialogResult.OK));
-
-                Find<ComboBox>("cmbListItems").SelectedIndex = view.Model.ListItems.FindIndex(x => x.Name == "FL F2");
-                view.Model.ActiveListItem = "FL F2";
                 Click("btnAddToShortForms");
+                Assert.Equal("", Find<TextBox>("tbAbbreviation").Text + Find<TextBox>("tbFullText").Text);
                 Type("tbAbbreviation", "fb");
                 Type("tbFullText", "second");
                 Click("btnAddToAutoCorrections");
@@ -145,14 +154,22 @@ namespace BeltaFen.Desktop.Tests
                 if (captioner)
                     Tap(50, Keys.Q, Keys.ControlKey);
                 Tap(50, Keys.F11);
-                if (captioner)
-                    Tap(50, Keys.Q, Keys.ControlKey);
                 Type("tbAbbreviation", "fa");
                 Type("tbFullText", "taken");
                 Click("btnAddToEvents");
                 Type("tbAbbreviation", "");
                 Type("tbFullText", "no abbreviation");
                 Click("btnAddToEvents");
+
+                // With no list picked the add keys and buttons are refused; other keys open no box.
+                Find<ComboBox>("cmbListItems").SelectedIndex = -1;
+                Type("tbAbbreviation", "fd");
+                Type("tbFullText", "fourth");
+                Assert.Empty(Answer(() => Tap(50, Keys.D), DialogResult.OK));
+                Assert.Single(Answer(() => Tap(50, Keys.F9), DialogResult.OK));
+                if (captioner)
+                    Tap(50, Keys.Q, Keys.ControlKey);
+                Assert.Single(Answer(() => Click("btnAddToShortForms"), DialogResult.OK));
 
                 Assert.Equal(new[] { "fa first", "fb second", "fc third" }, list.SubLists.Items.SelectMany(x => x.Presets.Items[0].Abbreviations.Items.Select(a => a.Abbreviation + " " + a.FullText)));
             }
@@ -197,6 +214,8 @@ namespace BeltaFen.Desktop.Tests
             {
                 Press(Keys.F3);
                 Open("FL med");
+                // Opening saves; the adds, the edit and the delete below reach database.json by themselves.
+                Pump(300);
                 AddAbbreviation("bp", "blood pressure");
                 AddAbbreviation("ecg", "electrocardiogram");
                 AddAbbreviation("bp", "taken");
@@ -217,6 +236,8 @@ namespace BeltaFen.Desktop.Tests
 
                 var items = list.SubLists.Items.Select(x => string.Join(",", x.Presets.Items[0].Abbreviations.Items.Select(a => a.Abbreviation + " " + a.FullText)));
                 Assert.Equal(new[] { "ecg ECG trace", "", "mi myocardial infarction" }, items);
+                var saved = ((JArray)Read("database.json")["Lists"]["Items"]).Single(x => (string)x["Name"] == "FL med")["SubLists"]["Items"];
+                Assert.Equal(items, saved.Select(x => string.Join(",", x["Presets"]["Items"][0]["Abbreviations"]["Items"].Select(a => a["Abbreviation"] + " " + a["FullText"]))));
             }
             finally
             {
@@ -287,6 +308,13 @@ namespace BeltaFen.Desktop.Tests
                 Assert.Equal(2, Answer(() => Menu("tsmiImport"), DialogResult.OK, DialogResult.Yes).Count);
                 Assert.Equal("FL export", Buttons().Single(x => x.StartsWith("FL")));
                 Assert.Equal("event", Model.Lists["FL export"].SubLists["Events"].Presets.Items[0].Abbreviations["ev"].FullText);
+
+                // A list read from a file, as at start, saves a change inside it too.
+                Open("FL export");
+                Pump(300);
+                AddAbbreviation("ex", "example");
+                var saved = ((JArray)Read("database.json")["Lists"]["Items"]).Single(x => (string)x["Name"] == "FL export")["SubLists"]["Items"][0];
+                Assert.Equal("example", (string)saved["Presets"]["Items"][0]["Abbreviations"]["Items"].Single()["FullText"]);
             }
             finally
             {

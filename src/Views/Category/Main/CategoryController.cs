@@ -47,10 +47,6 @@ namespace BeltaFen.Desktop.Views.Category.Main
             view.OverrideAbbreviationChanged += View_OverrideAbbreviationChanged;
             view.RemoveOverrideActivated += View_RemoveOverrideActivated;
             view.RemoveReminderActivated += View_RemoveReminderActivated;
-            // Reminders and overrides live in the category, so their changes are saved like
-            // those of the application's own collections.
-            Model.CategoryDomainModel.Reminders.CollectionChanged += (sender, e) => ApplicationContext.Instance.Model.Save();
-            Model.CategoryDomainModel.Overrides.CollectionChanged += (sender, e) => ApplicationContext.Instance.Model.Save();
 
             return view;
         }

@@ -5,7 +5,8 @@ namespace BeltaFen.Desktop.Views.File.Navigation
 {
     internal class FileNavigationModel : ModelBase
     {
-        public string Name { get; set; }
+        private string name;
+        public string Name { get => name; set => SetProperty(ref name, value); }
         public string SessionPath { get; set; }
         public SessionCollectionDomainModel SessionCollectionDomainModel { get; set; }
         public SessionDomainModel DomainModel { get; set; }

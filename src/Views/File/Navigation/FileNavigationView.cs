@@ -66,6 +66,8 @@ namespace BeltaFen.Desktop.Views.File.Navigation
             base.Bind();
 
             this.fileNavigationModelBindingSource.DataSource = Model;
+            // Under Mono a bound label does not follow its model's changes; it reads them again.
+            Model.PropertyChanged += (sender, e) => this.labelSessionName.DataBindings[0].ReadValue();
 
             // The tooltip takes the label text once here; a later rename does not update it unless
             // Bind runs again.

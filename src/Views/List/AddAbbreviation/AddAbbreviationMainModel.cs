@@ -12,8 +12,9 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
     {
         public string ActiveListItem { get; set; }
         public List<AddAbbreviationListModel> ListItems { get; set; }
-        public string Abbreviation { get; set; }
-        public string FullText { get; set; }
+        private string abbreviation, fullText;
+        public string Abbreviation { get => abbreviation; set => SetProperty(ref abbreviation, value); }
+        public string FullText { get => fullText; set => SetProperty(ref fullText, value); }
 
         internal ListCollectionDomainModel CollectionDomainModel;
         internal ListDomainModel DomainModel;

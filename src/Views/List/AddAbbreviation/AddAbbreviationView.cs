@@ -66,6 +66,12 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
             // Mono drops a DataMember set before its DataSource during init; set it again now that
             // the model is in place.
             this.listItemsBindingSource.DataMember = "ListItems";
+            // Under Mono the refilled box selects no item; on Windows it starts at the first.
+            if (this.cmbListItems.Items.Count > 0)
+                this.cmbListItems.SelectedIndex = 0;
+
+            // Under Mono a bound box does not follow its model's changes; the boxes read them again.
+            this.Model.PropertyChanged += (sender, e) => { this.tbAbbreviation.DataBindings[0].ReadValue(); this.tbFullText.DataBindings[0].ReadValue(); };
 
             // Seeds the active list from the combo box text once, because SelectionChangeCommitted
             // fires only on user changes and the uniqueness check reads ActiveListItem.
@@ -81,6 +87,10 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
             var commands = Desktop.ApplicationContext.Instance.Model.GetKeyBindingByCommandAndKeyBindingModeType(
                                 e.KeyboardShortcut,
                                 KeyBindingModeType.Admin);
+
+            // Only the three add commands need a list; any other key is not this view's.
+            if (commands == null || commands.Name != KeyBindingType.AddToShortforms && commands.Name != KeyBindingType.AddToAutoCorrections && commands.Name != KeyBindingType.AddToEvents)
+                return;
 
             // Finds the combo box by name through the nested control tree, matching only controls
             // whose exact type is ComboBox.
