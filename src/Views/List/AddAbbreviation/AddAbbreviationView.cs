@@ -5,6 +5,8 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
     using System.ComponentModel;
     using System.Linq;
     using System.Windows.Forms;
+    // System.Windows.Forms has an ApplicationContext too: this one is the program's.
+    using ApplicationContext = BeltaFen.Desktop.ApplicationContext;
 
     using BeltaFen.Desktop.Enums;
     using BeltaFen.Desktop.EventArgs;
@@ -54,7 +56,7 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
 
             // The handler is attached to the shared keyboard processor, so shortcuts reach this
             // view while it exists.
-            Desktop.ApplicationContext.Instance.MainController.KeyboardProcessor.CommandDetected +=
+            ApplicationContext.Instance.MainController.KeyboardProcessor.CommandDetected +=
                                 this.KeyboardProcessor_CommandDetected;
         }
 
@@ -84,7 +86,7 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
         /// </summary>
         private void KeyboardProcessor_CommandDetected(object sender, CommandEventArgs e)
         {
-            var commands = Desktop.ApplicationContext.Instance.Model.GetKeyBindingByCommandAndKeyBindingModeType(
+            var commands = ApplicationContext.Instance.Model.GetKeyBindingByCommandAndKeyBindingModeType(
                                 e.KeyboardShortcut,
                                 KeyBindingModeType.Admin);
 
@@ -203,7 +205,7 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
         /// </summary>
         private void SetupLayout()
         {
-            var addToShortFormKeyBinding = Desktop.ApplicationContext.Instance.Model.GetKeyBindingByType(KeyBindingType.AddToShortforms);
+            var addToShortFormKeyBinding = ApplicationContext.Instance.Model.GetKeyBindingByType(KeyBindingType.AddToShortforms);
 
             if (addToShortFormKeyBinding != null)
             {
@@ -226,7 +228,7 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
                 }
             }
 
-            var addToAutoCorrectionKeyBinding = Desktop.ApplicationContext.Instance.Model.GetKeyBindingByType(KeyBindingType.AddToAutoCorrections);
+            var addToAutoCorrectionKeyBinding = ApplicationContext.Instance.Model.GetKeyBindingByType(KeyBindingType.AddToAutoCorrections);
 
             if (addToAutoCorrectionKeyBinding != null)
             {
@@ -247,7 +249,7 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
                 }
             }
 
-            var addToEventsKeyBinding = Desktop.ApplicationContext.Instance.Model.GetKeyBindingByType(KeyBindingType.AddToEvents);
+            var addToEventsKeyBinding = ApplicationContext.Instance.Model.GetKeyBindingByType(KeyBindingType.AddToEvents);
 
             if (addToEventsKeyBinding != null)
             {
@@ -293,7 +295,7 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
             // Detached with the view, so a closed view no longer answers shortcuts.
             if (disposing)
             {
-                Desktop.ApplicationContext.Instance.MainController.KeyboardProcessor.CommandDetected -=
+                ApplicationContext.Instance.MainController.KeyboardProcessor.CommandDetected -=
                                 this.KeyboardProcessor_CommandDetected;
             }
 
