@@ -192,8 +192,13 @@ namespace BeltaFen.Desktop.Tests
                 Row("dgvCaptionerAreas", "SU Anna").Cells[1].Value = 3;
                 Row("dgvCaptionerAreas", "Captioner 1").Cells[1].Value = 1;
 
-                // As from the keyboard: "2" in Captioner 1's cell, Return moves down, "2" again.
+                // Entered one after the other and left without a pick, the cells keep their areas.
                 var grid = Find<DataGridView>("dgvCaptionerAreas");
+                foreach (var name in new[] { "Captioner 1", "SU Anna", "Captioner 1" })
+                    grid.CurrentCell = Row("dgvCaptionerAreas", name).Cells[1];
+                Assert.Equal((1, 3), (Model.Captioners["Captioner 1"].ActiveAreaId, Model.Captioners["SU Anna"].ActiveAreaId));
+
+                // As from the keyboard: "2" in Captioner 1's cell, Return moves down, "2" again.
                 foreach (var name in new[] { "Captioner 1", "SU Anna" })
                 {
                     grid.CurrentCell = Row("dgvCaptionerAreas", name).Cells[1];

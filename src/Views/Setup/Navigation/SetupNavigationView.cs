@@ -162,6 +162,9 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
             dgvMonitors.CellValueChanged += DgvMonitors_CellValueChanged;
             dgvCaptionerAreas.CurrentCellDirtyStateChanged += DgvCaptionerAreas_CurrentCellDirtyStateChanged;
             dgvCaptionerAreas.CellValueChanged += DgvCaptionerAreas_CellValueChanged;
+            // Under Mono a combo box cell's edit starts on its column's last pick: it is set to the cell's value (none: the first entry).
+            foreach (var grid in new[] { dgvCaptioners, dgvKeyboards, dgvMonitors, dgvCaptionerAreas })
+                grid.EditingControlShowing += (sender, e) => { if (e.Control is ComboBox box) box.SelectedIndex = Math.Max(0, box.FindStringExact(grid.CurrentCell.FormattedValue as string)); };
 
             // listen for user typing events
             Desktop.EventArgs.HighlightKeyboardEventArgs.OnHighlightKeyboardEvent += HighlightKeyboardEventArgs_OnHighlightKeyboardEvent;
