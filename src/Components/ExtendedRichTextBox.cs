@@ -1118,8 +1118,6 @@ namespace BeltaFen.Desktop.Components
 
         public virtual bool MoveCaret(MoveCaretEnum direction)
         {
-            // A caret move starts from a bare caret, never from a selection left behind by an edit.
-            SelectionLength = 0;
             bool succeededMoveCaret;
             switch (direction)
             {

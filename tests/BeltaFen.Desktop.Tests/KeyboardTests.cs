@@ -157,12 +157,9 @@ namespace BeltaFen.Desktop.Tests
         private static MainDomainModel Start()
         {
             var controller = Workspace.Context.MainController;
-            controller.View.Show();
+            FindKeyboards();
             if (!controller.Session.ShowSpeakerNameForCaptioners)
                 controller.Session.ShowSpeakerNameForCaptionersCheckedStateChanged(true);
-            var m = new Message();
-            Application.FilterMessage(ref m);
-            Pump(300, () => controller.Model.Keyboards.Items.Count == 2);
             return controller.Model;
         }
     }

@@ -86,7 +86,6 @@ namespace BeltaFen.Desktop.Views.Category.Main
                 }
                 domainModel.Abbreviation = model.Abbreviation;
                 domainModel.FullText = model.FullText;
-                ApplicationContext.Instance.Model.Save();
             }
         }
 

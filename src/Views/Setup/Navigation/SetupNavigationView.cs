@@ -508,10 +508,10 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                     select x).ToList();
             var items = new System.Collections.ObjectModel.ObservableCollection<SetupNavigationKeyboardModel>(filteredKeyboards);
 
-            // The grid is pointed at a filtered copy; Model.Keyboards itself is left unchanged. The
-            // current cell is left first, as Mono keeps showing an edited cell's old text.
             // Under Mono a cell made current starts an edit that takes the focus from the search box.
             dgvKeyboards.EditMode = DataGridViewEditMode.EditProgrammatically;
+            // The grid is pointed at a filtered copy; Model.Keyboards itself is left unchanged. The
+            // current cell is left first, as Mono keeps showing an edited cell's old text.
             dgvKeyboards.CurrentCell = null;
             // Under Mono a binding position past the filtered rows throws when the rows are read again.
             keyboardsBindingSource.Position = 0;
