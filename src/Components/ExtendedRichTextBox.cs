@@ -341,6 +341,20 @@ namespace BeltaFen.Desktop.Components
             }
         }
 
+        /// <summary>
+        /// Mono raises VScroll while it empties the box for the new text, and reads the caret's old
+        /// line then, which fails past the first line: the caret is put at the start first.
+        /// </summary>
+        public override string Text
+        {
+            get => base.Text;
+            set
+            {
+                Select(0, 0);
+                base.Text = value;
+            }
+        }
+
         #region Custom actions: process possible chars
 
         public void ChangePredefinedText(string predefinedText)
@@ -431,8 +445,7 @@ namespace BeltaFen.Desktop.Components
             linesRemoved = Math.Abs(changedLinePosition);
             RedrawVirtualCaret();
             Text = newCurrentLine;
-            // Replacing Text puts the caret back at 0, inside the prefix. The caret set above, on
-            // the first line, is what Mono reads while it empties the box and scrolls.
+            // Replacing Text puts the caret back at 0, inside the prefix.
             SelectionStart = newSelectionStart;
             RedrawVirtualCaret();
             tmpRtb.Text = Text;
@@ -1118,6 +1131,8 @@ namespace BeltaFen.Desktop.Components
 
         public virtual bool MoveCaret(MoveCaretEnum direction)
         {
+            // A caret move starts from a bare caret, never from a selection left behind by an edit.
+            SelectionLength = 0;
             bool succeededMoveCaret;
             switch (direction)
             {

@@ -39,8 +39,13 @@ namespace BeltaFen.Desktop.Tests
                 // The caption areas open in 100 ms batches; once open, they follow the toggle at once.
                 Pump(0, () => Areas().Length > 0);
                 Assert.NotEmpty(Areas());
+                // An area scrolled past its first screen follows it too.
+                for (int i = 0; i < 30; i++)
+                    NewLine();
                 boxes[1].Checked = !boxes[1].Checked;
                 Assert.All(Areas(), x => Assert.Equal(session.ShowSpeakerNameForCaptioners ? ": " : "", x.PredefinedTextSuffix));
+                Type("x");
+                Assert.Equal("x", Area().TextWithoutPreDefinitionCurrentLine);
             }
             finally
             {
