@@ -87,7 +87,7 @@ namespace BeltaFen.Desktop.Tests
                 Edit(overrides, 1, "treatment plan");
                 Assert.Equal("ktx treatment plan", category.Overrides.Items.Select(x => x.Abbreviation + " " + x.FullText).Last());
                 // The edit's save is written; the moves and the delete below reach database.json by themselves.
-                Pump(300);
+                Pump(0, () => Saved("database.json", Model));
 
                 // "->" moves khr to the overrides, "<-" moves ktx to the reminders, and X deletes kbp.
                 Call("DgvRemindersAbbreviations_CellContentClick", reminders, new DataGridViewCellEventArgs(2, 1));
@@ -96,7 +96,7 @@ namespace BeltaFen.Desktop.Tests
 
                 Assert.Equal(new[] { "ktx" }, category.Reminders.Items.Select(x => x.Abbreviation));
                 Assert.Equal(new[] { "kca cardiac arrest", "khr " }, category.Overrides.Items.Select(x => x.Abbreviation + " " + x.FullText));
-                Pump(300);
+                Pump(0, () => Saved("database.json", Model));
                 var saved = JObject.Parse(File.ReadAllText(Path.Combine(Workspace.Folder, "database.json")))["Categories"]["Items"].Single(x => (string)x["Name"] == "KP med");
                 Assert.Equal(new[] { "ktx" }, saved["Reminders"]["Items"].Select(x => (string)x["Abbreviation"]));
             }

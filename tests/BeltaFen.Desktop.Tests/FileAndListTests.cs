@@ -57,6 +57,7 @@ namespace BeltaFen.Desktop.Tests
             var json = Path.Combine(Workspace.Folder, "fl-session.json");
             var txt = Path.Combine(Workspace.Folder, "fl-session.txt");
             var (name, path) = (session.SessionName, session.SessionPath);
+            FindKeyboards();
             try
             {
                 Press(Keys.F1);
@@ -73,11 +74,16 @@ namespace BeltaFen.Desktop.Tests
                 Assert.Same(record, session.Session);
                 Assert.Equal(new[] { "first line", "second line" }, ((JArray)Read(json)["Session"]["Items"]).Where(x => (int)x["SpeakerId"] == 901).Select(x => (string)x["Text"]));
 
-                // With no session recorded, another session file opens at once; the screen shows its name.
+                // Another session file replaces the ongoing one when asked; the keyboards type on.
                 var other = Read(json);
                 other["SessionName"] = "FL other";
                 var opened = Path.Combine(Workspace.Folder, "fl-other.json");
                 File.WriteAllText(opened, other.ToString());
+                Field<FileDialog>(Screen(), "openFileDialogOpenProject").FileName = opened;
+                Assert.Equal(2, Answer(() => Click("btnOpenProject"), DialogResult.OK, DialogResult.No).Count);
+                TypedTextAppears();
+
+                // With no session recorded, another session file opens at once; the screen shows its name.
                 File.Delete(Path.Combine(Workspace.Folder, "session.json"));
                 Field<FileDialog>(Screen(), "openFileDialogOpenProject").FileName = opened;
                 Answer(() => Click("btnOpenProject"), DialogResult.OK);
@@ -101,6 +107,7 @@ namespace BeltaFen.Desktop.Tests
             // The import replaces the settings; the other tests get the program's own back.
             var saved = typeof(MainDomainModel).GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(x => x.CanWrite).Select(x => (x, x.GetValue(Model))).ToList();
             var captioners = Workspace.Context.Session.Captioners;
+            FindKeyboards();
             try
             {
                 Press(Keys.F1);
@@ -120,6 +127,7 @@ namespace BeltaFen.Desktop.Tests
                 Field<FileDialog>(Screen(), "openFileDialogImportSettings").FileName = changed;
                 Assert.Equal(2, Answer(() => Click("btnImportProject"), DialogResult.OK).Count);
                 Assert.NotNull(Model.Lists["FL imported"]);
+                TypedTextAppears();
             }
             finally
             {
@@ -215,7 +223,7 @@ namespace BeltaFen.Desktop.Tests
                 Press(Keys.F3);
                 Open("FL med");
                 // Opening saves; the adds, the edit and the delete below reach database.json by themselves.
-                Pump(300);
+                Pump(0, () => Saved("database.json", Model));
                 AddAbbreviation("bp", "blood pressure");
                 AddAbbreviation("ecg", "electrocardiogram");
                 AddAbbreviation("bp", "taken");
@@ -311,7 +319,7 @@ namespace BeltaFen.Desktop.Tests
 
                 // A list read from a file, as at start, saves a change inside it too.
                 Open("FL export");
-                Pump(300);
+                Pump(0, () => Saved("database.json", Model));
                 AddAbbreviation("ex", "example");
                 var saved = ((JArray)Read("database.json")["Lists"]["Items"]).Single(x => (string)x["Name"] == "FL export")["SubLists"]["Items"][0];
                 Assert.Equal("example", (string)saved["Presets"]["Items"][0]["Abbreviations"]["Items"].Single()["FullText"]);
@@ -322,6 +330,17 @@ namespace BeltaFen.Desktop.Tests
             }
         }
 
+        /// <summary>
+        /// Once the caption area is built again, a line typed on the first keyboard shows in it.
+        /// </summary>
+        private static void TypedTextAppears()
+        {
+            AreaShown();
+            NewLine();
+            Type("typed on");
+            Assert.Equal("typed on", Area().TextWithoutPreDefinitionCurrentLine);
+        }
+
         private static void AddAbbreviation(string abbreviation, string fullText)
         {
             Type("tbAbbreviationAdd", abbreviation);
@@ -329,9 +348,12 @@ namespace BeltaFen.Desktop.Tests
             Click("addAbbrevationButton");
         }
 
+        /// <summary>
+        /// The file as JSON; database.json once it holds the model as it is now.
+        /// </summary>
         private static JObject Read(string file)
         {
-            Pump(300);
+            Pump(0, () => file != "database.json" || Saved(file, Model));
             return JObject.Parse(File.ReadAllText(file));
         }
 

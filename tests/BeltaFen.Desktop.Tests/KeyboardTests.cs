@@ -152,7 +152,7 @@ namespace BeltaFen.Desktop.Tests
 
         /// <summary>
         /// Shows the main window, as the program does, and waits for the keyboards to be bound.
-        /// Lines begin with their speaker's name.
+        /// Lines begin with their speaker's name, once the area shows it.
         /// </summary>
         private static MainDomainModel Start()
         {
@@ -160,6 +160,7 @@ namespace BeltaFen.Desktop.Tests
             FindKeyboards();
             if (!controller.Session.ShowSpeakerNameForCaptioners)
                 controller.Session.ShowSpeakerNameForCaptionersCheckedStateChanged(true);
+            AreaShown();
             return controller.Model;
         }
     }

@@ -18,10 +18,7 @@ namespace BeltaFen.Desktop.Tests
         public void ShortcodeAndSpacePlayTheScriptIntoTheAreaWithItsPreviewUntilEnd()
         {
             var controller = Workspace.Context.MainController;
-            controller.View.Show();
-            var m = new Message();
-            Application.FilterMessage(ref m);
-            Pump(300, () => controller.Model.Keyboards.Items.Count == 2);
+            FindKeyboards();
             var keyboard = controller.Model.Keyboards.Items[0];
             var script = controller.Model.Scripts.Add(new ScriptDomainModel { Id = 90, Name = "Opening", Shortcode = "op" });
             script.Lines.Add(new ScriptLineDomainModel { Id = 1, Name = "1", Text = "Hi all." });

@@ -39,7 +39,7 @@ namespace BeltaFen.Desktop.Tests
                 Assert.Contains("before", captions.Text);
 
                 Type("after ");
-                Pump(300);
+                Pump(0, () => captions.Text.Contains("before after"));
                 Assert.Contains("before after", captions.Text);
 
                 // A new line's first text comes before the window shows it, after a line written in place.
@@ -48,7 +48,7 @@ namespace BeltaFen.Desktop.Tests
                 Type("follow me");
                 NewLine();
                 Type("last words");
-                Pump(300);
+                Pump(0, () => captions.Text.EndsWith("follow me\nlast words\n"));
                 Assert.EndsWith("follow me\nlast words\n", captions.Text);
 
                 Press(Keys.F8);

@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using BeltaFen.Desktop.Components;
 using BeltaFen.Desktop.Enums;
 using BeltaFen.Desktop.Extensions;
 using BeltaFen.Desktop.Models;
@@ -108,7 +107,7 @@ namespace BeltaFen.Desktop.Tests
                 Click("btnCancel");
 
                 // After a restart the session holds its own copies of the captioners.
-                Pump(300);
+                Pump(0, () => Saved("session.json", Workspace.Context.Session));
                 Workspace.Context.Session.Captioners = Serializer.Load<SessionDomainModel>("session.json").Captioners;
                 Edit("SU Bob");
                 Assert.Equal(new[] { "Warning" }, Answer(() => Click("btnDelete"), DialogResult.Yes));
@@ -147,12 +146,11 @@ namespace BeltaFen.Desktop.Tests
                 Click("btnDetectKeyboards");
                 Assert.Equal(Model.Keyboards.Items.Select(x => x.Name), Shown("dgvKeyboards"));
                 Assert.Contains("SU keyboard", Shown("dgvKeyboards"));
-
-                Row("dgvKeyboards", "SU keyboard").Cells[1].Value = captioner;
-                Row("dgvKeyboards", "SU keyboard").Cells[0].Value = name;
             }
             finally
             {
+                Row("dgvKeyboards", keyboard.Name).Cells[1].Value = captioner;
+                Row("dgvKeyboards", keyboard.Name).Cells[0].Value = name;
                 RemoveCaptioners();
             }
         }
@@ -205,10 +203,10 @@ namespace BeltaFen.Desktop.Tests
                     var box = (ComboBox)grid.EditingControl;
                     box.SelectedIndex = box.FindStringExact("2");
                 }
-                Pump(400);
+                Pump(0, () => Areas().Select(x => x.AreaId).SequenceEqual(new[] { 2 }));
 
                 Assert.Equal((2, 2), (Model.Captioners["Captioner 1"].ActiveAreaId, Model.Captioners["SU Anna"].ActiveAreaId));
-                Assert.Equal(new[] { 2 }, Controls(Workspace.Context.MainController.View).OfType<ExtendedRichTextBox>().Select(x => x.AreaId));
+                Assert.Equal(new[] { 2 }, Areas().Select(x => x.AreaId));
             }
             finally
             {
@@ -216,7 +214,7 @@ namespace BeltaFen.Desktop.Tests
                 Row("dgvCaptionerAreas", "Captioner 1").Cells[1].Value = area;
                 RemoveCaptioners();
                 // The areas are rebuilt after a pause: the next test types into them.
-                Pump(400);
+                AreaShown();
             }
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using BeltaFen.Desktop.Components;
 using BeltaFen.Desktop.Enums;
 using BeltaFen.Desktop.EventArgs;
 using BeltaFen.Desktop.Views.Speaker.Add;
@@ -151,8 +150,6 @@ namespace BeltaFen.Desktop.Tests
             Type("defaultTextBox", name);
             Click("createButton");
         }
-
-        private static ExtendedRichTextBox[] Areas() => Controls(Workspace.Context.MainController.View).OfType<ExtendedRichTextBox>().ToArray();
 
         private static void MarkDeleted(string prefix)
         {

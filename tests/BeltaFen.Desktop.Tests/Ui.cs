@@ -148,15 +148,37 @@ namespace BeltaFen.Desktop.Tests
         }
 
         /// <summary>
-        /// In the shown main window, the first message lets the stand-in keyboards be found.
+        /// In the shown main window, the first message lets the stand-in keyboards be found; their
+        /// captioner's area is built after that.
         /// </summary>
         internal static void FindKeyboards()
         {
             Workspace.Context.MainController.View.Show();
             var m = new Message();
             Application.FilterMessage(ref m);
-            for (var waited = 0; waited < 3000 && Model.Keyboards.Items.Count == 0; waited += 100)
-                Pump(100);
+            Pump(0, () => Model.Keyboards.Items.Count > 0);
+            AreaShown();
+        }
+
+        /// <summary>
+        /// Waits until Captioner 1's area is built, in 100 ms batches, with the speaker name prefix
+        /// the session asks for: a key typed before that is lost.
+        /// </summary>
+        internal static void AreaShown()
+        {
+            var suffix = Workspace.Context.Session.ShowSpeakerNameForCaptioners ? ": " : "";
+            Pump(0, () => Areas().Any(x => x.AreaId == Model.Captioners["Captioner 1"]?.ActiveAreaId && x.PredefinedTextSuffix == suffix));
+        }
+
+        /// <summary>
+        /// Whether the file holds the data as the program writes it now: database.json and
+        /// session.json are written 100 ms after a change.
+        /// </summary>
+        internal static bool Saved(string file, object data)
+        {
+            var now = Path.Combine(Workspace.Folder, "now.json");
+            Serializer.Save(now, data);
+            return File.ReadAllText(Path.Combine(Workspace.Folder, file)) == File.ReadAllText(now);
         }
 
         /// <summary>
@@ -164,9 +186,7 @@ namespace BeltaFen.Desktop.Tests
         /// </summary>
         internal static KeyBindingModeType Keyboard()
         {
-            var m = new Message();
-            Application.FilterMessage(ref m);
-            Pump(300);
+            FindKeyboards();
             return Model.Keyboards.Items[0].KeyboardModeType;
         }
 
@@ -222,6 +242,8 @@ namespace BeltaFen.Desktop.Tests
             return Controls(Workspace.Context.MainController.View).OfType<ExtendedRichTextBox>().Single(x => x.AreaId == areaId);
         }
 
+        internal static ExtendedRichTextBox[] Areas() => Controls(Workspace.Context.MainController.View).OfType<ExtendedRichTextBox>().ToArray();
+
         internal static string LastNotification()
             => Model.Notifications.Items.Last().Notification;
 
@@ -230,8 +252,12 @@ namespace BeltaFen.Desktop.Tests
         /// </summary>
         internal static ScreenDevice SecondScreen() => Model.Screens.Items.First(x => x.ScreenType != ScreenType.Primary);
 
+        /// <summary>
+        /// F7 in the window as its users open it, once the keyboards have been found and bound.
+        /// </summary>
         internal static void OpenSetup()
         {
+            FindKeyboards();
             Press(Keys.F1);
             Press(Keys.F7);
             Pump(100);

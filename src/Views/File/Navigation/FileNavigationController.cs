@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using BeltaFen.Desktop.Enums;
 using BeltaFen.Desktop.Models;
 using BeltaFen.Desktop.Models.Bluetooth;
 using BeltaFen.Desktop.Views.EventArgs;
@@ -187,6 +188,7 @@ namespace BeltaFen.Desktop.Views.File.Navigation
                                 ApplicationContext.Instance.Model.Captioners.Items.Clear();
                                 ApplicationContext.Instance.Model.Captioners = newSessionDomainModel.Captioners;
                                 ApplicationContext.Instance.Session.Load();
+                                BindKeyboards();
 
                                 var lines = Bluetooth.GetLines();
                                 Bluetooth.QueueMessages(lines);
@@ -224,6 +226,28 @@ namespace BeltaFen.Desktop.Views.File.Navigation
             }
 
         }
+        /// <summary>
+        /// Captioners read from a file hold no keyboards. Each keyboard goes back to the captioner it
+        /// names, in the model and in the session, or else to the default captioner, whose name it
+        /// takes; that captioner is online, as at start.
+        /// </summary>
+        private static void BindKeyboards()
+        {
+            var captioners = ApplicationContext.Instance.Model.Captioners.Items;
+            foreach (KeyboardDevice keyboard in ApplicationContext.Instance.Model.Keyboards.Items)
+            {
+                var captioner = captioners.FirstOrDefault(x => x.Name == keyboard.KeyboardCaptionerName) ?? captioners.FirstOrDefault(x => x.IsDefault);
+                keyboard.KeyboardCaptionerName = captioner.Name;
+                var sessionCaptioner = ApplicationContext.Instance.Session.Captioners.Items.FirstOrDefault(x => x.Name == captioner.Name);
+                // After an import the model and the session share the same captioners.
+                foreach (var boundCaptioner in new[] { captioner, sessionCaptioner }.Where(x => x != null).Distinct())
+                {
+                    boundCaptioner.OnlineStatus = OnlineStatusType.Online;
+                    boundCaptioner.KeyboardCollection.Add(keyboard);
+                }
+            }
+        }
+
         private void View_ImportSettingsActivated(object sender, OpenFileDialogEventArgs e)
         {
             var ofd = e.Data;
@@ -275,6 +299,7 @@ namespace BeltaFen.Desktop.Views.File.Navigation
                             // The session's captioners follow the imported settings, so the open
                             // session stays consistent with the settings list.
                             ApplicationContext.Instance.Session.Captioners = newMainDomainModel.Captioners;
+                            BindKeyboards();
                             // The notification view is activated before both models are saved and
                             // the screens are reset.
                             ApplicationContext.Instance.MainController.Navigator.ActivateController<NotificationController>();
