@@ -10,6 +10,7 @@ using BeltaFen.Desktop.Enums;
 using BeltaFen.Desktop.EventArgs;
 using BeltaFen.Desktop.Models;
 using BeltaFen.Desktop.Views;
+using BeltaFen.Desktop.Views.Captioning;
 using BeltaFen.Desktop.Views.Main;
 using Xunit;
 
@@ -161,13 +162,15 @@ namespace BeltaFen.Desktop.Tests
         }
 
         /// <summary>
-        /// Waits until Captioner 1's area is built, in 100 ms batches, with the speaker name prefix
-        /// the session asks for: a key typed before that is lost.
+        /// Waits until Captioner 1's area is built with the speaker name prefix the session asks for,
+        /// and no rebuild of the areas is pending (they are rebuilt 100 ms after a change): a key
+        /// typed before that is lost or recorded twice.
         /// </summary>
         internal static void AreaShown()
         {
             var suffix = Workspace.Context.Session.ShowSpeakerNameForCaptioners ? ": " : "";
-            Pump(0, () => Areas().Any(x => x.AreaId == Model.Captioners["Captioner 1"]?.ActiveAreaId && x.PredefinedTextSuffix == suffix));
+            bool Rebuilding(CaptioningView view) => Field<Throttle>(view, "setupControlsThrottle") is Throttle throttle && Field<Timer>(throttle, "Timer").Enabled;
+            Pump(0, () => !Controls(Workspace.Context.MainController.View).OfType<CaptioningView>().Any(Rebuilding) && Areas().Any(x => x.AreaId == Model.Captioners["Captioner 1"]?.ActiveAreaId && x.PredefinedTextSuffix == suffix));
         }
 
         /// <summary>
@@ -177,8 +180,9 @@ namespace BeltaFen.Desktop.Tests
         internal static bool Saved(string file, object data)
         {
             var now = Path.Combine(Workspace.Folder, "now.json");
+            file = Path.Combine(Workspace.Folder, file);
             Serializer.Save(now, data);
-            return File.ReadAllText(Path.Combine(Workspace.Folder, file)) == File.ReadAllText(now);
+            return File.Exists(file) && File.ReadAllText(file) == File.ReadAllText(now);
         }
 
         /// <summary>
@@ -239,7 +243,7 @@ namespace BeltaFen.Desktop.Tests
         internal static ExtendedRichTextBox Area()
         {
             var areaId = Model.Captioners["Captioner 1"].ActiveAreaId;
-            return Controls(Workspace.Context.MainController.View).OfType<ExtendedRichTextBox>().Single(x => x.AreaId == areaId);
+            return Areas().Single(x => x.AreaId == areaId);
         }
 
         internal static ExtendedRichTextBox[] Areas() => Controls(Workspace.Context.MainController.View).OfType<ExtendedRichTextBox>().ToArray();
