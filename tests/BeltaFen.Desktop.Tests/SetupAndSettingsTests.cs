@@ -74,6 +74,9 @@ namespace BeltaFen.Desktop.Tests
                 Assert.Equal(Model.Captioners.Items.Where(x => x.OnlineStatus == OnlineStatusType.Online).Select(x => x.Name), Shown("dgvCaptioners"));
                 Type("tbSearchCaptioners", "SU none");
                 Assert.Empty(Shown("dgvCaptioners"));
+                Click("btnClearCaptionerStatusFilter");
+                AddCaptioner("SU none yet");
+                Assert.Equal(new[] { "SU none yet" }, Shown("dgvCaptioners"));
             }
             finally
             {

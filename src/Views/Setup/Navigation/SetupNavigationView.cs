@@ -130,7 +130,8 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
             monitorBindingSource.DataMember = "Screens";
             areasBindingSource.DataMember = "Areas";
             Model.PropertyChanged += (sender, e) => { if (Created && (e.PropertyName == nameof(Model.Keyboards) || e.PropertyName == nameof(Model.Screens))) BeginInvoke((Action)ResetLists); };
-            Model.Captioners.CollectionChanged += (sender, e) => { if (Created) BeginInvoke((Action)ResetLists); };
+            // The captioners' filter runs again too, as a grid that no captioner matched is unbound.
+            Model.Captioners.CollectionChanged += (sender, e) => { if (Created) BeginInvoke((Action)(() => { ResetLists(); FilterCaptioners(sender, e); })); };
             // Mono's combo box cells show and parse the stored value, not the display member, so
             // the areas are listed by their numbers.
             Area.DisplayMember = "Key";
