@@ -1,7 +1,9 @@
 using System;
+using System.Collections.ObjectModel;
 using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using BeltaFen.Desktop.Enums;
 using BeltaFen.Desktop.Models;
@@ -39,6 +41,28 @@ namespace BeltaFen.Desktop.Tests
 
             Press(Keys.F3);
             Assert.IsType<ListNavigationView>(left.Controls.Cast<Control>().Single());
+        }
+
+        [Fact]
+        public void ADisplayChangeRemovesTheStoredScreenThatIsGoneNotTheOneSharingItsName()
+        {
+            var view = ShownView();
+            var screens = Workspace.Context.Model.Screens;
+            var before = screens.Items.Select(x => (Screen: x, x.ScreenType)).ToList();
+            screens.Add(new ScreenDevice { Name = @"\\?\DISPLAY#GONE#9", DisplayName = before[0].Screen.DisplayName, FriendlyDeviceName = "Gone" });
+            try
+            {
+                var m = Message.Create(view.Handle, 0x7E, IntPtr.Zero, IntPtr.Zero);
+                view.GetType().GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { m });
+
+                Assert.Equal(before.Select(x => x.Screen), screens.Items);
+            }
+            finally
+            {
+                screens.Items = new ObservableCollection<ScreenDevice>(before.Select(x => x.Screen));
+                before.ForEach(x => x.Screen.ScreenType = x.ScreenType);
+                Workspace.Context.Model.Save();
+            }
         }
 
         [Fact]

@@ -64,9 +64,9 @@ namespace BeltaFen.Desktop.Views.Main
 
             foreach (var nonExistingScreen in nonExistingData)
             {
-                // Removal is done by display name, so the first entry with that name is removed,
-                // not necessarily the unavailable one.
-                var removeableScreen = Model.Screens.Items.FirstOrDefault(x => x.DisplayName == nonExistingScreen.DisplayName);
+                // Removal is done by device path, so the unavailable entry is removed, not another
+                // that shares its display name.
+                var removeableScreen = Model.Screens.Items.FirstOrDefault(x => x.Name == nonExistingScreen.Name);
                 Model.Screens.Items.Remove(removeableScreen);
 
                 Model.Save();
@@ -87,15 +87,14 @@ namespace BeltaFen.Desktop.Views.Main
                 }
                 else
                 {
-                    // FriendlyName is read without a null check, so a display with no matching
-                    // path target would throw here.
+                    // A display with no matching path target gets the fallback name.
                     PathDisplayTarget matchingTarget = PathDisplayTarget.GetDisplayTargets().FirstOrDefault(x => x.DevicePath == display.DevicePath);
                     if (target == default)
                     {
                         Model.Screens.Add(new ScreenDevice()
                         {
                             Name = display.DevicePath,
-                            FriendlyDeviceName = !string.IsNullOrEmpty(matchingTarget.FriendlyName) ? matchingTarget.FriendlyName : "Internal Display",
+                            FriendlyDeviceName = !string.IsNullOrEmpty(matchingTarget?.FriendlyName) ? matchingTarget.FriendlyName : "Internal Display",
                             ScreenType = (display.IsGDIPrimary) ? Enums.ScreenType.Primary : Enums.ScreenType.Fixed,
                             DisplayName = display.DisplayName
                         });
@@ -103,7 +102,7 @@ namespace BeltaFen.Desktop.Views.Main
                     else
                     {
                         target.DisplayName = display.DisplayName;
-                        target.FriendlyDeviceName = !string.IsNullOrEmpty(matchingTarget.FriendlyName) ? matchingTarget.FriendlyName : "Internal Display";
+                        target.FriendlyDeviceName = !string.IsNullOrEmpty(matchingTarget?.FriendlyName) ? matchingTarget.FriendlyName : "Internal Display";
                         target.ScreenType = (display.IsGDIPrimary) ? Enums.ScreenType.Primary : Enums.ScreenType.Fixed;
                     }
                 }
