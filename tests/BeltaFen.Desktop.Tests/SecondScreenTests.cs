@@ -2,6 +2,7 @@ using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using BeltaFen.Desktop.Views.Setup.Navigation;
 using Xunit;
 using static BeltaFen.Desktop.Tests.Ui;
 
@@ -14,6 +15,21 @@ namespace BeltaFen.Desktop.Tests
     /// </summary>
     public class SecondScreenTests
     {
+        [Fact]
+        public void TheSecondScreensRowsPointAtTheirSessionLines()
+        {
+            FindKeyboards();
+            NewLine();
+            Type("row");
+            var session = Workspace.Context.Session.SessionLocal.Items;
+            Pump(0, () => session.Any(x => x.Text == "row"));
+            OpenSetup();
+
+            var rows = ((SetupNavigationView)Screen()).Model.SecondScreenLines;
+            Assert.Equal(session.Select(x => x.LineId).Distinct().OrderBy(x => x), rows.Select(x => x.LineId).Distinct().OrderBy(x => x));
+            Press(Keys.F1);
+        }
+
         [Theory]
         [InlineData("en", "Secondary", "Unused")]
         [InlineData("no", "Sekundærs", "Ubrukt")]
@@ -50,6 +66,15 @@ namespace BeltaFen.Desktop.Tests
                 Type("last words");
                 Pump(0, () => captions.Text.EndsWith("follow me\nlast words\n"));
                 Assert.EndsWith("follow me\nlast words\n", captions.Text);
+
+                // A line shown in the window and then joined to the one before it goes from it.
+                NewLine();
+                Type("gone");
+                Pump(0, () => captions.Text.Contains("last words\ngone"));
+                Tap(Keys.Home);
+                Tap(Keys.Back);
+                Pump(0, () => captions.Text.EndsWith("last wordsgone\n"));
+                Assert.EndsWith("follow me\nlast wordsgone\n", captions.Text);
 
                 Press(Keys.F8);
                 Slide("trackBarHSize", 40);

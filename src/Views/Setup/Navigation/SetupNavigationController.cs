@@ -263,7 +263,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
 
                     if (mainPanel != null)
                     {
-                        captionerPanel.BackColor = Model.FrameColor;
+                        mainPanel.BackColor = Model.FrameColor;
                     }
                 }
             }
@@ -1041,10 +1041,10 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                                         richTextBox.SelectionStart = startIndex + lengthToUse;
                                         richTextBox.SelectionLength = remainingTextLength < 0 ? 0 : remainingTextLength;
                                         richTextBox.SelectionColor = isForegroundColorOnSpeakerText ? ApplicationContext.Instance.Model.Settings.ApplicationSettings.ForegroundColor : System.Drawing.Color.Yellow;
-                                        // When the expected line is empty, a newline is added with
-                                        // the text. This keeps the following lines on their own
-                                        // rows.
-                                        richTextBox.SelectedText = replayToANewLine.Length == 0 ? line.Line.Text + "\n" : line.Line.Text;
+                                        // When the line is the box's last (the empty one after the
+                                        // trailing newline), a newline is added with the text. This
+                                        // keeps the following lines on their own rows.
+                                        richTextBox.SelectedText = line.Index == richTextBox.Lines.Length - 1 ? line.Line.Text + "\n" : line.Line.Text;
                                     }
                                     else
                                     {
@@ -1052,7 +1052,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                                         richTextBox.SelectionStart = startIndex;
                                         richTextBox.SelectionLength = richTextBox.Lines[line.Index].Length;
                                         richTextBox.SelectionColor = isForegroundColorOnSpeakerText ? ApplicationContext.Instance.Model.Settings.ApplicationSettings.ForegroundColor : System.Drawing.Color.Yellow;
-                                        richTextBox.SelectedText = replayToANewLine.Length == 0 ? line.Line.Text + "\n" : line.Line.Text;
+                                        richTextBox.SelectedText = line.Index == richTextBox.Lines.Length - 1 ? line.Line.Text + "\n" : line.Line.Text;
                                     }
                                 }
 

@@ -44,7 +44,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                         speaker = ApplicationContext.Instance.Session.Speakers.Items.Where(x => x.Ordinal == null).Select(x => new Models.Bluetooth.Speaker() { Name = x.Name, SpeakerId = x.Id, Color = x.Color.ToArgb().ToString() }).SingleOrDefault(x => x.SpeakerId == lastItem.SpeakerId);
                     }
                     timestampLine.Speaker = speaker;
-                    timestampLine.LineId = lastItem.LineId - 1;
+                    timestampLine.LineId = lastItem.LineId;
                     timestampLine.SessionId = 1;
                     timestampLine.Text = lastItem.Text;
                     // ChangeTimestamp is read as ticks. For example, 637000000000000000 ticks
