@@ -86,7 +86,7 @@ namespace BeltaFen.Desktop.Tests
         }
 
         [Fact]
-        public void EditChangesNameAndListAndDeleteRefusesTheDefaultCaptioner()
+        public void EditChangesNameListAndStatusAndDeleteRefusesTheDefaultCaptioner()
         {
             Model.Lists.Add(new ListDomainModel("SU list"));
             try
@@ -100,9 +100,13 @@ namespace BeltaFen.Desktop.Tests
                 var lists = Find<ComboBox>("cmbLists");
                 lists.SelectedItem = "SU list";
                 Call("CmbLists_SelectionChangeCommitted", lists, System.EventArgs.Empty);
+                // The new captioner is offline, and is brought online here.
+                var statuses = Find<ComboBox>("cmbStatuses");
+                Assert.True(statuses.Enabled);
+                statuses.SelectedItem = OnlineStatusType.Online;
                 Click("btnUpdate");
                 Assert.IsType<SetupNavigationView>(Screen());
-                Assert.Equal(("SU Anne", "SU list"), (Captioners().First().Name, Captioners().First().ListName));
+                Assert.Equal(("SU Anne", "SU list", OnlineStatusType.Online), (Captioners().First().Name, Captioners().First().ListName, Captioners().First().OnlineStatus));
 
                 Edit(Model.Captioners.Items.Single(x => x.IsDefault).Name);
                 Assert.Equal(new[] { "Information" }, Answer(() => Click("btnDelete"), DialogResult.OK));

@@ -123,12 +123,10 @@ namespace BeltaFen.Desktop.Views.Setup.EditCaptioner
             // 
             this.cmbStatuses.CausesValidation = false;
             this.cmbStatuses.DataSource = this.statusesBindingSource;
-            this.cmbStatuses.DisplayMember = "CaptionerStatus";
             resources.ApplyResources(this.cmbStatuses, "cmbStatuses");
             this.cmbStatuses.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbStatuses.FormattingEnabled = true;
             this.cmbStatuses.Name = "cmbStatuses";
-            this.cmbStatuses.ValueMember = "CaptionerStatus";
             this.cmbStatuses.SelectedIndexChanged += new System.EventHandler(this.CmbStatuses_SelectedIndexChanged);
             // 
             // statusesBindingSource
@@ -140,12 +138,10 @@ namespace BeltaFen.Desktop.Views.Setup.EditCaptioner
             // 
             this.cmbLists.CausesValidation = false;
             this.cmbLists.DataSource = this.listsBindingSource;
-            this.cmbLists.DisplayMember = "ListName";
             resources.ApplyResources(this.cmbLists, "cmbLists");
             this.cmbLists.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbLists.FormattingEnabled = true;
             this.cmbLists.Name = "cmbLists";
-            this.cmbLists.ValueMember = "ListName";
             this.cmbLists.SelectionChangeCommitted += new System.EventHandler(this.CmbLists_SelectionChangeCommitted);
             // 
             // listsBindingSource

@@ -42,12 +42,10 @@ namespace BeltaFen.Desktop.Views.Setup.EditCaptioner
                 cbDefaultCaptioner.Enabled = false;
                 cmbStatuses.Enabled = false;
             }
-            // An offline captioner cannot be made default or brought online from this panel; its
-            // status combo is also greyed.
+            // An offline captioner's status is shown greyed; it can be brought online here, or
+            // made default, which brings it online.
             if (Model.Status == OnlineStatusType.Offline)
             {
-                cbDefaultCaptioner.Enabled = false;
-                cmbStatuses.Enabled = false;
                 cmbStatuses.ForeColor = Color.DimGray;
             }
 
