@@ -363,9 +363,11 @@ namespace BeltaFen.Desktop.Views.Main
             T controller = Controllers.AddOrUpdate(typeof(T), (controllerType) => {
                 return CreateController(controllerType, args);
             }, (controllerType, existingController) => {
-                // Replacing an existing controller disposes it first, which runs
-                // Controller_Disposed, so its view is disposed and its map entry is removed while
-                // AddOrUpdate is still building the new one.
+                // Replacing an existing controller disposes it and its view first. Its
+                // Controller_Disposed is detached before, so its map entry is not removed while
+                // AddOrUpdate is still building the new one, which then takes the entry.
+                existingController.Disposed -= Controller_Disposed;
+                existingController.View.Dispose();
                 existingController.Dispose(); 
                 return CreateController(controllerType, args);
             }) as T;
