@@ -635,7 +635,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           if (!display.IsAvailable)
             continue;
           // This is matched on DevicePath, the same key that becomes Name below. If no display
-          // target has that path, the result is null and the FriendlyName read below throws.
+          // target has that path, the result is null and the device gets the fallback name.
           var pathDisplayTarget = PathDisplayTarget.GetDisplayTargets().FirstOrDefault(x => x.DevicePath == display.DevicePath);
           // New devices are keyed by device path rather than by display name, so a display that
           // Windows renumbers is still recognised as the same device.
@@ -645,7 +645,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
             // display at the moment of adding.
             ApplicationContext.Instance.Model.Screens.Add(new ScreenDevice(null) {
               Name = display.DevicePath,
-              FriendlyDeviceName = !String.IsNullOrEmpty(pathDisplayTarget.FriendlyName) ? pathDisplayTarget.FriendlyName : "Internal Display",
+              FriendlyDeviceName = !String.IsNullOrEmpty(pathDisplayTarget?.FriendlyName) ? pathDisplayTarget.FriendlyName : "Internal Display",
               ScreenType = display.IsGDIPrimary ? ScreenType.Primary : ScreenType.NonPrimary,
               DisplayName = display.DisplayName
             });

@@ -28,11 +28,10 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
         List<Form> screenIdentificationForms;
 
         /// <summary>
-        /// These timers are static, so every new view replaces them for all instances and wires
-        /// them to its own handlers.
+        /// Each view has its own timers, wired to its own handlers.
         /// </summary>
-        private static Timer _glowTimer;
-        private static Timer _identifyMonitorsTimer;
+        private Timer _glowTimer;
+        private Timer _identifyMonitorsTimer;
 
         TimeSpan _glowCountdownClock = TimeSpan.Zero;
         TimeSpan _countdownClock = TimeSpan.Zero;
@@ -676,6 +675,8 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                 foreach(Form screenNumberForm in screenIdentificationForms)
                 {
                     screenNumberForm.Hide();
+                    // The number labels go with the forms, as each identification adds new ones.
+                    screenNumberForm.Controls.Cast<Control>().ToList().ForEach(x => x.Dispose());
                 }
 
                 _countdownClock = TimeSpan.Zero;
