@@ -893,9 +893,8 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
         {
             if (!richTextBox.IsDisposed)
             {
-                // When the box doesn't already end in a newline (an in-place update writes a line
-                // without one), a newline goes in front of the appended text, so the new line
-                // starts on its own row.
+                // When the box doesn't already end in a newline, a newline goes in front of the
+                // appended text, so the new line starts on its own row.
                 bool needsNewline = richTextBox.Text.Length > 0 && richTextBox.Text.Last() != '\n';
 
                 if (isShowSpeakerName)
