@@ -6,6 +6,7 @@ using BeltaFen.Desktop.Enums;
 using BeltaFen.Desktop.Models;
 using BeltaFen.Desktop.Views.Category.Main;
 using BeltaFen.Desktop.Views.Category.Navigation;
+using BeltaFen.Desktop.Views.Script.Main;
 using BeltaFen.Desktop.Views.Script.Navigation;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -180,12 +181,15 @@ namespace BeltaFen.Desktop.Tests
             {
                 Press(Keys.F6);
                 Open("KP lines");
+                var errors = new List<string>();
                 foreach (var shortcode in new[] { "", "KPU", "kpl" })
                 {
                     Type("tbShortcode", shortcode);
                     Click("btnShortcode");
+                    errors.Add(((ScriptMainView)Screen()).Model.Error);
                 }
                 Assert.Equal("kpl", script.Shortcode);
+                Assert.Equal(new[] { "The shortcode must not be empty.", "This shortcode is already used by another script.", null }, errors);
 
                 if (captioner)
                     Tap(100, Keys.Q, Keys.ControlKey);
@@ -195,12 +199,13 @@ namespace BeltaFen.Desktop.Tests
                 Edit(grid, 1, "second");
                 grid.CurrentCell = grid.Rows[0].Cells[1];
                 Tap(100, Keys.Return);
-                Edit(grid, 1, "between");
-                grid.CurrentCell = grid.Rows[2].Cells[1];
+                // The edit ends by moving up a row, where Delete then acts; the inserted line
+                // stays before the line it was inserted before.
+                Edit(grid, 1, "between", 0);
                 Tap(100, Keys.Delete);
 
-                Assert.Equal(new[] { "1 first", "2 between" }, script.Lines.Items.OrderBy(x => x.Id).Select(x => x.Id + " " + x.Text));
-                Assert.Equal(new[] { "1 first", "2 between" }, Rows(grid));
+                Assert.Equal(new[] { "1 between", "2 second" }, script.Lines.Items.OrderBy(x => x.Id).Select(x => x.Id + " " + x.Text));
+                Assert.Equal(new[] { "1 between", "2 second" }, Rows(grid));
             }
             finally
             {
@@ -250,15 +255,21 @@ namespace BeltaFen.Desktop.Tests
         }
 
         /// <summary>
-        /// Types into a line's text cell and ends the edit, as leaving the cell does.
+        /// Types into a line's text cell and ends the edit, as leaving the cell does, or by moving to
+        /// the row given; waits until the grid is bound again to the lines.
         /// </summary>
-        private static void Edit(DataGridView grid, int row, string text)
+        private static void Edit(DataGridView grid, int row, string text, int moveTo = -1)
         {
+            var lines = Field<BindingSource>(Screen(), "linesBindingSource");
+            var shown = lines.DataSource;
             grid.CurrentCell = grid.Rows[row].Cells[1];
             grid.BeginEdit(true);
             grid.EditingControl.Text = text;
-            grid.EndEdit();
-            Pump(100);
+            if (moveTo < 0)
+                grid.EndEdit();
+            else
+                grid.CurrentCell = grid.Rows[moveTo].Cells[1];
+            Pump(100, () => lines.DataSource != shown);
         }
 
         private static IEnumerable<string> Rows(DataGridView grid) => grid.Rows.Cast<DataGridViewRow>().Select(x => x.Cells[0].Value + " " + x.Cells[1].Value);

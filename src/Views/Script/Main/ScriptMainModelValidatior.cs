@@ -17,7 +17,7 @@ internal class ScriptMainModelValidatior : AbstractValidator<ScriptMainModel>
         // NotEmpty rejects null, empty and whitespace-only codes before the uniqueness check.
         RuleFor(x => x.Shortcode)
                 .NotEmpty()
-                .WithMessage("ShortCodeNotBeEmptyValidator")
+                .WithMessage(rm.GetString("ShortCodeNotBeEmptyValidator"))
                 .Must((model, shortcode) => UniquePresetNamePredicate(model, shortcode)).WithMessage(rm.GetString("ShortcodeAlreadySetValidator"));
     }
 

@@ -361,15 +361,17 @@ namespace BeltaFen.Desktop.Views.Script.Main
 			this.ScriptLineChanged?.Invoke(this, new ScriptMainLineModelEventArgs(model));
 
 			// The grid is rebound after each edit so it reflects the ordered model. The cell focus
-			// is then restored to the edited row. Mono raises this event before the edit has
+			// is then restored to the cell that is current once the edit has ended: the edited
+			// one, or the one the user moved to. Mono raises this event before the edit has
 			// ended, and rebinding then would commit the cell again, so the rebinding waits for
 			// the edit to end.
 			BeginInvoke((Action)(() =>
 			{
+				var currentCell = this.linesDataGridView.CurrentCellAddress;
 				var currentLines = (this.Model.ScriptLines.OrderBy(x => x.Id).ToList());
 				linesBindingSource.DataSource = currentLines;
 				this.newLinesBindingSource.DataSource = new ScriptMainLineModel(this.Model.DomainModel.Lines);
-				this.linesDataGridView.CurrentCell = linesDataGridView.Rows[e.RowIndex].Cells[1];
+				this.linesDataGridView.CurrentCell = linesDataGridView.Rows[currentCell.Y].Cells[currentCell.X];
 			}));
 			
 		}
