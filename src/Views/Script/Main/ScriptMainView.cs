@@ -150,7 +150,7 @@ namespace BeltaFen.Desktop.Views.Script.Main
 								this.ScriptLineRemoved?.Invoke(this, new ScriptMainLineModelEventArgs(line));
 							}
 						}
-						else
+						else if (!linesDataGridView.Rows[index].IsNewRow)
 						{
 							var currentRow = ((DataGridView)linesDataGridView).Rows[index];
 							var line = Model.ScriptLines.SingleOrDefault(x => x.Id ==
@@ -259,7 +259,7 @@ namespace BeltaFen.Desktop.Views.Script.Main
 									this.Model.ScriptLines.Add(newModel);
 								}
 
-								ScriptLineAdded?.Invoke(this, new ScriptMainLineModelEventArgs(line));
+								ScriptLineAdded?.Invoke(this, new ScriptMainLineModelEventArgs(line ?? newModel));
 
 							}
 
@@ -333,7 +333,7 @@ namespace BeltaFen.Desktop.Views.Script.Main
 			}
 
 			this.Model.Shortcode = this.tbShortcode.Text;
-			this.btnShortcode.Text = "Update";
+			this.btnShortcode.Text = rm.GetString("Update");
 			this.ShortcodeButtonActivated?.Invoke(this, new ObjectIdentifierEventArgs(this.Model.Shortcode));
 		}
 
@@ -412,6 +412,11 @@ namespace BeltaFen.Desktop.Views.Script.Main
 			if (disposing && (components != null))
 			{
 				components.Dispose();
+			}
+			// Detached with the view, so a closed view no longer answers Delete and Return.
+			if (disposing)
+			{
+				ApplicationContext.Instance.MainController.KeyboardProcessor.CommandDetected -= this.KeyboardProcessor_CommandDetected;
 			}
 			base.Dispose(disposing);
 		}
