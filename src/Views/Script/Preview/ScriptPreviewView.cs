@@ -83,9 +83,10 @@ namespace BeltaFen.Desktop.Views.Script.Preview
                 int totalLength = rtbPreview.Text.Length;
                 if (totalLength < length)
                 {
+                    this.rtbPreview.Resume();
                     return;
                 }
-                string lineActive = this.rtbPreview.Text.Substring(this.selectionStart, length);
+                string lineActive = this.rtbPreview.Text.Substring(this.selectionStart, length - this.selectionStart);
 
                 this.SetupRTBPreview(lineActive, length, model);
             }
