@@ -222,6 +222,7 @@ namespace BeltaFen.Desktop.Tests
             var file = Path.Combine(Workspace.Folder, "kp-script.json");
             var renamed = Path.Combine(Workspace.Folder, "kp-copy.json");
             var again = Path.Combine(Workspace.Folder, "kp-again.json");
+            var twin = Path.Combine(Workspace.Folder, "kp-twin.json");
             var other = Path.Combine(Workspace.Folder, "kp-script.txt");
             try
             {
@@ -230,17 +231,20 @@ namespace BeltaFen.Desktop.Tests
                 SaveAs("scriptSaveFileDialog", file, () => Menu("tsmiScriptExport"));
                 File.WriteAllText(renamed, File.ReadAllText(file).Replace("KP exported", "KP copy").Replace("kpe", "kpc"));
                 File.WriteAllText(again, File.ReadAllText(file).Replace("KP exported", "KP again"));
+                File.WriteAllText(twin, File.ReadAllText(again).Replace("kpe", "kpt"));
                 File.WriteAllText(other, "");
                 Click("btnBack");
 
                 Assert.Single(Import("scriptOpenFileDialog", other, DialogResult.OK));
                 Assert.Empty(Import("scriptOpenFileDialog", renamed));
                 Assert.Single(Import("scriptOpenFileDialog", again, DialogResult.Yes));
-                Assert.Equal(new[] { "KP again", "KP copy" }, Buttons().Where(x => x.StartsWith("KP")).OrderBy(x => x));
+                // A new script named as another one is added beside it.
+                Assert.Empty(Import("scriptOpenFileDialog", twin));
+                Assert.Equal(new[] { "KP again", "KP again", "KP copy" }, Buttons().Where(x => x.StartsWith("KP")).OrderBy(x => x));
                 Click("btnCreateScript");
                 Type("nameTextBox", "KP new");
                 Click("createButton");
-                Assert.Equal(3, Model.Scripts.Items.Where(x => x.Name.StartsWith("KP")).Select(x => x.Id).Distinct().Count());
+                Assert.Equal(4, Model.Scripts.Items.Where(x => x.Name.StartsWith("KP")).Select(x => x.Id).Distinct().Count());
                 var copy = Model.Scripts.Items.Single(x => x.Name == "KP copy");
                 Assert.Equal("hello", copy.Lines.Items.Single().Text);
                 Assert.False(copy.IsInEditStatus);
