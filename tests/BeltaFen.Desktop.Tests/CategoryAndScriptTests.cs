@@ -260,12 +260,12 @@ namespace BeltaFen.Desktop.Tests
 
         /// <summary>
         /// Types into a line's text cell and ends the edit, as leaving the cell does, or by moving to
-        /// the row given; waits until the grid is bound again to the lines.
+        /// the script line given, then waits until the script's grid is bound again to its lines.
         /// </summary>
         private static void Edit(DataGridView grid, int row, string text, int moveTo = -1)
         {
-            var lines = Field<BindingSource>(Screen(), "linesBindingSource");
-            var shown = lines.DataSource;
+            var lines = moveTo < 0 ? null : Field<BindingSource>(Screen(), "linesBindingSource");
+            var shown = lines?.DataSource;
             grid.CurrentCell = grid.Rows[row].Cells[1];
             grid.BeginEdit(true);
             grid.EditingControl.Text = text;
@@ -273,7 +273,7 @@ namespace BeltaFen.Desktop.Tests
                 grid.EndEdit();
             else
                 grid.CurrentCell = grid.Rows[moveTo].Cells[1];
-            Pump(100, () => lines.DataSource != shown);
+            Pump(100, () => lines == null || lines.DataSource != shown);
         }
 
         private static IEnumerable<string> Rows(DataGridView grid) => grid.Rows.Cast<DataGridViewRow>().Select(x => x.Cells[0].Value + " " + x.Cells[1].Value);
