@@ -6,6 +6,7 @@ using BeltaFen.Desktop.Enums;
 using BeltaFen.Desktop.Models;
 using BeltaFen.Desktop.Views.Category.Main;
 using BeltaFen.Desktop.Views.Category.Navigation;
+using BeltaFen.Desktop.Views.Script.Main;
 using BeltaFen.Desktop.Views.Script.Navigation;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -180,12 +181,15 @@ namespace BeltaFen.Desktop.Tests
             {
                 Press(Keys.F6);
                 Open("KP lines");
+                var errors = new List<string>();
                 foreach (var shortcode in new[] { "", "KPU", "kpl" })
                 {
                     Type("tbShortcode", shortcode);
                     Click("btnShortcode");
+                    errors.Add(((ScriptMainView)Screen()).Model.Error);
                 }
                 Assert.Equal("kpl", script.Shortcode);
+                Assert.Equal(new[] { "The shortcode must not be empty.", "This shortcode is already used by another script.", null }, errors);
 
                 if (captioner)
                     Tap(100, Keys.Q, Keys.ControlKey);
@@ -195,12 +199,13 @@ namespace BeltaFen.Desktop.Tests
                 Edit(grid, 1, "second");
                 grid.CurrentCell = grid.Rows[0].Cells[1];
                 Tap(100, Keys.Return);
-                Edit(grid, 1, "between");
-                grid.CurrentCell = grid.Rows[2].Cells[1];
+                // The edit ends by moving up a row, where Delete then acts; the inserted line
+                // stays before the line it was inserted before.
+                Edit(grid, 1, "between", 0);
                 Tap(100, Keys.Delete);
 
-                Assert.Equal(new[] { "1 first", "2 between" }, script.Lines.Items.OrderBy(x => x.Id).Select(x => x.Id + " " + x.Text));
-                Assert.Equal(new[] { "1 first", "2 between" }, Rows(grid));
+                Assert.Equal(new[] { "1 between", "2 second" }, script.Lines.Items.OrderBy(x => x.Id).Select(x => x.Id + " " + x.Text));
+                Assert.Equal(new[] { "1 between", "2 second" }, Rows(grid));
             }
             finally
             {
@@ -217,6 +222,7 @@ namespace BeltaFen.Desktop.Tests
             var file = Path.Combine(Workspace.Folder, "kp-script.json");
             var renamed = Path.Combine(Workspace.Folder, "kp-copy.json");
             var again = Path.Combine(Workspace.Folder, "kp-again.json");
+            var twin = Path.Combine(Workspace.Folder, "kp-twin.json");
             var other = Path.Combine(Workspace.Folder, "kp-script.txt");
             try
             {
@@ -225,17 +231,20 @@ namespace BeltaFen.Desktop.Tests
                 SaveAs("scriptSaveFileDialog", file, () => Menu("tsmiScriptExport"));
                 File.WriteAllText(renamed, File.ReadAllText(file).Replace("KP exported", "KP copy").Replace("kpe", "kpc"));
                 File.WriteAllText(again, File.ReadAllText(file).Replace("KP exported", "KP again"));
+                File.WriteAllText(twin, File.ReadAllText(again).Replace("kpe", "kpt"));
                 File.WriteAllText(other, "");
                 Click("btnBack");
 
                 Assert.Single(Import("scriptOpenFileDialog", other, DialogResult.OK));
                 Assert.Empty(Import("scriptOpenFileDialog", renamed));
                 Assert.Single(Import("scriptOpenFileDialog", again, DialogResult.Yes));
-                Assert.Equal(new[] { "KP again", "KP copy" }, Buttons().Where(x => x.StartsWith("KP")).OrderBy(x => x));
+                // A new script named as another one is added beside it.
+                Assert.Empty(Import("scriptOpenFileDialog", twin));
+                Assert.Equal(new[] { "KP again", "KP again", "KP copy" }, Buttons().Where(x => x.StartsWith("KP")).OrderBy(x => x));
                 Click("btnCreateScript");
                 Type("nameTextBox", "KP new");
                 Click("createButton");
-                Assert.Equal(3, Model.Scripts.Items.Where(x => x.Name.StartsWith("KP")).Select(x => x.Id).Distinct().Count());
+                Assert.Equal(4, Model.Scripts.Items.Where(x => x.Name.StartsWith("KP")).Select(x => x.Id).Distinct().Count());
                 var copy = Model.Scripts.Items.Single(x => x.Name == "KP copy");
                 Assert.Equal("hello", copy.Lines.Items.Single().Text);
                 Assert.False(copy.IsInEditStatus);
@@ -250,15 +259,21 @@ namespace BeltaFen.Desktop.Tests
         }
 
         /// <summary>
-        /// Types into a line's text cell and ends the edit, as leaving the cell does.
+        /// Types into a line's text cell and ends the edit, as leaving the cell does, or by moving to
+        /// the script line given, then waits until the script's grid is bound again to its lines.
         /// </summary>
-        private static void Edit(DataGridView grid, int row, string text)
+        private static void Edit(DataGridView grid, int row, string text, int moveTo = -1)
         {
+            var lines = moveTo < 0 ? null : Field<BindingSource>(Screen(), "linesBindingSource");
+            var shown = lines?.DataSource;
             grid.CurrentCell = grid.Rows[row].Cells[1];
             grid.BeginEdit(true);
             grid.EditingControl.Text = text;
-            grid.EndEdit();
-            Pump(100);
+            if (moveTo < 0)
+                grid.EndEdit();
+            else
+                grid.CurrentCell = grid.Rows[moveTo].Cells[1];
+            Pump(100, () => lines == null || lines.DataSource != shown);
         }
 
         private static IEnumerable<string> Rows(DataGridView grid) => grid.Rows.Cast<DataGridViewRow>().Select(x => x.Cells[0].Value + " " + x.Cells[1].Value);

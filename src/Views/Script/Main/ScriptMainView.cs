@@ -150,7 +150,7 @@ namespace BeltaFen.Desktop.Views.Script.Main
 								this.ScriptLineRemoved?.Invoke(this, new ScriptMainLineModelEventArgs(line));
 							}
 						}
-						else
+						else if (!linesDataGridView.Rows[index].IsNewRow)
 						{
 							var currentRow = ((DataGridView)linesDataGridView).Rows[index];
 							var line = Model.ScriptLines.SingleOrDefault(x => x.Id ==
@@ -259,7 +259,7 @@ namespace BeltaFen.Desktop.Views.Script.Main
 									this.Model.ScriptLines.Add(newModel);
 								}
 
-								ScriptLineAdded?.Invoke(this, new ScriptMainLineModelEventArgs(line));
+								ScriptLineAdded?.Invoke(this, new ScriptMainLineModelEventArgs(line ?? newModel));
 
 							}
 
@@ -333,7 +333,7 @@ namespace BeltaFen.Desktop.Views.Script.Main
 			}
 
 			this.Model.Shortcode = this.tbShortcode.Text;
-			this.btnShortcode.Text = "Update";
+			this.btnShortcode.Text = rm.GetString("Update");
 			this.ShortcodeButtonActivated?.Invoke(this, new ObjectIdentifierEventArgs(this.Model.Shortcode));
 		}
 
@@ -361,15 +361,17 @@ namespace BeltaFen.Desktop.Views.Script.Main
 			this.ScriptLineChanged?.Invoke(this, new ScriptMainLineModelEventArgs(model));
 
 			// The grid is rebound after each edit so it reflects the ordered model. The cell focus
-			// is then restored to the edited row. Mono raises this event before the edit has
+			// is then restored to the cell that is current once the edit has ended: the edited
+			// one, or the one the user moved to. Mono raises this event before the edit has
 			// ended, and rebinding then would commit the cell again, so the rebinding waits for
 			// the edit to end.
 			BeginInvoke((Action)(() =>
 			{
+				var currentCell = this.linesDataGridView.CurrentCellAddress;
 				var currentLines = (this.Model.ScriptLines.OrderBy(x => x.Id).ToList());
 				linesBindingSource.DataSource = currentLines;
 				this.newLinesBindingSource.DataSource = new ScriptMainLineModel(this.Model.DomainModel.Lines);
-				this.linesDataGridView.CurrentCell = linesDataGridView.Rows[e.RowIndex].Cells[1];
+				this.linesDataGridView.CurrentCell = linesDataGridView.Rows[currentCell.Y].Cells[currentCell.X];
 			}));
 			
 		}
@@ -410,6 +412,11 @@ namespace BeltaFen.Desktop.Views.Script.Main
 			if (disposing && (components != null))
 			{
 				components.Dispose();
+			}
+			// Detached with the view, so a closed view no longer answers Delete and Return.
+			if (disposing)
+			{
+				ApplicationContext.Instance.MainController.KeyboardProcessor.CommandDetected -= this.KeyboardProcessor_CommandDetected;
 			}
 			base.Dispose(disposing);
 		}
