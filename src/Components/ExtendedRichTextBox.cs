@@ -573,9 +573,8 @@ namespace BeltaFen.Desktop.Components
             {
                 if (SelectionStart == SelectionEnd)
                 {
-                    // Jumps past the line break and the next line's prefix before the join; this
-                    // uses the current line's prefix length as the length of the next one.
-                    SelectionStart += 1 + PredefinedTextLengthCurrentLine;
+                    // Jumps past the line break and the next line's prefix before the join.
+                    SelectionStart += 1 + GetPredefinedTextLengthForLine(ActiveLinePosition + 1);
                     response = RemoveLineAndMoveTextUp(predefinedText);
                     if (response)
                     {
@@ -622,9 +621,9 @@ namespace BeltaFen.Desktop.Components
             bool response;
             var currentCharPosition = SelectionStart;
             int length = 1;
-            // Steps back over whitespace first, including line breaks; at least one char is always
-            // taken.
-            while (Text[currentCharPosition - length].IsIn(WhitespaceCharacters))
+            // Steps back over whitespace first, including line breaks, down to the text start; at
+            // least one char is always taken.
+            while (currentCharPosition - length > 0 && Text[currentCharPosition - length].IsIn(WhitespaceCharacters))
             {
                 length++;
             }
@@ -866,9 +865,8 @@ namespace BeltaFen.Desktop.Components
         public string GetWordBeforeSpecificPosition(int position)
         {
             var lineIndex = GetLineFromCharIndex(position);
-            // The substring length is the absolute position, not a column, so this throws when
-            // position is greater than the body length.
-            var lineText = GetTextWithoutPreDefinitionFromLine(lineIndex).Substring(0, position);
+            // The position is counted from the start of the line's body.
+            var lineText = GetTextWithoutPreDefinitionFromLine(lineIndex).Substring(0, position - GetFirstPositionForTypingInLine(lineIndex));
             return lineText.Trim().Split(new[] {' '}).LastOrDefault();
         }
 
@@ -926,7 +924,7 @@ namespace BeltaFen.Desktop.Components
             var beginningLineCharIndex = SelectionStart - ActiveColumnPosition - 1;
             SelectionStart = beginningLineCharIndex;
             // Removes the '\n' plus this line's prefix, so its body joins the line above.
-            Select(SelectionStart, PredefinedTextLengthCurrentLine + 1);
+            Select(SelectionStart, GetPredefinedTextLengthForLine(ActiveLinePosition + 1) + 1);
             SelectedText = string.Empty;
             SelectionLength = 0;
             // The joined line then gets the given speaker.

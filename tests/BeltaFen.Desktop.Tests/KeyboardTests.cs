@@ -1,7 +1,10 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using BeltaFen.Desktop.Enums;
 using BeltaFen.Desktop.Models;
+using BeltaFen.Desktop.Views.Captioning;
+using BeltaFen.Desktop.Views.Speaker.Navigation;
 using Xunit;
 using static BeltaFen.Desktop.Tests.Ui;
 
@@ -100,6 +103,100 @@ namespace BeltaFen.Desktop.Tests
         }
 
         [Fact]
+        public void BackspaceAndDeleteJoinLinesOfSpeakersWithNamesOfOtherLengths()
+        {
+            Start();
+            NewLine();
+            var al = AddSpeaker("Al");
+            try
+            {
+                Type("one");
+                Tap(Keys.Return);
+                Tap(al);
+                Type("two");
+                Tap(Keys.Home);
+                Tap(Keys.Back);
+                Assert.Equal("onetwo", Area().TextWithoutPreDefinitionCurrentLine);
+
+                Tap(Keys.End);
+                Tap(Keys.Return);
+                Tap(Keys.NumPad1);
+                Type("three");
+                Tap(Keys.Up);
+                Tap(Keys.End);
+                Tap(Keys.Delete);
+                Assert.Equal("onetwothree", Area().TextWithoutPreDefinitionCurrentLine);
+            }
+            finally
+            {
+                MarkDeleted("Al");
+            }
+        }
+
+        [Fact]
+        public void CtrlBackspaceWithNamesHiddenErasesSpacesBackToTheTextStart()
+        {
+            var session = Workspace.Context.Session;
+            Start();
+            session.ShowSpeakerNameForCaptionersCheckedStateChanged(false);
+            try
+            {
+                AreaShown();
+                NewLine();
+                Tap(Keys.Delete, Keys.ControlKey);
+                Tap(Keys.Return);
+                Type("  ");
+                Tap(Keys.Back, Keys.ControlKey);
+                Assert.Equal("", Area().Text);
+            }
+            finally
+            {
+                session.ShowSpeakerNameForCaptionersCheckedStateChanged(true);
+                AreaShown();
+            }
+        }
+
+        [Fact]
+        public void ACaptionerWithoutSpeakerErasesNothingAndTheirLineIsKeptWhenItsSpeakerIsRenamed()
+        {
+            Start();
+            NewLine();
+            var bea = AddSpeaker("Bea");
+            try
+            {
+                Tap(bea);
+                Type("owned");
+                Tap(Keys.NumPad0);
+                Tap(Keys.Delete, Keys.ControlKey);
+                Assert.Equal("Bea: owned", Area().CurrentLine);
+
+                Open("Bea");
+                Type("defaultTextBox", "Bee");
+                Click("updateButton");
+                Assert.IsType<SpeakerNavigationView>(Screen());
+            }
+            finally
+            {
+                MarkDeleted("Be");
+            }
+        }
+
+        [Fact]
+        public void TheSameCaptionWrittenTwiceInARowIsRecordedOnce()
+        {
+            var local = Workspace.Context.Session.SessionLocal.Items;
+            var caption = new ReplayModel { AreaId = 99, LineId = 1, CaptionerId = 1, SpeakerId = 1, Text = "twice", ChangeTimeStamp = 1 };
+
+            var container = new ReplayContainer();
+            container.CreateNewOrUpdateExisting(Tuple.Create(0, 99), caption);
+            container.CreateNewOrUpdateExisting(Tuple.Create(0, 99), caption);
+            var added = local.Where(x => x.AreaId == 99).ToList();
+            added.ForEach(x => local.Remove(x));
+
+            Assert.Single(added);
+        }
+
+        [Fact]
         public void SpaceExpandsAnAbbreviationOfTheCaptionersListAndCtrlSpaceUndoesIt()
         {
             var model = Start();
@@ -148,6 +245,28 @@ namespace BeltaFen.Desktop.Tests
             var reloaded = new SessionDomainModel();
             reloaded.Load();
             Assert.Contains(reloaded.Session.Items, x => x.Text == "kept for later");
+        }
+
+        /// <summary>
+        /// Adds the speaker on the Speakers screen (F5), after Speaker 1 that NewLine picks, and
+        /// gives the number-pad key that picks it.
+        /// </summary>
+        private static Keys AddSpeaker(string name)
+        {
+            Press(Keys.F5);
+            Click("btnCreateSpeaker");
+            Type("defaultTextBox", name);
+            Click("createButton");
+            return Keys.NumPad0 + Workspace.Context.Session.Speakers.Items.Single(x => x.Name == name).Ordinal.Value;
+        }
+
+        /// <summary>
+        /// Takes the test's speakers off the list, as the Speakers screen's Delete does.
+        /// </summary>
+        private static void MarkDeleted(string prefix)
+        {
+            foreach (var speaker in Workspace.Context.Session.Speakers.Items.Where(x => x.Name.StartsWith(prefix)))
+                speaker.Ordinal = null;
         }
 
         /// <summary>

@@ -726,7 +726,7 @@ namespace BeltaFen.Desktop.Views.Captioning
                         Color = speakerInitial.Color
                     };
                 }
-                var currentSpeakerOrdinalNumber = speakers.Single(s => s.Id == currentSpeaker.SpeakerId).Ordinal;
+                var currentSpeakerOrdinalNumber = speakers.SingleOrDefault(s => s.Id == currentSpeaker.SpeakerId)?.Ordinal;
 
                 if (currentSpeakerOrdinalNumber is null)
                 {
@@ -833,9 +833,14 @@ namespace BeltaFen.Desktop.Views.Captioning
             }
             else if (keyBindingModel != null && keyBindingModel.Name.Equals(KeyBindingType.EraseAllText) && (e.KeyboardModeType & KeyBindingModeType.Captioner) != 0)
             {
+                var speaker = GetSpeakerByCaptionerId(captioner.Id);
+                if (speaker is null)
+                {
+                    return;
+                }
                 var isDelete = extendedRichTextBox.ProcessEraseAllText(
                         show
-                        ? GetSpeakerByCaptionerId(captioner.Id).Name
+                        ? speaker.Name
                         : string.Empty,
                         out var linesRemoved
                     );
@@ -1085,7 +1090,8 @@ namespace BeltaFen.Desktop.Views.Captioning
 
             var captionerId = sessionLine?.CaptionerId ?? currentCaptionerId;
 
-            var speaker = GetSpeakerByCaptionerId(captionerId);
+            // An owner who has no speaker now leaves the line with its stored speaker.
+            var speaker = GetSpeakerByCaptionerId(captionerId) ?? GetSpeakerById(sessionLine.SpeakerId);
 
             // Nothing is queued when both the text and the speaker match the latest stored entry.
             if (sessionLine != null && sessionLine.Text is not null && sessionLine.Text.Equals(text) && sessionLine.SpeakerId == speaker.SpeakerId)
@@ -1474,7 +1480,7 @@ namespace BeltaFen.Desktop.Views.Captioning
             var speaker = GetSpeakerByCaptionerId(captioner.Id);
             for (int i = 0; i < expandedText.Split(' ').Length; i++)
             {
-                rtb.ProcessEraseWord(lastWord, out var linesRemoved);
+                rtb.ProcessEraseWord(show ? speaker.Name : string.Empty, out var linesRemoved);
             }
             var predifinedText = show ? speaker.Name : string.Empty;
 

@@ -26,7 +26,7 @@ namespace BeltaFen.Desktop.Views.Captioning
             PreviousReplayModelBluetooth = new Dictionary<Tuple<int, int>, ReplayModel>();
             ReplayModelSave = new Dictionary<Tuple<int, int>, ReplayModel>();
             PreviousReplayModelSave = new Dictionary<Tuple<int, int>, ReplayModel>();
-            // Every change, including Clear, triggers a forward; the equality check stops the
+            // Every change, including Clear, triggers a forward; an empty container stops the
             // Clear inside it from sending anything again.
             ReplayModelDomain.CollectionChanged += (sender, e) => UpdateDomainModel();
         }
@@ -89,8 +89,8 @@ namespace BeltaFen.Desktop.Views.Captioning
         {
             // Contents identical to the last forwarded snapshot are skipped, so the same captions
             // are not added to the session twice in a row.
-            if (ReplayModelDomain.DictionaryEquals(PreviousReplayModelDomain)) return;
-            if (ReplayModelDomain.Any())
+            if (!ReplayModelDomain.Any()) return;
+            if (!ReplayModelDomain.DictionaryEquals(PreviousReplayModelDomain))
             {
                 foreach (var capturedCaption in ReplayModelDomain)
                 {
@@ -113,7 +113,7 @@ namespace BeltaFen.Desktop.Views.Captioning
             }
 
             // The snapshot is a copy taken before clearing. Clearing then raises a change with an
-            // empty dictionary, which adds nothing and replaces the snapshot with an empty one.
+            // empty dictionary, which returns at once and keeps the snapshot.
             PreviousReplayModelDomain = new Dictionary<Tuple<int, int>, ReplayModel>(ReplayModelDomain);
             ReplayModelDomain.Clear();
         }
