@@ -62,7 +62,7 @@ namespace BeltaFen.Desktop.Components
             // A cursor less than half a page down scrolls to the top instead.
             if (cursorPixels >= verticalMiddle)
             {
-                scrollInfo.nPos = scrollInfo.nPos + (int)scrollInfo.nPage / 2 - verticalMiddle;
+                scrollInfo.nPos = scrollInfo.nPos + cursorPixels - verticalMiddle;
                 User32.SetScrollInfo(handle, (int)ScrollBarDirection.SB_VERT, ref scrollInfo, true);
                 // WM_VSCROLL takes the request code in the low word of wParam and the position in
                 // the high word. Position 3 gives 5 + 65536*3 = 196613, and only 16 bits carry the

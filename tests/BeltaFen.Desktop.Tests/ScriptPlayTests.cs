@@ -1,6 +1,9 @@
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using BeltaFen.Desktop.Components;
 using BeltaFen.Desktop.Enums;
+using BeltaFen.Desktop.External;
 using BeltaFen.Desktop.Models;
 using BeltaFen.Desktop.Views.Script.Preview;
 using Xunit;
@@ -53,6 +56,20 @@ namespace BeltaFen.Desktop.Tests
             Assert.Equal(KeyBindingModeType.Captioner, keyboard.KeyboardModeType);
             Assert.False(preview.Visible);
             controller.Model.Scripts.Remove(script.Name);
+        }
+
+        [Fact]
+        public void PreviewScrollsALineBelowHalfAPageToTheMiddle()
+        {
+            using var box = new RichTextBox();
+            var info = new CustomScroll.SCROLLINFO { fMask = 0x17, nMax = 1000, nPage = 100, nPos = 10 };
+            info.cbSize = (uint)Marshal.SizeOf(info);
+            User32.SetScrollInfo(box.Handle, 1, ref info, true);
+
+            CustomScroll.ScrollToTheMiddle(box.Handle, 80);
+
+            User32.GetScrollInfo(box.Handle, 1, ref info);
+            Assert.Equal(40, info.nPos);
         }
     }
 }
