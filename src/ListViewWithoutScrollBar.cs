@@ -21,7 +21,7 @@ namespace BeltaFen.Desktop
             if (m.Msg == 0x0083) // WM_NCCALCSIZE 
             {
                 int style = GetWindowLong(Handle, GWL_STYLE);
-                if ((style & WS_VSCROLL) == WS_VSCROLL) SetWindowLong(Handle, GWL_STYLE, style & ~WS_VSCROLL);
+                if ((style & WS_VSCROLL) == WS_VSCROLL) SetWindowLong(Handle, GWL_STYLE, style &= ~WS_VSCROLL);
                 if ((style & WS_HSCROLL) == WS_HSCROLL) SetWindowLong(Handle, GWL_STYLE, style & ~WS_HSCROLL);
                 base.WndProc(ref m);
             }

@@ -37,7 +37,7 @@ namespace BeltaFen.Desktop.Components
                 // Each corner arc sits in a 2*radius square. With width 100, height 40, radius 5
                 // and x=y=0, the right squares start at x 89 and the bottom ones at y 29.
                 RectangleF TL = new RectangleF(x, y, 2 * radius, 2 * radius);
-                RectangleF TR = new RectangleF((width) - 2 * radius - 1, x, 2 * radius, 2 * radius);
+                RectangleF TR = new RectangleF((width) - 2 * radius - 1, y, 2 * radius, 2 * radius);
                 RectangleF BL = new RectangleF(x, (height) - 2 * radius - 1, 2 * radius, 2 * radius);
                 RectangleF BR = new RectangleF((width) - 2 * radius - 1, (height) - 2 * radius - 1, 2 * radius, 2 * radius);
 
