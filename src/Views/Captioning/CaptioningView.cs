@@ -70,7 +70,9 @@ namespace BeltaFen.Desktop.Views.Captioning
             // the last rebuild.
             foreach (var control in tableLayoutPanel1.Controls.OfType<ExtendedRichTextBox>())
             {
+                var oldFont = control.Font;
                 control.Font = new Font(fontName!, fontWeight);
+                oldFont.Dispose();
             }
         }
 
@@ -99,10 +101,10 @@ namespace BeltaFen.Desktop.Views.Captioning
 
         internal void Items_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            // Replace and reset actions do not rebuild the grid, so their changes are not
-            // reflected in it.
+            // A replace, which each keystroke's area model makes, does not rebuild the grid.
             if (e.Action == NotifyCollectionChangedAction.Add ||
-                e.Action == NotifyCollectionChangedAction.Remove)
+                e.Action == NotifyCollectionChangedAction.Remove ||
+                e.Action == NotifyCollectionChangedAction.Reset)
             {
                 SetupControls();
             }
