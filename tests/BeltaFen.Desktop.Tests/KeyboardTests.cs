@@ -174,6 +174,7 @@ namespace BeltaFen.Desktop.Tests
                 Type("defaultTextBox", "Bee");
                 Click("updateButton");
                 Assert.IsType<SpeakerNavigationView>(Screen());
+                Assert.Equal("Bee: owned", Area().CurrentLine);
             }
             finally
             {

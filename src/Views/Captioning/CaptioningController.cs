@@ -1037,8 +1037,9 @@ namespace BeltaFen.Desktop.Views.Captioning
         }
 
         /// <summary>
-        /// Rebuilds the area's lines from the text box and tags every line with the typing
-        /// captioner's current speaker, then replaces the stored area model.
+        /// Rebuilds the area's lines from the text box, each as shown and ended by its line break as
+        /// the session's lines are, and tags every line with the typing captioner's current
+        /// speaker, then replaces the stored area model.
         /// </summary>
         private void UpdateAreaModel(ExtendedRichTextBox extendedRichTextBox, int captionerId)
         {
@@ -1051,7 +1052,7 @@ namespace BeltaFen.Desktop.Views.Captioning
                 {
                     LineId = i + 1,
                     SpeakerId = speakerId,
-                    Text = extendedRichTextBox.GetTextWithoutPreDefinitionFromLine(i),
+                    Text = line + "\n",
                 })
                 .ToList();
 
