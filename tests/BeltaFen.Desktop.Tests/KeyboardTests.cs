@@ -209,6 +209,12 @@ namespace BeltaFen.Desktop.Tests
             Type("the bp ");
             Assert.Equal("the blood pressure ", Area().TextWithoutPreDefinitionCurrentLine);
 
+            // A captioner with no speaker leaves the expansion.
+            Tap(Keys.NumPad0);
+            Tap(Keys.Space, Keys.ControlKey);
+            Assert.Equal("the blood pressure ", Area().TextWithoutPreDefinitionCurrentLine);
+            Tap(Keys.NumPad1);
+
             Tap(Keys.Space, Keys.ControlKey);
             Assert.Equal("the bp", Area().TextWithoutPreDefinitionCurrentLine.TrimEnd());
         }

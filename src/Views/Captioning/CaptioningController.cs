@@ -1479,6 +1479,10 @@ namespace BeltaFen.Desktop.Views.Captioning
 
             bool show = ApplicationContext.Instance.Session.ShowSpeakerNameForCaptioners;
             var speaker = GetSpeakerByCaptionerId(captioner.Id);
+            if (speaker is null)
+            {
+                return;
+            }
             for (int i = 0; i < expandedText.Split(' ').Length; i++)
             {
                 rtb.ProcessEraseWord(show ? speaker.Name : string.Empty, out var linesRemoved);
