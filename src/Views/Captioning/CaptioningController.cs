@@ -726,7 +726,7 @@ namespace BeltaFen.Desktop.Views.Captioning
                         Color = speakerInitial.Color
                     };
                 }
-                var currentSpeakerOrdinalNumber = speakers.Single(s => s.Id == currentSpeaker.SpeakerId).Ordinal;
+                var currentSpeakerOrdinalNumber = speakers.SingleOrDefault(s => s.Id == currentSpeaker.SpeakerId)?.Ordinal;
 
                 if (currentSpeakerOrdinalNumber is null)
                 {
@@ -833,9 +833,14 @@ namespace BeltaFen.Desktop.Views.Captioning
             }
             else if (keyBindingModel != null && keyBindingModel.Name.Equals(KeyBindingType.EraseAllText) && (e.KeyboardModeType & KeyBindingModeType.Captioner) != 0)
             {
+                var speaker = GetSpeakerByCaptionerId(captioner.Id);
+                if (speaker is null)
+                {
+                    return;
+                }
                 var isDelete = extendedRichTextBox.ProcessEraseAllText(
                         show
-                        ? GetSpeakerByCaptionerId(captioner.Id).Name
+                        ? speaker.Name
                         : string.Empty,
                         out var linesRemoved
                     );
@@ -1032,8 +1037,9 @@ namespace BeltaFen.Desktop.Views.Captioning
         }
 
         /// <summary>
-        /// Rebuilds the area's lines from the text box and tags every line with the typing
-        /// captioner's current speaker, then replaces the stored area model.
+        /// Rebuilds the area's lines from the text box, each as shown and ended by its line break as
+        /// the session's lines are, and tags every line with the typing captioner's current
+        /// speaker, then replaces the stored area model.
         /// </summary>
         private void UpdateAreaModel(ExtendedRichTextBox extendedRichTextBox, int captionerId)
         {
@@ -1046,7 +1052,7 @@ namespace BeltaFen.Desktop.Views.Captioning
                 {
                     LineId = i + 1,
                     SpeakerId = speakerId,
-                    Text = extendedRichTextBox.GetTextWithoutPreDefinitionFromLine(i),
+                    Text = line + "\n",
                 })
                 .ToList();
 
@@ -1085,7 +1091,8 @@ namespace BeltaFen.Desktop.Views.Captioning
 
             var captionerId = sessionLine?.CaptionerId ?? currentCaptionerId;
 
-            var speaker = GetSpeakerByCaptionerId(captionerId);
+            // An owner who has no speaker now leaves the line with its stored speaker.
+            var speaker = GetSpeakerByCaptionerId(captionerId) ?? GetSpeakerById(sessionLine.SpeakerId);
 
             // Nothing is queued when both the text and the speaker match the latest stored entry.
             if (sessionLine != null && sessionLine.Text is not null && sessionLine.Text.Equals(text) && sessionLine.SpeakerId == speaker.SpeakerId)
@@ -1472,9 +1479,13 @@ namespace BeltaFen.Desktop.Views.Captioning
 
             bool show = ApplicationContext.Instance.Session.ShowSpeakerNameForCaptioners;
             var speaker = GetSpeakerByCaptionerId(captioner.Id);
+            if (speaker is null)
+            {
+                return;
+            }
             for (int i = 0; i < expandedText.Split(' ').Length; i++)
             {
-                rtb.ProcessEraseWord(lastWord, out var linesRemoved);
+                rtb.ProcessEraseWord(show ? speaker.Name : string.Empty, out var linesRemoved);
             }
             var predifinedText = show ? speaker.Name : string.Empty;
 
