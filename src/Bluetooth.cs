@@ -184,23 +184,27 @@ namespace BeltaFen.Desktop
 
                 // When a queue already holds two messages for one line id, the pending queue and
                 // the new messages are merged and compacted through Enqueue. Otherwise the new
-                // messages are appended as they are.
-                if (deviceMessageQueue.Value.Messages.Any() && HasDuplicates(deviceMessageQueue.Value.Messages.ToList()))
+                // messages are appended as they are. Lines are queued from pool threads and the
+                // rest from the UI thread, so one merge or append runs at a time for a device.
+                lock (deviceMessageQueue.Value)
                 {
-                    List<Message> store = deviceMessageQueue.Value.Messages.ToList();
-                    store.AddRange(messages);
-
-                    // The old queue is drained and then replaced by a new instance. Any reader
-                    // still holding the old instance sees it empty.
-                    EmptyQueue(deviceMessageQueue.Value.Messages);
-
-                    deviceMessageQueue.Value.Messages = Enqueue(store);
-                }
-                else
-                {
-                    foreach (Message message in messages)
+                    if (deviceMessageQueue.Value.Messages.Any() && HasDuplicates(deviceMessageQueue.Value.Messages.ToList()))
                     {
-                        deviceMessageQueue.Value.Messages.Enqueue(message);
+                        List<Message> store = deviceMessageQueue.Value.Messages.ToList();
+                        store.AddRange(messages);
+
+                        // The old queue is drained and then replaced by a new instance. Any reader
+                        // still holding the old instance sees it empty.
+                        EmptyQueue(deviceMessageQueue.Value.Messages);
+
+                        deviceMessageQueue.Value.Messages = Enqueue(store);
+                    }
+                    else
+                    {
+                        foreach (Message message in messages)
+                        {
+                            deviceMessageQueue.Value.Messages.Enqueue(message);
+                        }
                     }
                 }
             }
@@ -300,9 +304,13 @@ namespace BeltaFen.Desktop
         {
             foreach (KeyValuePair<Guid, DeviceMessageQueue> deviceMessageQueue in DeviceMessageQueues)
             {
-                if (!deviceMessageQueue.Value.Messages.Any())
+                // Not while a merge replaces the queue, which would drop the ping.
+                lock (deviceMessageQueue.Value)
                 {
-                    deviceMessageQueue.Value.Messages.Enqueue(new Message(MessageTypeEnum.PingMessage));
+                    if (!deviceMessageQueue.Value.Messages.Any())
+                    {
+                        deviceMessageQueue.Value.Messages.Enqueue(new Message(MessageTypeEnum.PingMessage));
+                    }
                 }
             }
         }
@@ -411,9 +419,9 @@ namespace BeltaFen.Desktop
                             // A device is keyed by the app UUID it reports, not by its Bluetooth
                             // address. A first sighting builds a queue preloaded with the
                             // speakers, then the show-speaker-name setting, then the replayed
-                            // lines. A later sighting keeps the queue found above and only
-                            // refreshes address, device id and the read result, so nothing pending
-                            // is lost when the address changes.
+                            // lines. A later sighting keeps its queue and only refreshes address,
+                            // device id and the read result, so nothing pending is lost when the
+                            // address changes.
                             DeviceMessageQueue currentDevice = DeviceMessageQueues.AddOrUpdate(readResult.MobileAppUuid, key =>
                             {
                                 var messages = new List<Message>();
@@ -435,7 +443,6 @@ namespace BeltaFen.Desktop
                                 existing.DeviceAddress = device.BluetoothAddress;
                                 existing.DeviceId = device.DeviceId;
                                 existing.ReadResult = readResult;
-                                existing.Messages = deviceMessageQueue.Value.Messages;
 
                                 return existing;
                             });
@@ -664,11 +671,14 @@ namespace BeltaFen.Desktop
         {
             int numberOfTries = 0;
             Result result = new Result();
+            // A merge replaces the device's queue: this drain peeks and dequeues the queue it
+            // started on, and what the merge took over is sent on the next drain.
+            ConcurrentQueue<Message> messages = deviceMessageQueue.Messages;
 
             try
             {
                 // Peek before write, dequeue after, so a failed write does not lose the message.
-                while (deviceMessageQueue.Messages.TryPeek(out Message message) && numberOfTries < 3)
+                while (messages.TryPeek(out Message message) && numberOfTries < 3)
                 {
                     LineChangedMessage line = message as LineChangedMessage;
                     if (line != null)
@@ -680,7 +690,7 @@ namespace BeltaFen.Desktop
 
                     if (result != null && result.Success)
                     {
-                        if (!deviceMessageQueue.Messages.TryDequeue(out Message dequeuedMessage))
+                        if (!messages.TryDequeue(out Message dequeuedMessage))
                         {
                             Debug.WriteLine($"[{Thread.CurrentThread.ManagedThreadId}] Dequeue failed");
                         }
@@ -692,9 +702,8 @@ namespace BeltaFen.Desktop
                             {
                                 if (line != null)
                                 {
-                                    // The cast assumes the dequeued message is a line message as
-                                    // well.
-                                    Debug.WriteLine($"[{Thread.CurrentThread.ManagedThreadId}] Dequeued incorrect message LINEID: {line.Line.LineId} TEXT: {((LineChangedMessage)dequeuedMessage).Line.Text}");
+                                    // The dequeued message may be of another type.
+                                    Debug.WriteLine($"[{Thread.CurrentThread.ManagedThreadId}] Dequeued incorrect message LINEID: {line.Line.LineId} TEXT: {(dequeuedMessage as LineChangedMessage)?.Line.Text}");
                                 }
                             }
                             else
@@ -783,18 +792,18 @@ namespace BeltaFen.Desktop
         }
 
         /// <summary>
-        /// Compacts a merged message list. SpeakerChanged messages go first, then one line message
-        /// per line id, the one with the newest timestamp, ordered oldest to newest. Example: id 4
-        /// at 10:01 and 10:03 plus id 5 at 10:02 gives id 4 (10:03) after id 5 (10:02). Messages of
-        /// any other type are not carried over.
+        /// Compacts a merged message list. The messages that are not line messages (speakers,
+        /// show-speaker-name, pings) go first in their order, then one line message per line id,
+        /// the one with the newest timestamp, ordered oldest to newest. Example: id 4 at 10:01 and
+        /// 10:03 plus id 5 at 10:02 gives id 4 (10:03) after id 5 (10:02).
         /// </summary>
         private static ConcurrentQueue<Message> Enqueue(List<Message> messages)
         {
             var concurrentQueue = new ConcurrentQueue<Message>();
-            IEnumerable<Message> speakerMessages = messages.Where(x => x.MessageType == MessageTypeEnum.SpeakerChanged).ToList();
-            // Removes the speaker messages from the caller's list as well, since the list is
-            // changed in place.
-            messages.RemoveAll(x => x.MessageType == MessageTypeEnum.SpeakerChanged);
+            IEnumerable<Message> otherMessages = messages.Where(x => !(x is LineChangedMessage)).ToList();
+            // Removes those messages from the caller's list as well, since the list is changed in
+            // place.
+            messages.RemoveAll(x => !(x is LineChangedMessage));
             List<Message> lineChangedMessages = messages
                 .Where(x => x is LineChangedMessage)
                 .GroupBy(x => ((LineChangedMessage)x).Line.LineId)
@@ -808,7 +817,7 @@ namespace BeltaFen.Desktop
                 .OrderBy(x => ((LineChangedMessage)x).Line.Timestamp)
                 .ToList();
 
-            lineChangedMessages.InsertRange(0, speakerMessages);
+            lineChangedMessages.InsertRange(0, otherMessages);
 
             foreach (Message message in lineChangedMessages)
             {

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using BeltaFen.Desktop.Models.Bluetooth;
 using Newtonsoft.Json;
@@ -47,6 +49,44 @@ namespace BeltaFen.Desktop.Tests
 
             Toggle();
             Assert.EndsWith(LocalResource.BluetoothBroadcastingAbortedNot, LastNotification());
+        }
+
+        [Fact]
+        public void MessagesQueuedForAPhoneAreAllSentAfterItsLinesAreMerged()
+        {
+            var phone = Directory.CreateDirectory(Path.Combine(Workspace.Folder, "phone-merge")).FullName;
+            var written = Path.Combine(phone, "written.txt");
+            Environment.SetEnvironmentVariable("BELTAFEN_PHONE_DIR", phone);
+            var phoneState = new ReadResult { MobileAppUuid = Guid.NewGuid() };
+            void PhoneShows() => File.WriteAllText(Path.Combine(phone, "read.json"), JsonConvert.SerializeObject(phoneState));
+            void Queue(int lineId, string text) =>
+                Bluetooth.QueueMessages(new List<BeltaFen.Desktop.Models.Bluetooth.Message> { new LineChangedMessage(new Line { LineId = lineId, CaptionerId = 1, SessionId = 1, Text = text, Timestamp = DateTime.Now }) });
+
+            PhoneShows();
+            FindKeyboards();
+            Toggle();
+            try
+            {
+                var desktop = WaitForWrite(written, x => x["desktopInfo"] != null);
+                // The queue holds the show-speaker-name setting; a line changed three times merges it.
+                foreach (var text in new[] { "one", "one two", "one two three" })
+                    Queue(900, text);
+                // Lines are queued from pool threads at once, each time with a line changed again.
+                Parallel.For(0, 400, i => { Queue(1000 + i, "line " + i); Queue(900, "again"); });
+
+                phoneState.SelectedDesktopUuid = (Guid)desktop["desktopInfo"]["uuid"];
+                phoneState.SessionPin = Workspace.Context.Model.SessionPin;
+                phoneState.IsLogged = true;
+                PhoneShows();
+                Assert.NotNull(WaitForWrite(written, x => x["showSpeakerName"] != null));
+                Assert.NotNull(WaitForWrite(written, x => (string)x["line"]?["text"] == "again"));
+                var lines = File.ReadAllLines(written).Select(JObject.Parse).Where(x => (int?)x["line"]?["lineId"] >= 1000);
+                Assert.Equal(400, lines.Select(x => (int)x["line"]["lineId"]).Distinct().Count());
+            }
+            finally
+            {
+                Toggle();
+            }
         }
 
         /// <summary>
