@@ -332,8 +332,8 @@ namespace BeltaFen.Desktop
                             var resumeScriptShortcut = keyBindingCollection.FirstOrDefault(x => x.Name == KeyBindingType.ResumeScript);
 
                             // Check if keyboard shortcut equals resume script shortcut
-                            if (resumeScriptShortcut != null && e.KeyboardShortcut.KeyCode.Equals(resumeScriptShortcut.KeyboardShortcut.KeyCode) &&
-                                e.KeyboardShortcut.RawModifierKeys.SequenceEqual(resumeScriptShortcut.KeyboardShortcut.RawModifierKeys))
+                            // A binding saved without modifiers holds no modifier list.
+                            if (resumeScriptShortcut != null && resumeScriptShortcut.KeyboardShortcut.Equals(e.KeyboardShortcut))
                             {
                                 //Check if there is a last played script
                                 var lastPlayedScriptShortcode = ApplicationContext.Instance.Model.Scripts.ActiveScriptShortcode;
@@ -341,20 +341,16 @@ namespace BeltaFen.Desktop
                                 //If no active script, consume the key press
                                 if (ApplicationContext.Instance.Model.Scripts.Items.FirstOrDefault(x => x.Shortcode == lastPlayedScriptShortcode) == null)
                                 {
-                                    // With no playable script, only key-down is swallowed. Key-up
-                                    // falls through, so the mode still switches to
-                                    // ScriptCaptioner.
-                                    if (!e.IsKeyUp)
+                                    // With no playable script, key-down and key-up are both
+                                    // swallowed, and the mode stays as it is.
+                                    e.IsHandled = true;
+                                    // Empty input device key buffer
+                                    if (containsModifierKeys)
                                     {
-                                        e.IsHandled = true;
-                                        // Empty input device key buffer
-                                        if (containsModifierKeys)
-                                        {
-                                            KeyboardInput.ClearDeviceBuffer(e.KeyboardDevice.Handle);
-                                        }
-
-                                        break;
+                                        KeyboardInput.ClearDeviceBuffer(e.KeyboardDevice.Handle);
                                     }
+
+                                    break;
                                 }
 
                                 //Change mode

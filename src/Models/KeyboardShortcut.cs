@@ -17,7 +17,7 @@ namespace BeltaFen.Desktop.Models
         public Keys? KeyCode { get; set; }
 
         /// <summary>
-        /// Null and empty are meant to mean no modifiers, but Equals only partly treats them alike.
+        /// Null and empty both mean no modifiers.
         /// </summary>
         public List<Keys> RawModifierKeys { get; set; }
 
@@ -33,9 +33,8 @@ namespace BeltaFen.Desktop.Models
             if (KeyCode != keyboardShortcut.KeyCode)
                 return false;
 
-            // Only this side may be empty rather than null here; an empty list on the other side
-            // against null on this side falls through and returns false below.
-            if ((RawModifierKeys == null || !RawModifierKeys.Any()) && keyboardShortcut.RawModifierKeys == null)
+            // Either side may be empty rather than null here.
+            if ((RawModifierKeys == null || !RawModifierKeys.Any()) && (keyboardShortcut.RawModifierKeys == null || !keyboardShortcut.RawModifierKeys.Any()))
                 return true;
 
             // Differing counts rule out a match before the containment check; each list is assumed

@@ -18,6 +18,7 @@ namespace BeltaFen.Desktop.Models
 
         [JsonProperty]
         internal SettingsDomainModel Settings;
+        [JsonProperty]
         internal KeyboardDeviceCollectionDomainModel Keyboards { get; set; }
         [JsonProperty]
         internal CaptionerCollectionDomainModel Captioners { get; set; }
@@ -120,8 +121,8 @@ namespace BeltaFen.Desktop.Models
         }
 
         /// <summary>
-        /// Static helper that reads only the keyboards. It falls back to an empty default set when
-        /// there is no file.
+        /// Static helper that reads only the keyboards saved in the file. It falls back to an empty
+        /// default set when there is no file.
         /// </summary>
         internal static KeyboardDeviceCollectionDomainModel LoadKeyboards(string fileName = FILE_NAME)
         {

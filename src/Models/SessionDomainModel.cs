@@ -284,15 +284,15 @@ namespace BeltaFen.Desktop.Models
             
             if(!string.IsNullOrWhiteSpace(sessionModel.SessionPath))
             {
-                // The second load result is used without a null check, so a bad SessionPath fails
-                // on the lines below.
-                sessionModel = Serializer.Load<SessionDomainModel>(sessionModel.SessionPath);
+                // A session file that was moved or deleted yields a fresh default session too.
+                sessionModel = Serializer.Load<SessionDomainModel>(sessionModel.SessionPath) ?? new SessionDomainModel();
             }
 
             SessionName = sessionModel.SessionName;
             SessionPath = sessionModel.SessionPath;
-            // Replacing Speakers and Captioners below swaps in new instances. The
-            // CollectionChanged handlers attached in the constructor stay on the old instances.
+            // Replacing Speakers and Captioners below swaps in new instances. They keep the
+            // CollectionChanged handlers of the copy they were loaded with, which saves this
+            // session too.
             Session = sessionModel.Session;
             // Builds a new ObservableCollection over the same item objects. Adding to or removing
             // from one list leaves the other alone, but item edits show in both.
@@ -306,14 +306,15 @@ namespace BeltaFen.Desktop.Models
 
         /// <summary>
         /// Throttled with a 100 argument, so rapid changes write the file in batches rather than
-        /// once per change.
+        /// once per change. The application's session is written, whichever copy asks for the write.
         /// </summary>
         internal void Save()
         {
             (_throttle ?? (_throttle = new Throttle(() =>
             {
                 // Writes to SessionPath when set, else to the default file.
-                Serializer.Save(!string.IsNullOrEmpty(SessionPath) ? SessionPath : FILE_NAME, this);
+                var session = ApplicationContext.Instance.Session;
+                Serializer.Save(!string.IsNullOrEmpty(session.SessionPath) ? session.SessionPath : FILE_NAME, session);
             }, 100))).Tick();
         }
         #endregion

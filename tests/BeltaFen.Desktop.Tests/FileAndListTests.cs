@@ -88,6 +88,14 @@ namespace BeltaFen.Desktop.Tests
                 Field<FileDialog>(Screen(), "openFileDialogOpenProject").FileName = opened;
                 Answer(() => Click("btnOpenProject"), DialogResult.OK);
                 Assert.Equal("FL other", Find<Label>("labelSessionName").Text);
+
+                // With a recorded session file that was moved or deleted, another one opens when asked.
+                Serializer.Save(Path.Combine(Workspace.Folder, "session.json"), new SessionDomainModel { SessionPath = Path.Combine(Workspace.Folder, "fl-gone.json") });
+                other["SessionName"] = "FL third";
+                File.WriteAllText(opened, other.ToString());
+                Field<FileDialog>(Screen(), "openFileDialogOpenProject").FileName = opened;
+                Answer(() => Click("btnOpenProject"), DialogResult.OK, DialogResult.No);
+                Assert.Equal("FL third", Find<Label>("labelSessionName").Text);
             }
             finally
             {

@@ -51,6 +51,11 @@ namespace BeltaFen.Desktop.Tests
                 Assert.NotEqual("Captioner 1", captioner);
                 Assert.Contains($"is now connected to {captioner} captioner", LastNotification());
                 Assert.Equal(2, model.Captioners[captioner].ActiveAreaId);
+                // The session is saved with the new captioner, and as it is now.
+                var session = Workspace.Context.Session;
+                var file = string.IsNullOrEmpty(session.SessionPath) ? "session.json" : session.SessionPath;
+                Pump(0, () => Saved(file, session));
+                Assert.True(Saved(file, session));
 
                 Tap(Keys.Q, Keys.ControlKey, Keys.ShiftKey);
                 Assert.EndsWith($"is the last keyboard connected to {captioner}.", LastNotification());
@@ -59,6 +64,29 @@ namespace BeltaFen.Desktop.Tests
             finally
             {
                 Tap(Keys.Pause);
+            }
+        }
+
+        [Fact]
+        public void ResumeScriptWithNoScriptToResumeLeavesTheKeyboardInCaptionerMode()
+        {
+            var model = Start();
+            var resume = model.GetKeyBindingByType(KeyBindingType.ResumeScript);
+            var (shortcut, shortcode) = (resume.KeyboardShortcut, model.Scripts.ActiveScriptShortcode);
+            // Bound to Space, whose release is reported too, as F8 keeps a binding without modifiers.
+            resume.KeyboardShortcut = new KeyboardShortcut { KeyCode = Keys.Space };
+            model.Scripts.ActiveScriptShortcode = "no such script";
+            try
+            {
+                Tap(Keys.Space);
+                Assert.Equal(KeyBindingModeType.Captioner, model.Keyboards.Items[0].KeyboardModeType);
+                Tap(Keys.Q, Keys.ControlKey);
+                Assert.Equal(KeyBindingModeType.Admin, model.Keyboards.Items[0].KeyboardModeType);
+            }
+            finally
+            {
+                (resume.KeyboardShortcut, model.Scripts.ActiveScriptShortcode) = (shortcut, shortcode);
+                model.Keyboards.Items[0].KeyboardModeType = KeyBindingModeType.Captioner;
             }
         }
 

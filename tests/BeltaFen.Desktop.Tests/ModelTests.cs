@@ -44,10 +44,13 @@ namespace BeltaFen.Desktop.Tests
             var list = model.Lists.Add(new ListDomainModel("Medical"));
             list.SubLists["ShortForms"].Presets.Items.First().Abbreviations.Add(new AbbreviationDomainModel { Abbreviation = "bp", FullText = "blood pressure" });
             model.Captioners.Add(new CaptionerDomainModel { Name = "Captioner 1", Id = 1, IsDefault = true, ListName = "Medical" });
+            model.Keyboards.Add(new KeyboardDevice { Code = "kb1", Name = "01 Keyboard", KeyboardCaptionerName = "Captioner 1", KeyboardModeType = KeyBindingModeType.Admin });
             var file = Path.Combine(Workspace.Folder, "roundtrip.json");
 
             Serializer.Save(file, model);
             var loaded = Serializer.Load<MainDomainModel>(file);
+            var keyboard = MainDomainModel.LoadKeyboards(file).Items.Single();
+            Assert.Equal(("kb1", "Captioner 1", KeyBindingModeType.Admin), (keyboard.Code, keyboard.KeyboardCaptionerName, keyboard.KeyboardModeType));
 
             var subLists = loaded.Lists["Medical"].SubLists.Items;
             Assert.Equal(3, subLists.Count);
@@ -84,6 +87,43 @@ namespace BeltaFen.Desktop.Tests
 
             Assert.Equal(KeyBindingType.F1, f1.Name);
             Assert.Null(ctrlF1);
+        }
+
+        [Fact]
+        public void ShortcutsWithoutModifiersAreEqualWhetherTheirListIsNullOrEmpty()
+        {
+            var none = new KeyboardShortcut { KeyCode = Keys.F5 };
+            var empty = new KeyboardShortcut { KeyCode = Keys.F5, RawModifierKeys = new List<Keys>() };
+            var ctrl = new KeyboardShortcut { KeyCode = Keys.F5, RawModifierKeys = new List<Keys> { Keys.LControlKey } };
+
+            Assert.True(none.Equals(empty));
+            Assert.True(empty.Equals(none));
+            Assert.False(none.Equals(ctrl));
+            Assert.False(ctrl.Equals(empty));
+        }
+
+        [Fact]
+        public void SessionWhoseRecordedFileIsGoneLoadsAsAFreshSession()
+        {
+            _ = Workspace.Context;
+            var file = Path.Combine(Workspace.Folder, "session.json");
+            var kept = File.Exists(file) ? File.ReadAllText(file) : null;
+            try
+            {
+                Serializer.Save(file, new SessionDomainModel { SessionPath = Path.Combine(Workspace.Folder, "gone.json") });
+                var session = new SessionDomainModel();
+                session.Load();
+
+                Assert.Equal("Session 1", session.SessionName);
+                Assert.Null(session.SessionPath);
+            }
+            finally
+            {
+                if (kept == null)
+                    File.Delete(file);
+                else
+                    File.WriteAllText(file, kept);
+            }
         }
     }
 }

@@ -163,8 +163,9 @@ namespace BeltaFen.Desktop.Views.File.Navigation
                         {
                             areSame = false;
                             // When a path is recorded, the comparison uses the saved session file
-                            // itself rather than the small pointer stored in session.json.
-                            sessionDomainModel = Serializer.Load<SessionDomainModel>(sessionDomainModel.SessionPath);
+                            // itself rather than the small pointer stored in session.json, or the
+                            // pointer when that file was moved or deleted.
+                            sessionDomainModel = Serializer.Load<SessionDomainModel>(sessionDomainModel.SessionPath) ?? sessionDomainModel;
                         }
 
                         // The sessions count as the same only if their JSON matches and both come
