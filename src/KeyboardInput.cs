@@ -91,7 +91,7 @@ internal class KeyboardInput
 
 	~KeyboardInput()
 	{
-		Device.RegisterDevice(UsagePage.Keyboard, UsageId.GenericKeyboard, DeviceFlags.Remove, Handle);
+		Device.RegisterDevice(UsagePage.Generic, UsageId.GenericKeyboard, DeviceFlags.Remove, Handle);
 		MessageFilter.DevicesChanged -= Filter_DevicesChanged;
 	}
 
@@ -146,6 +146,7 @@ internal class KeyboardInput
 		if (virtualKey == (Keys.F16 | Keys.F17))
 		{ 
 			args.IsHandled = true;
+			return;
 		}
 
 		// When both SHIFTs are pressed, the virtual key is always VK_SHIFT. 

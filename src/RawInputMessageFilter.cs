@@ -99,19 +99,21 @@ namespace BeltaFen.Desktop
       string regPath = String.Format(@"System\CurrentControlSet\Enum\{0}\{1}\{2}", deviceClass, deviceVer, deviceKey);
       using (RegistryKey regKey = Registry.LocalMachine.OpenSubKey(regPath))
       {
+        // An entry that can't be opened, or a value it lacks, gives no description.
+        if (regKey == null) return null;
         string deviceClasss = (string) regKey.GetValue("Class");
         if (deviceClasss != null) deviceClasss = deviceClasss.ToUpper();
         string deviceDesc = (string) regKey.GetValue("DeviceDesc");
         // DeviceDesc values of the form "@file;description" keep only the part after the first
         // ';'.
-        string[] splitted = deviceDesc.Split(';');
-        if (splitted.Length > 1) deviceDesc = splitted[1];
-        int capabilities = (int) regKey.GetValue("Capabilities");
+        string[] splitted = deviceDesc?.Split(';');
+        if (splitted?.Length > 1) deviceDesc = splitted[1];
+        int? capabilities = (int?) regKey.GetValue("Capabilities");
         string driver = (string) regKey.GetValue("Driver");
         string[] hardwareIDs = (string[]) regKey.GetValue("HardwareID");
         string manufacturer = (string) regKey.GetValue("Mfg");
-        string[] splittedMfg = manufacturer.Split(';');
-        if (splittedMfg.Length > 1) manufacturer = splittedMfg[1];
+        string[] splittedMfg = manufacturer?.Split(';');
+        if (splittedMfg?.Length > 1) manufacturer = splittedMfg[1];
         return deviceDesc;
       }
     }
@@ -153,15 +155,13 @@ namespace BeltaFen.Desktop
                      ObservableCollection<KeyboardDevice> existingDevices =
                               ApplicationContext.Instance.Model.Keyboards.Items;
 
-                     // Only the first keyboard that is no longer present is remembered per run; if
-                     // two vanish together the others are not stored.
-                     KeyboardDevice removedDevice =
-                       existingDevices.FirstOrDefault
+                     // Every keyboard that is no longer present is remembered, also when two vanish
+                     // together.
+                     foreach (KeyboardDevice removedDevice in
+                       existingDevices.Where
                        (
                          x => !devices.Any(y => y.DeviceName == x.Code)
-                       );
-
-                     if(removedDevice != null)
+                       ))
                      {
                        // Refreshes an already remembered entry instead of adding a duplicate, so
                        // _removedDevices holds at most one entry per device code.
@@ -188,10 +188,12 @@ namespace BeltaFen.Desktop
                        int? ordinal = null;
 
                        // Picks the lowest number from 1 to 100 not yet used by a known keyboard;
-                       // for ordinals {1,2,4} this gives 3. If all 100 are used, FirstOrDefault
-                       // returns 0.
+                       // for ordinals {1,2,4} this gives 3. A keyboard new in this rebuild skips
+                       // the numbers given to the new ones before it. If all 100 are used,
+                       // FirstOrDefault returns 0.
                        if(existingDevices.Any())
-                         ordinal = Enumerable.Range(1, 100).Except(existingDevices.Select(x => x.Ordinal).ToList()).FirstOrDefault();
+                         ordinal = Enumerable.Range(1, 100).Except(existingDevices.Select(x => x.Ordinal).ToList())
+                           .Skip(devices.Take(index).Count(x => !existingDevices.Any(y => y.Code == x.DeviceName))).FirstOrDefault();
 
                        int? id = captioners.OrderBy(x => x.Id).LastOrDefault()?.Id;
                        CaptionerDomainModel captioner = new CaptionerDomainModel();
@@ -287,19 +289,15 @@ namespace BeltaFen.Desktop
                            var correctSessionCaptioner = ApplicationContext.Instance.Session.Captioners.Items.SingleOrDefault(x => x.Id == captioner.Id);
                            // The session keeps its own captioner list; a captioner missing there
                            // by Id is added, otherwise the keyboard is attached to the matching
-                           // session captioner.
-                           if (correctSessionCaptioner == null || !sessionCaptioners.Any(x => x.Name.Equals(captioner.Name)))
+                           // session captioner, unless that is the same object.
+                           if (correctSessionCaptioner == null)
                            {
-                             if (correctSessionCaptioner == null)
-                             {
-                               correctSessionCaptioner = captioner;
-                             }
-                             else
-                             {
-                               correctSessionCaptioner.KeyboardCollection.Add(newKeyboardDevice);
-                             }
-                             ApplicationContext.Instance.Session.Captioners.Add(correctSessionCaptioner);
+                             ApplicationContext.Instance.Session.Captioners.Add(captioner);
                              ApplicationContext.Instance.Session.Save();
+                           }
+                           else if (correctSessionCaptioner != captioner)
+                           {
+                             correctSessionCaptioner.KeyboardCollection.Add(newKeyboardDevice);
                            }
                          }
                          else
@@ -328,7 +326,8 @@ namespace BeltaFen.Desktop
                              {
                                correctCaptioner.KeyboardCollection.Add(newKeyboardDevice);
                                var correctSessionCaptioner = ApplicationContext.Instance.Session.Captioners.Items.FirstOrDefault(x => x.Id == correctCaptioner.Id);
-                               correctSessionCaptioner.KeyboardCollection.Add(newKeyboardDevice);
+                               if (correctSessionCaptioner != correctCaptioner)
+                                 correctSessionCaptioner.KeyboardCollection.Add(newKeyboardDevice);
                              }
                          }
 

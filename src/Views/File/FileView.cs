@@ -23,6 +23,7 @@ namespace BeltaFen.Desktop.Views.File
         /// </summary>
         public FileView()
         {
+            InitializeComponent();
         }
 
         /// <summary>
