@@ -290,15 +290,16 @@ namespace BeltaFen.Desktop.Models
 
             SessionName = sessionModel.SessionName;
             SessionPath = sessionModel.SessionPath;
-            // Replacing Speakers and Captioners below swaps in new instances. They keep the
-            // CollectionChanged handlers of the copy they were loaded with, which saves this
-            // session too.
+            // Replacing Speakers and Captioners below swaps in new instances, so the
+            // CollectionChanged handlers that save this session are attached to them as well.
             Session = sessionModel.Session;
             // Builds a new ObservableCollection over the same item objects. Adding to or removing
             // from one list leaves the other alone, but item edits show in both.
             SessionLocal = new SessionCollectionDomainModel { Items = new ObservableCollection<ReplayDomainModel>(sessionModel.Session.Items) };
             Speakers = sessionModel.Speakers;
             Captioners = sessionModel.Captioners;
+            Speakers.CollectionChanged += (sender, e) => Save();
+            Captioners.CollectionChanged += (sender, e) => Save();
             ShowSpeakerName = sessionModel.ShowSpeakerName;
             ShowSpeakerNameForCaptioners = sessionModel.ShowSpeakerNameForCaptioners;
             ShowForegroundColor = sessionModel.ShowForegroundColor;
@@ -306,15 +307,14 @@ namespace BeltaFen.Desktop.Models
 
         /// <summary>
         /// Throttled with a 100 argument, so rapid changes write the file in batches rather than
-        /// once per change. The application's session is written, whichever copy asks for the write.
+        /// once per change.
         /// </summary>
         internal void Save()
         {
             (_throttle ?? (_throttle = new Throttle(() =>
             {
                 // Writes to SessionPath when set, else to the default file.
-                var session = ApplicationContext.Instance.Session;
-                Serializer.Save(!string.IsNullOrEmpty(session.SessionPath) ? session.SessionPath : FILE_NAME, session);
+                Serializer.Save(!string.IsNullOrEmpty(SessionPath) ? SessionPath : FILE_NAME, this);
             }, 100))).Tick();
         }
         #endregion

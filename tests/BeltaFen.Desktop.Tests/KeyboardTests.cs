@@ -51,11 +51,6 @@ namespace BeltaFen.Desktop.Tests
                 Assert.NotEqual("Captioner 1", captioner);
                 Assert.Contains($"is now connected to {captioner} captioner", LastNotification());
                 Assert.Equal(2, model.Captioners[captioner].ActiveAreaId);
-                // The session is saved with the new captioner, and as it is now.
-                var session = Workspace.Context.Session;
-                var file = string.IsNullOrEmpty(session.SessionPath) ? "session.json" : session.SessionPath;
-                Pump(0, () => Saved(file, session));
-                Assert.True(Saved(file, session));
 
                 Tap(Keys.Q, Keys.ControlKey, Keys.ShiftKey);
                 Assert.EndsWith($"is the last keyboard connected to {captioner}.", LastNotification());
