@@ -284,8 +284,13 @@ namespace BeltaFen.Desktop.Models
             
             if(!string.IsNullOrWhiteSpace(sessionModel.SessionPath))
             {
-                // A session file that was moved or deleted yields a fresh default session too.
-                sessionModel = Serializer.Load<SessionDomainModel>(sessionModel.SessionPath) ?? new SessionDomainModel();
+                var recorded = Serializer.Load<SessionDomainModel>(sessionModel.SessionPath);
+                // A session file that was moved or deleted leaves the default file's session, which
+                // is then saved to the default file.
+                if (recorded != null)
+                    sessionModel = recorded;
+                else
+                    sessionModel.SessionPath = null;
             }
 
             SessionName = sessionModel.SessionName;
