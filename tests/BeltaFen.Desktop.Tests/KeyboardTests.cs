@@ -1,7 +1,11 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using BeltaFen.Desktop.Enums;
 using BeltaFen.Desktop.Models;
+using BeltaFen.RawInput;
 using Xunit;
 using static BeltaFen.Desktop.Tests.Ui;
 
@@ -59,6 +63,37 @@ namespace BeltaFen.Desktop.Tests
             finally
             {
                 Tap(Keys.Pause);
+            }
+        }
+
+        [Fact]
+        public void TwoKeyboardsPluggedInTogetherGetTheirOwnNumbersAlsoWithoutARegistryEntry()
+        {
+            var model = Start();
+            var session = Workspace.Context.Session;
+            var keyboards = (List<DeviceInfo>)typeof(Device).GetField("Keyboards", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            // Two more stand-in keyboards, whose Enum entries Windows has not written.
+            var plugged = new[] { 3, 4 }.Select(n => new DeviceInfo { DeviceName = $@"\\?\HID#VID_0000&PID_00{n}5#1&0&00{n}5#{{884b96c3-56ef-11d1-bc8c-00a0c91405dd}}", DeviceType = DeviceType.Keyboard, Handle = (IntPtr)(0x20000 + n) }).ToList();
+            var captioners = model.Captioners.Items.ToList();
+            keyboards.AddRange(plugged);
+            try
+            {
+                DevicesChange();
+                Pump(0, () => model.Keyboards.Items.Count == 4);
+                Assert.Equal(new[] { 1, 2, 3, 4 }, model.Keyboards.Items.Select(x => x.Ordinal).OrderBy(x => x));
+                Assert.Equal(new[] { "03 ", "04 " }, model.Keyboards.Items.Skip(2).Select(x => x.Name.Substring(0, 3)).OrderBy(x => x));
+            }
+            finally
+            {
+                foreach (var captioner in model.Captioners.Items.Except(captioners).ToList())
+                {
+                    model.Captioners.Items.Remove(captioner);
+                    session.Captioners.Remove(captioner.Name);
+                }
+                keyboards.RemoveAll(plugged.Contains);
+                DevicesChange();
+                Pump(0, () => model.Keyboards.Items.Count == 2);
+                AreaShown();
             }
         }
 
@@ -171,6 +206,15 @@ namespace BeltaFen.Desktop.Tests
             var reloaded = new SessionDomainModel();
             reloaded.Load();
             Assert.Contains(reloaded.Session.Items, x => x.Text == "kept for later");
+        }
+
+        /// <summary>
+        /// The message Windows sends when a keyboard is plugged in or out.
+        /// </summary>
+        private static void DevicesChange()
+        {
+            var m = Message.Create(Workspace.Context.MainController.View.Handle, 0x00FE, IntPtr.Zero, IntPtr.Zero);
+            Application.FilterMessage(ref m);
         }
 
         /// <summary>
