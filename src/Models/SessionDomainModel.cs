@@ -284,21 +284,27 @@ namespace BeltaFen.Desktop.Models
             
             if(!string.IsNullOrWhiteSpace(sessionModel.SessionPath))
             {
-                // The second load result is used without a null check, so a bad SessionPath fails
-                // on the lines below.
-                sessionModel = Serializer.Load<SessionDomainModel>(sessionModel.SessionPath);
+                var recorded = Serializer.Load<SessionDomainModel>(sessionModel.SessionPath);
+                // A session file that was moved or deleted leaves the default file's session, which
+                // is then saved to the default file.
+                if (recorded != null)
+                    sessionModel = recorded;
+                else
+                    sessionModel.SessionPath = null;
             }
 
             SessionName = sessionModel.SessionName;
             SessionPath = sessionModel.SessionPath;
-            // Replacing Speakers and Captioners below swaps in new instances. The
-            // CollectionChanged handlers attached in the constructor stay on the old instances.
+            // Replacing Speakers and Captioners below swaps in new instances, so the
+            // CollectionChanged handlers that save this session are attached to them as well.
             Session = sessionModel.Session;
             // Builds a new ObservableCollection over the same item objects. Adding to or removing
             // from one list leaves the other alone, but item edits show in both.
             SessionLocal = new SessionCollectionDomainModel { Items = new ObservableCollection<ReplayDomainModel>(sessionModel.Session.Items) };
             Speakers = sessionModel.Speakers;
             Captioners = sessionModel.Captioners;
+            Speakers.CollectionChanged += (sender, e) => Save();
+            Captioners.CollectionChanged += (sender, e) => Save();
             ShowSpeakerName = sessionModel.ShowSpeakerName;
             ShowSpeakerNameForCaptioners = sessionModel.ShowSpeakerNameForCaptioners;
             ShowForegroundColor = sessionModel.ShowForegroundColor;
