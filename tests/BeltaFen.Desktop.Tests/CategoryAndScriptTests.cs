@@ -86,12 +86,18 @@ namespace BeltaFen.Desktop.Tests
                 var overrides = Find<DataGridView>("dgvOverridesAbbreviations");
                 Edit(overrides, 1, "treatment plan");
                 Assert.Equal("ktx treatment plan", category.Overrides.Items.Select(x => x.Abbreviation + " " + x.FullText).Last());
+                // Saved entries, the edited one too, show no error: each abbreviation matches only itself.
+                Assert.All(reminders.Rows.Cast<DataGridViewRow>().Concat(overrides.Rows.Cast<DataGridViewRow>()), x => Assert.Null(x.Cells[4].Value));
                 // The edit's save is written; the moves and the delete below reach database.json by themselves.
                 Pump(0, () => Saved("database.json", Model));
 
-                // "->" moves khr to the overrides, "<-" moves ktx to the reminders, and X deletes kbp.
-                Call("DgvRemindersAbbreviations_CellContentClick", reminders, new DataGridViewCellEventArgs(2, 1));
-                Call("DgvOverridesAbbreviations_CellContentClick", overrides, new DataGridViewCellEventArgs(2, 1));
+                // "->" moves khr to the overrides, "<-" moves ktx to the reminders, each from a searched row, and X deletes kbp.
+                Type("tbRemindersSearch", "kh");
+                Call("DgvRemindersAbbreviations_CellContentClick", reminders, new DataGridViewCellEventArgs(2, 0));
+                // The first row is current: under Mono a search that leaves fewer rows than the current one's place throws.
+                overrides.CurrentCell = overrides.Rows[0].Cells[0];
+                Type("tbOverridersSearch", "kt");
+                Call("DgvOverridesAbbreviations_CellContentClick", overrides, new DataGridViewCellEventArgs(2, 0));
                 Call("DgvRemindersAbbreviations_CellContentClick", reminders, new DataGridViewCellEventArgs(3, 0));
 
                 Assert.Equal(new[] { "ktx" }, category.Reminders.Items.Select(x => x.Abbreviation));
@@ -99,6 +105,30 @@ namespace BeltaFen.Desktop.Tests
                 Pump(0, () => Saved("database.json", Model));
                 var saved = JObject.Parse(File.ReadAllText(Path.Combine(Workspace.Folder, "database.json")))["Categories"]["Items"].Single(x => (string)x["Name"] == "KP med");
                 Assert.Equal(new[] { "ktx" }, saved["Reminders"]["Items"].Select(x => (string)x["Abbreviation"]));
+            }
+            finally
+            {
+                Clean();
+            }
+        }
+
+        [Fact]
+        public void RemindersTakeTheirTextPastAListWhoseActivePresetIsGone()
+        {
+            var gone = Model.Lists.Add(new ListDomainModel("KP gone"));
+            gone.SubLists["ShortForms"].ActivePresetName = "KP none";
+            Model.Lists.Add(new ListDomainModel("KP list")).SubLists["Events"].Presets.Items[0].Abbreviations.Add(new AbbreviationDomainModel { Abbreviation = "kbp", FullText = "blood pressure" });
+            Model.Categories.Add(new CategoryDomainModel("KP med")).Reminders.Add(new ReminderDomainModel { Abbreviation = "kxx", Name = "kxx" });
+            try
+            {
+                Press(Keys.F4);
+                Open("KP med");
+                foreach (var abbreviation in new[] { "kyy", "kbp" })
+                {
+                    Type("tbRemindersAbbreviationAdd", abbreviation);
+                    Click("btnRemindersAdd");
+                }
+                Assert.Equal(new[] { "kxx ", "kyy ", "kbp blood pressure" }, Rows(Find<DataGridView>("dgvRemindersAbbreviations")));
             }
             finally
             {

@@ -173,13 +173,13 @@ namespace BeltaFen.Desktop.Views.Category.Main
             {
                 foreach (SubListDomainModel subListItem in listItem.SubLists.Items)
                 {
-                    // This is null when the active preset name matches no preset, and the next
-                    // line then throws.
+                    // This is null when the active preset name matches no preset; that sublist
+                    // then holds nothing to find.
                     PresetDomainModel abbreviation = subListItem.Presets.Items
                         .Where(x => x.Name == subListItem.ActivePresetName)
                         .FirstOrDefault();
 
-                    AbbreviationDomainModel domainModel = abbreviation.Abbreviations.Items.Where(x => x.Abbreviation == e.Data.Abbreviation).FirstOrDefault();
+                    AbbreviationDomainModel domainModel = abbreviation?.Abbreviations.Items.Where(x => x.Abbreviation == e.Data.Abbreviation).FirstOrDefault();
                     if (domainModel != null)
                     {
                         reminderDomainModel.Name = domainModel.Abbreviation;

@@ -118,6 +118,8 @@ namespace BeltaFen.Desktop.Views.Category.Main
 
             var source = (DataGridView)sender;
             DataGridViewCell cell = source.Rows[e.RowIndex].Cells[e.ColumnIndex];
+            // The clicked entry, taken before a search is cleared: the rows then change.
+            var entry = (OverrideModel)overrideAbbreviationsBindingSource[e.RowIndex];
 
             // If is Button
             if (cell.OwningColumn.CellType == typeof(DataGridViewButtonCell))
@@ -126,10 +128,10 @@ namespace BeltaFen.Desktop.Views.Category.Main
                 if (cell.FormattedValue != null && cell.FormattedValue.ToString() == "<-")
                 {
                    // Clearing the search raises TextChanged, which rebinds the grid to the full
-                   // override list before the row is read and removed.
+                   // override list, so the entry clicked is read and removed, not its row number.
                    BtnClearOverrideSearch_Click(sender, e); // Clear search box first else cause non-local interaction.
                    var model = new ReminderModel(Model.CategoryDomainModel.Reminders);
-                   model.Abbreviation = source.Rows[e.RowIndex].Cells[0].Value.ToString();
+                   model.Abbreviation = entry.Abbreviation;
 
                     MoveReminderActivated?.Invoke(this, new ReminderModelEventArgs(model));
                     reminderAbbreviationsBindingSource.Add(model);
@@ -145,8 +147,8 @@ namespace BeltaFen.Desktop.Views.Category.Main
 
                 // There is no return after the "<-" branch, so a move ends here too: the row is
                 // always removed from overrides after being added to reminders.
-                RemoveOverrideActivated?.Invoke(this, new ObjectNumberEventArgs(e.RowIndex));
-                overrideAbbreviationsBindingSource.RemoveAt(e.RowIndex);
+                RemoveOverrideActivated?.Invoke(this, new ObjectNumberEventArgs(Model.CategoryDomainModel.Overrides.Items.IndexOf(entry.DomainModel)));
+                overrideAbbreviationsBindingSource.Remove(overrideAbbreviationsBindingSource.Cast<OverrideModel>().First(x => x.DomainModel == entry.DomainModel));
                 newOverrideAbbreviationsBindingSource.DataSource = new OverrideModel(Model.CategoryDomainModel.Overrides);
             }
         }
@@ -159,6 +161,8 @@ namespace BeltaFen.Desktop.Views.Category.Main
 
             var source = (DataGridView)sender;
             DataGridViewCell cell = source.Rows[e.RowIndex].Cells[e.ColumnIndex];
+            // The clicked entry, taken before a search is cleared: the rows then change.
+            var entry = (ReminderModel)reminderAbbreviationsBindingSource[e.RowIndex];
 
             // If is Button
             if (cell.OwningColumn.CellType == typeof(DataGridViewButtonCell))
@@ -166,11 +170,11 @@ namespace BeltaFen.Desktop.Views.Category.Main
                 if (cell.FormattedValue != null && cell.FormattedValue.ToString() == "->")
                 {
                     // Clearing the search raises TextChanged, which rebinds the grid to the full
-                    // reminder list before the row is read and removed.
+                    // reminder list, so the entry clicked is read and removed, not its row number.
                     BtnClearReminderSearch_Click(sender, e); // Clear search box first else cause non-local interaction.
                     var newModel = new OverrideModel(Model.CategoryDomainModel.Overrides);
-                    newModel.Abbreviation = source.Rows[e.RowIndex].Cells[0].Value.ToString();
-                    newModel.FullText = source.Rows[e.RowIndex].Cells[1].Value?.ToString(); // May be null
+                    newModel.Abbreviation = entry.Abbreviation;
+                    newModel.FullText = entry.FullText; // May be null
 
                     // If the abbreviation is already an override, nothing is added to overrides
                     // and only the reminder row is removed.
@@ -178,8 +182,8 @@ namespace BeltaFen.Desktop.Views.Category.Main
                     {
                         // Abbreviations in Overrides cannot have a dupicate Abbreviation when Abbreviation is shared between Reminders and Overrides.
                         // If there is a conflicting Abbreviation, move is cancelled and remove the Abbreviation in Reminders.
-                        RemoveReminderActivated?.Invoke(this, new ObjectNumberEventArgs(e.RowIndex));
-                        reminderAbbreviationsBindingSource.RemoveAt(e.RowIndex);
+                        RemoveReminderActivated?.Invoke(this, new ObjectNumberEventArgs(Model.CategoryDomainModel.Reminders.Items.IndexOf(entry.DomainModel)));
+                        reminderAbbreviationsBindingSource.Remove(reminderAbbreviationsBindingSource.Cast<ReminderModel>().First(x => x.DomainModel == entry.DomainModel));
                         newReminderAbbreviationsBindingSource.DataSource = new ReminderModel(Model.CategoryDomainModel.Reminders);
                         return;
                     }
@@ -197,8 +201,8 @@ namespace BeltaFen.Desktop.Views.Category.Main
 
                 // There is no return after a "->" move, so the reminder row is removed here after
                 // being added to overrides.
-                RemoveReminderActivated?.Invoke(this, new ObjectNumberEventArgs(e.RowIndex));
-                reminderAbbreviationsBindingSource.RemoveAt(e.RowIndex);
+                RemoveReminderActivated?.Invoke(this, new ObjectNumberEventArgs(Model.CategoryDomainModel.Reminders.Items.IndexOf(entry.DomainModel)));
+                reminderAbbreviationsBindingSource.Remove(reminderAbbreviationsBindingSource.Cast<ReminderModel>().First(x => x.DomainModel == entry.DomainModel));
                 newReminderAbbreviationsBindingSource.DataSource = new ReminderModel(Model.CategoryDomainModel.Reminders);
             }
         }

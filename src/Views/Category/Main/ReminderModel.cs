@@ -70,12 +70,13 @@ namespace BeltaFen.Desktop.Views.Category.Main
             {
                 foreach (SubListDomainModel subListItem in listItem.SubLists.Items)
                 {
-                    // This is null when the sublist names an active preset it does not contain.
+                    // This is null when the sublist names an active preset it does not contain,
+                    // and the sublist is then passed over.
                     PresetDomainModel presetItem = subListItem.Presets.Items
                         .Where(x => x.Name == subListItem.ActivePresetName)
                         .FirstOrDefault();
 
-                    AbbreviationDomainModel abbreviationItem = presetItem.Abbreviations.Items.Where(x => x.Abbreviation == abbreviation).FirstOrDefault();
+                    AbbreviationDomainModel abbreviationItem = presetItem?.Abbreviations.Items.Where(x => x.Abbreviation == abbreviation).FirstOrDefault();
                     if (abbreviationItem != null)
                     {
                         return abbreviationItem.FullText;

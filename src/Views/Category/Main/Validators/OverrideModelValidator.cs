@@ -31,15 +31,15 @@ namespace BeltaFen.Desktop.Views.Category.Main.Validators
 
         private bool UniqueOverridePredicate(OverrideModel model, string abbreviation)
         {
-            // An abbreviation is rejected when any entry already saved in the active category uses
-            // it exactly (ordinal, case-sensitive string equality), before the domain collection
-            // is checked.
-            var any = ApplicationContext.Instance.Model.Categories.ActiveCategory!.Overrides!.Items.Any(x => x.Abbreviation == abbreviation);
+            // An abbreviation is rejected when any other entry already saved in the active category
+            // uses it exactly (ordinal, case-sensitive string equality), before the domain
+            // collection is checked.
+            var any = ApplicationContext.Instance.Model.Categories.ActiveCategory!.Overrides!.Items.Any(x => x.Abbreviation == abbreviation && x != model.DomainModel);
 
             if (!any)
             {
-                // Only when no saved entry matches does the domain collection decide, given the
-                // entry itself so it can be excluded from the comparison.
+                // Only when no other saved entry matches does the domain collection decide, given
+                // the entry itself so it can be excluded from the comparison.
                 return model.CollectionDomainModel.IsUnique(model.DomainModel, abbreviation);
             }
 

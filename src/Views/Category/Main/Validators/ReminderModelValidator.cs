@@ -29,13 +29,13 @@ namespace BeltaFen.Desktop.Views.Category.Main.Validators
 
         private bool UniqueReminderPredicate(ReminderModel model, string abbreviation)
         {
-            // Same rule as for overrides: an exact match among the active category's saved
+            // Same rule as for overrides: an exact match among the active category's other saved
             // reminders fails the rule at once.
-            var any = ApplicationContext.Instance.Model.Categories.ActiveCategory!.Reminders!.Items.Any(x => x.Abbreviation == abbreviation);
+            var any = ApplicationContext.Instance.Model.Categories.ActiveCategory!.Reminders!.Items.Any(x => x.Abbreviation == abbreviation && x != model.DomainModel);
 
             if (!any)
             {
-                // Only when no saved reminder matches does the domain collection decide
+                // Only when no other saved reminder matches does the domain collection decide
                 // uniqueness.
                 return model.CollectionDomainModel.IsUnique(model.DomainModel, abbreviation);
             }
