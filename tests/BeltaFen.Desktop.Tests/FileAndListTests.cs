@@ -168,6 +168,11 @@ namespace BeltaFen.Desktop.Tests
                 Type("tbAbbreviation", "");
                 Type("tbFullText", "no abbreviation");
                 Click("btnAddToEvents");
+                // A sub-list whose active preset is gone holds no duplicate; the others still take entries.
+                list.SubLists["Events"].ActivePresetName = "FL gone";
+                Type("tbAbbreviation", "fe");
+                Type("tbFullText", "fifth");
+                Click("btnAddToShortForms");
 
                 // With no list picked the add keys and buttons are refused; other keys open no box.
                 Find<ComboBox>("cmbListItems").SelectedIndex = -1;
@@ -179,7 +184,7 @@ namespace BeltaFen.Desktop.Tests
                     Tap(50, Keys.Q, Keys.ControlKey);
                 Assert.Single(Answer(() => Click("btnAddToShortForms"), DialogResult.OK));
 
-                Assert.Equal(new[] { "fa first", "fb second", "fc third" }, list.SubLists.Items.SelectMany(x => x.Presets.Items[0].Abbreviations.Items.Select(a => a.Abbreviation + " " + a.FullText)));
+                Assert.Equal(new[] { "fa first", "fe fifth", "fb second", "fc third" }, list.SubLists.Items.SelectMany(x => x.Presets.Items[0].Abbreviations.Items.Select(a => a.Abbreviation + " " + a.FullText)));
             }
             finally
             {

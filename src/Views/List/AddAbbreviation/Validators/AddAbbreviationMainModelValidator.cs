@@ -43,8 +43,9 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation.Validators
                         // the other presets do not count as duplicates.
                         var preset = subModel.Presets.Items.FirstOrDefault(x => x.Name == subModel.ActivePresetName);
 
-                        // The comparison is exact and case-sensitive.
-                        var exists = preset.Abbreviations.Items.Any(x => x.Abbreviation == abbreviation);
+                        // The comparison is exact and case-sensitive. A sub-list whose active preset
+                        // name matches none of its presets holds no duplicate.
+                        var exists = preset?.Abbreviations.Items.Any(x => x.Abbreviation == abbreviation) == true;
 
                         if (exists)
                         {
