@@ -247,6 +247,7 @@ namespace BeltaFen.Desktop.Tests
                 Slide("trackBarHSize", 40);
                 Slide("trackBarHPosition", 10);
                 Assert.Equal((40, 10), (settings.SessionSettings.SecondaryScreenFrameWidth, settings.SessionSettings.SecondaryScreenFrameLocationX));
+                Assert.True(((SettingsView)Screen()).Model.IsValid);
             }
             finally
             {

@@ -12,9 +12,9 @@ namespace BeltaFen.Desktop.Views.Settings.Validators
     {
         public SettingsModelValidator()
         {
-            _ = this.RuleFor(x => x.ApplicationSettings).Null().NotNull().SetValidator(new ApplicationSettingsModelValidator());
-            _ = this.RuleFor(x => x.KeyBindings).Null().NotNull().SetValidator(new KeyBindingModelValidator());
-            _ = this.RuleFor(x => x.SessionSettings).Null().NotNull().SetValidator(new SessionSettingsModelValidator());
+            _ = this.RuleFor(x => x.ApplicationSettings).NotNull().SetValidator(new ApplicationSettingsModelValidator());
+            _ = this.RuleFor(x => x.KeyBindings).NotNull().SetValidator(new KeyBindingModelValidator());
+            _ = this.RuleFor(x => x.SessionSettings).NotNull().SetValidator(new SessionSettingsModelValidator());
         }
     }
 }
