@@ -20,6 +20,8 @@ namespace BeltaFen.Desktop.Views.List.Navigation
 
 				var oldValue = Items;
 				items = value;
+				// An item added or removed, as an import adds one, can show or hide the instructions.
+				if (items is not null) items.CollectionChanged += (sender, e) => OnPropertyChanged(nameof(ShowInstructions), ShowInstructions, ShowInstructions);
 				OnPropertyChanged(nameof(Items), oldValue, Items);
 				// ShowInstructions depends on Items, so it is raised as well, with the same value
 				// as old and new.

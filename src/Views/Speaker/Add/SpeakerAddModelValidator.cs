@@ -34,12 +34,12 @@ namespace BeltaFen.Desktop.Views.Speaker.Add
 
         /// <summary>
         /// A name clashes only with an active speaker. An inactive speaker with the same name is
-        /// allowed, and only the first match is checked.
+        /// allowed, wherever it stands in the list.
         /// </summary>
         private bool UniquePredicate(SpeakerAddModel model, string name)
         {
             // The comparison is exact and case-sensitive.
-            var speaker = model.CollectionDomainModel.Items.FirstOrDefault(x => x.Name == name);
+            var speaker = model.CollectionDomainModel.Items.FirstOrDefault(x => x.Name == name && x.Ordinal.HasValue);
             if (speaker != null)
             {
                 return !speaker.Ordinal.HasValue;

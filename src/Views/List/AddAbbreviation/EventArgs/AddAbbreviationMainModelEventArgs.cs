@@ -3,11 +3,11 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation.EventArgs
     using BeltaFen.Desktop.EventArgs;
 
     /// <summary>
-    /// Typed event args whose payload is an instance of this same args type.
+    /// Typed event args whose payload is the add-abbreviation main model.
     /// </summary>
-    internal class AddAbbreviationMainModelEventArgs : TypedEventArgs<AddAbbreviationMainModelEventArgs>
+    internal class AddAbbreviationMainModelEventArgs : TypedEventArgs<AddAbbreviationMainModel>
     {
-        internal AddAbbreviationMainModelEventArgs(AddAbbreviationMainModelEventArgs model)
+        internal AddAbbreviationMainModelEventArgs(AddAbbreviationMainModel model)
             : base(model)
         {
         }
