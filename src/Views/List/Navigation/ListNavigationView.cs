@@ -76,6 +76,8 @@ namespace BeltaFen.Desktop.Views.List.Navigation
             // Mono drops a DataMember set before its DataSource during init; set it again now that
             // the model is in place.
             this.itemsBindingSource.DataMember = "Items";
+            // Under Mono a bound label does not follow its model's changes; the instructions read them again.
+            this.Model.PropertyChanged += (sender, e) => this.lbMessage.DataBindings[0].ReadValue();
         }
 
         private void BtnCreateList_Click(object sender, System.EventArgs e)
