@@ -91,8 +91,8 @@ namespace BeltaFen.Desktop.Views.Category.Main
 
         private void View_RemoveOverrideActivated(object sender, ObjectNumberEventArgs e)
         {
-            // The view's index is applied directly to the domain list, so both lists must stay in
-            // the same order.
+            // The view gives the entry's own index in the domain list, whatever rows its grid
+            // shows.
             Model.CategoryDomainModel.Overrides.Items.RemoveAt(e.Data);
         }
 
