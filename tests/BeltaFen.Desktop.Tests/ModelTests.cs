@@ -103,7 +103,7 @@ namespace BeltaFen.Desktop.Tests
         }
 
         [Fact]
-        public void SessionWhoseRecordedFileIsGoneLoadsAsAFreshSession()
+        public void SessionWhoseRecordedFileIsGoneLoadsWhatSessionJsonHolds()
         {
             _ = Workspace.Context;
             var file = Path.Combine(Workspace.Folder, "session.json");
