@@ -127,6 +127,8 @@ namespace BeltaFen.Desktop.Tests
         {
             Start();
 
+            // From the end of the text, where another test may have left the caret mid-line.
+            Tap(Keys.End, Keys.ControlKey);
             Tap(Keys.Return);
             Type("hello world");
 
