@@ -58,7 +58,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
         {
             // Only the first non-primary screen is adjusted, and this handler works on the single
             // shared captionerPanel.
-            SetupNavigationScreenModel screen = Model.Screens.FirstOrDefault(x => !(x.MonitorType.Equals("Primary") || x.MonitorType.Equals("Primær")));
+            SetupNavigationScreenModel screen = Model.Screens.FirstOrDefault(x => !(x.MonitorType == "Primary" || x.MonitorType == "Primær"));
 
             if (screen != null)
             {
@@ -89,7 +89,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
         /// <param name="e"></param>
         private void SessionSettings_ControlPositionChanged(object sender, MoveControlEventArgs e)
         {
-            SetupNavigationScreenModel screen = Model.Screens.FirstOrDefault(x => !(x.MonitorType.Equals("Primary") || x.MonitorType.Equals("Primær")));
+            SetupNavigationScreenModel screen = Model.Screens.FirstOrDefault(x => !(x.MonitorType == "Primary" || x.MonitorType == "Primær"));
 
             if (screen != null)
             {
@@ -500,7 +500,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                 {
                     screen.ScreenType = ScreenType.Unused;
 
-                    foreach (SetupNavigationScreenModel secondaryScreen in Model.Screens.Where(x => !(x.MonitorType.Equals("Primary") || x.MonitorType.Equals("Primær"))).ToList())
+                    foreach (SetupNavigationScreenModel secondaryScreen in Model.Screens.Where(x => !(x.MonitorType == "Primary" || x.MonitorType == "Primær")).ToList())
                     {
                         StopCaptionerScreen(secondaryScreen);
                     }
@@ -566,7 +566,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
             if (model == null)
             {
                 List<SetupNavigationScreenModel> seupNavigationScreens = SetupNavigationScreenModel.FromDomainModel();
-                model = seupNavigationScreens.FirstOrDefault(x => x.MonitorType.Equals("Secondary") || x.MonitorType.Equals("Sekundærs"));
+                model = seupNavigationScreens.FirstOrDefault(x => x.MonitorType == "Secondary" || x.MonitorType == "Sekundærs");
             }
 
             if (model == null) return;
