@@ -242,7 +242,9 @@ namespace BeltaFen.Desktop.Tests
                 }
                 Assert.Equal((Color.Navy, Color.Yellow, Color.Red), (app.BackgroundColor, app.ForegroundColor, app.FrameColor));
 
-                var font = FontFamily.Families.Last().Name;
+                // A family other than the one the list is at, as picking that one changes nothing.
+                var shown = (FontFamily)Field<BindingSource>(Screen(), "fontFamilyNamesBindingSource").Current;
+                var font = FontFamily.Families.Last(f => f.Name != shown.Name).Name;
                 Pick("cbFontName", font);
                 Find<NumericUpDown>("nudFontSize").Value = 30;
                 Find<CheckBox>("showFooter").Checked = !before.ShowFooter;
