@@ -80,10 +80,10 @@ namespace BeltaFen.Desktop.Models
 
             // Subscribed after the default preset is added, so building a sublist does not start a
             // save.
-            this.Presets.CollectionChanged += this._onSessionSettingsChanged;
+            this.Presets.CollectionChanged += this.Presets_CollectionChanged;
         }
 
-        private void _onSessionSettingsChanged(object sender, NotifyCollectionChangedEventArgs e)
+        private void Presets_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             // Goes through the global application model, so that model must exist before presets
             // change.
