@@ -234,12 +234,12 @@ namespace BeltaFen.Desktop
                            {
                              // A new captioner gets the next Id and the next active area, capped
                              // at 9; with areas 1 to 3 in use the new one gets area 4.
-                             var newKeyboard = ApplicationContext.Instance.Model.Captioners.Items.Max(c => c.ActiveAreaId) + 1;
+                             var nextActiveAreaId = ApplicationContext.Instance.Model.Captioners.Items.Max(c => c.ActiveAreaId) + 1;
                              captioner.Id = id.Value + 1;
                              captioner.IsDefault = false;
                              captioner.Name = $"Captioner { id.Value + 1 }";
                              captioner.OnlineStatus = OnlineStatusType.Online;
-                             captioner.ActiveAreaId = newKeyboard > 9 ? 9 : newKeyboard;
+                             captioner.ActiveAreaId = nextActiveAreaId > 9 ? 9 : nextActiveAreaId;
                            }
                            else if (exists != null)
                            {
