@@ -384,7 +384,7 @@ namespace BeltaFen.Desktop
                             // JSON for ReadResult. Invalid JSON throws and is swallowed by the
                             // catch below.
                             var value = Encoding.Default.GetString(input);
-                            var readResult = JsonConvert.DeserializeObject<BeltaFen.Desktop.Models.Bluetooth.ReadResult>(value);
+                            var readResult = JsonConvert.DeserializeObject<ReadResult>(value);
 
                             if (readResult == null)
                             {
@@ -840,7 +840,7 @@ namespace BeltaFen.Desktop
         /// PIN. An unset or empty desktop PIN rejects every device. The field is read once so a PIN
         /// change mid-check cannot mix values.
         /// </summary>
-        private static bool HasValidSessionPin(BeltaFen.Desktop.Models.Bluetooth.ReadResult readResult)
+        private static bool HasValidSessionPin(ReadResult readResult)
         {
             string currentPin = SessionPin;
             return readResult != null

@@ -24,7 +24,7 @@ namespace BeltaFen.Desktop
     private KeyboardInputEventArgs _RawInputEventArgs;
 
     public virtual bool PreFilterMessage(ref Message m) {
-      switch((BeltaFen.Desktop.Native.WM)m.Msg)
+      switch((WM)m.Msg)
       {
         case WM.CHAR:
         case WM.DEADCHAR:
