@@ -20,11 +20,10 @@ namespace BeltaFen.Desktop.Models
                 // Ordinal comparison means a change in case alone still counts as a change;
                 // setting the same text raises no event.
                 if (string.Equals(this._notification, value, StringComparison.Ordinal)) return;
-                // Reads old and new values through the getter and boxes them as objects to fit the
-                // change-notification signature.
-                var oldValue = (object)this.Notification;
+                // Reads old and new values through the getter.
+                var oldValue = this.Notification;
                 this._notification = value;
-                var newValue = (object)this.Notification;
+                var newValue = this.Notification;
                 // ReSharper disable once ExplicitCallerInfoArgument
                 this.OnPropertyChanged(nameof(Notification), oldValue, newValue);
             }
