@@ -100,8 +100,7 @@ internal class KeyboardInput
 	/// </summary>
 	internal void ClearDeviceBuffer(IntPtr deviceHandle)
 	{
-		List<Keys> deviceBuffer = DeviceKeyBufferByDevceHandle.GetOrAdd(deviceHandle, _ => new List<Keys>());
-		bool res = DeviceKeyBufferByDevceHandle.TryRemove(deviceHandle, out _);
+		DeviceKeyBufferByDevceHandle.TryRemove(deviceHandle, out _);
 	}
 
 	private void Filter_InputMessageReceived(object sender, WindowMessageEventArgs e)
