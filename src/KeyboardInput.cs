@@ -18,7 +18,7 @@ using System.Windows.Forms;
 /// </summary>
 internal class KeyboardInput
 {
-	private static readonly Keys[] ToggleKeys = [Keys.Capital, Keys.Capital];
+	private static readonly Keys[] ToggleKeys = [Keys.Capital, Keys.CapsLock];
 
 	/// <summary>
 	/// While any of these is held, the translated character keeps its case; otherwise it is
