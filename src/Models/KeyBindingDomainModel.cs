@@ -105,7 +105,7 @@ namespace BeltaFen.Desktop.Models
                 new KeyBindingDomainModel { Name = KeyBindingType.Right, KeyboardShortcut = new KeyboardShortcut { KeyCode = System.Windows.Forms.Keys.Right }, KeyBindingModeType = KeyBindingModeType.Admin },
                 new KeyBindingDomainModel { Name = KeyBindingType.ResumeScript, KeyboardShortcut = new KeyboardShortcut { KeyCode = System.Windows.Forms.Keys.Back, RawModifierKeys = (new[] { System.Windows.Forms.Keys.LMenu }).ToList() }, KeyBindingModeType = KeyBindingModeType.ScriptCaptioner },
                 new KeyBindingDomainModel { Name = KeyBindingType.EraseAllText, KeyboardShortcut = new KeyboardShortcut { KeyCode = System.Windows.Forms.Keys.Delete, RawModifierKeys = (new[] { System.Windows.Forms.Keys.LControlKey }).ToList() }, KeyBindingModeType = KeyBindingModeType.Captioner },
-                new KeyBindingDomainModel { Name = KeyBindingType.KeyboardSeparation, KeyboardShortcut = new KeyboardShortcut { KeyCode = System.Windows.Forms.Keys.Q, RawModifierKeys = (new[] { System.Windows.Forms.Keys.LControlKey, System.Windows.Forms.Keys.LShiftKey }).ToList() }, KeyBindingModeType = (KeyBindingModeType.Admin | KeyBindingModeType.Captioner) | KeyBindingModeType.ScriptCaptioner },
+                new KeyBindingDomainModel { Name = KeyBindingType.KeyboardSeparation, KeyboardShortcut = new KeyboardShortcut { KeyCode = System.Windows.Forms.Keys.Q, RawModifierKeys = (new[] { System.Windows.Forms.Keys.LControlKey, System.Windows.Forms.Keys.LShiftKey }).ToList() }, KeyBindingModeType = KeyBindingModeType.Admin | KeyBindingModeType.Captioner | KeyBindingModeType.ScriptCaptioner },
             };
         }
     }
