@@ -44,8 +44,8 @@ namespace BeltaFen.Desktop.Models
             // A missing file returns default(T), which is null for class types.
             if (!File.Exists(fileName)) return default;
 
-            using (StreamReader sw = new StreamReader(fileName))
-            using (JsonReader reader = new JsonTextReader(sw))
+            using (StreamReader sr = new StreamReader(fileName))
+            using (JsonReader reader = new JsonTextReader(sr))
             {
                 return JsonSerializer.Deserialize<T>(reader);
             }
