@@ -101,8 +101,8 @@ namespace BeltaFen.Desktop
       {
         // An entry that can't be opened, or a value it lacks, gives no description.
         if (regKey == null) return null;
-        string deviceClasss = (string) regKey.GetValue("Class");
-        if (deviceClasss != null) deviceClasss = deviceClasss.ToUpper();
+        string registryClass = (string) regKey.GetValue("Class");
+        if (registryClass != null) registryClass = registryClass.ToUpper();
         string deviceDesc = (string) regKey.GetValue("DeviceDesc");
         // DeviceDesc values of the form "@file;description" keep only the part after the first
         // ';'.
