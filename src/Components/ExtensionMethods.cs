@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace BeltaFen.Desktop.Components
 {
-    static class ExtenssionMethods
+    static class ExtensionMethods
     {
         /// <summary>
         /// Accepts HTML colour forms such as "#FF0000" as well as named colours like "Red".
