@@ -661,7 +661,7 @@ namespace BeltaFen.Desktop.Components
             return true;
         }
 
-        public bool ProcessLineBrake(string predefinedText)
+        public bool ProcessLineBreak(string predefinedText)
         {
             if (!AllowedToTypeOnCurrentPosition)
             {

@@ -822,10 +822,10 @@ namespace BeltaFen.Desktop.Views.Captioning
                 {
                     // The line is added to the replay model only when the break actually split or
                     // added a line.
-                    bool isLineBrakeAdded = extendedRichTextBox.ProcessLineBrake(
+                    bool isLineBreakAdded = extendedRichTextBox.ProcessLineBreak(
                             show ? speaker.Name : string.Empty
                         );
-                    if (isLineBrakeAdded)
+                    if (isLineBreakAdded)
                     {
                         AddLineToReplayModel(extendedRichTextBox, captioner.Id);
                     }
@@ -1681,7 +1681,7 @@ namespace BeltaFen.Desktop.Views.Captioning
                     // already holds text.
                     if (script.ActiveLineId == 1 && script.StartPosition == 0 && rtb.ActiveColumnPositionWithoutPreDefinition > 0)
                     {
-                        rtb.ProcessLineBrake(isShowSpeakerNameForCaptioners ? speaker.Name : string.Empty);
+                        rtb.ProcessLineBreak(isShowSpeakerNameForCaptioners ? speaker.Name : string.Empty);
                     }
                     if (script.ActiveLineId == 0)
                     {
@@ -2236,7 +2236,7 @@ namespace BeltaFen.Desktop.Views.Captioning
                 {
                     return;
                 }
-                rtb.ProcessLineBrake(predefinedText);
+                rtb.ProcessLineBreak(predefinedText);
                 lineTextLength = lineInScript.Text.Length;
                 isActiveLineIncreased = true;
             }
@@ -2317,7 +2317,7 @@ namespace BeltaFen.Desktop.Views.Captioning
 
                 script.StartPosition = 0;
                 script.ActiveLineId = scriptCurrentLine.Id + 1;
-                rtb.ProcessLineBrake(predefinedText);
+                rtb.ProcessLineBreak(predefinedText);
                 AddLineToReplayModel(rtb, script.PlayingByCaptionerId);
                 isScriptLineInsertedInOneStep = true;
             }
@@ -2343,7 +2343,7 @@ namespace BeltaFen.Desktop.Views.Captioning
             {
                 script.StartPosition = 0;
                 script.ActiveLineId = scriptCurrentLine.Id + 1;
-                rtb.ProcessLineBrake(predefinedText);
+                rtb.ProcessLineBreak(predefinedText);
                 AddLineToReplayModel(rtb, script.PlayingByCaptionerId);
             }
         }
