@@ -166,7 +166,7 @@ namespace BeltaFen.Desktop.Views.Main
         private void ActivateFileEditSessionNameController()
         {
             FileEditSessionNameController fileEditSessionNameController = ActivateController<FileEditSessionNameController>();
-            fileEditSessionNameController.DialogSubmited += (sender, e) =>
+            fileEditSessionNameController.DialogSubmitted += (sender, e) =>
             {
                 ActivateFileNavigationController();
             };
@@ -175,7 +175,7 @@ namespace BeltaFen.Desktop.Views.Main
         private void ActivateFileAddController()
         {
             FileAddController fileAddController = ActivateController<FileAddController>();
-            fileAddController.DialogSubmited += (sender, e) =>
+            fileAddController.DialogSubmitted += (sender, e) =>
             {
                 ActivateFileNavigationController();
             };

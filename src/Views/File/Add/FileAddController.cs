@@ -13,7 +13,7 @@ namespace BeltaFen.Desktop.Views.File.Add
     /// </summary>
     internal class FileAddController : ControllerBase
     {
-        internal event EventHandler<DialogResultEventArgs> DialogSubmited;
+        internal event EventHandler<DialogResultEventArgs> DialogSubmitted;
 
         private FileAddModel Model;
 
@@ -35,7 +35,7 @@ namespace BeltaFen.Desktop.Views.File.Add
         {
             if (e.Data == DialogResult.OK)
             {
-                // An invalid name returns early without raising DialogSubmited.
+                // An invalid name returns early without raising DialogSubmitted.
                 if (!this.Model.IsValid)
                 {
                     return;
@@ -78,7 +78,7 @@ namespace BeltaFen.Desktop.Views.File.Add
                 );
             }
 
-            DialogSubmited?.Invoke(this, e);
+            DialogSubmitted?.Invoke(this, e);
         }
 
         #endregion

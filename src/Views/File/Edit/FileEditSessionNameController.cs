@@ -12,7 +12,7 @@ namespace BeltaFen.Desktop.Views.File.Edit
     /// </summary>
     internal class FileEditSessionNameController : ControllerBase
     {
-        internal event EventHandler<DialogResultEventArgs> DialogSubmited;
+        internal event EventHandler<DialogResultEventArgs> DialogSubmitted;
 
         private FileEditSessionNameModel Model;
 
@@ -36,7 +36,7 @@ namespace BeltaFen.Desktop.Views.File.Edit
             // event.
             if (e.Data == DialogResult.OK)
             {
-                // An invalid name returns early without raising DialogSubmited, so the dialog
+                // An invalid name returns early without raising DialogSubmitted, so the dialog
                 // stays open.
                 if (!this.Model.IsValid)
                 {
@@ -59,7 +59,7 @@ namespace BeltaFen.Desktop.Views.File.Edit
                 localNotifications.Add(notificationDomainModel);
             }
 
-            DialogSubmited?.Invoke(this, e);
+            DialogSubmitted?.Invoke(this, e);
         }
 
         #endregion
