@@ -93,7 +93,7 @@ namespace BeltaFen.Desktop.Views.Captioning
 
         internal override ViewBase OnViewSetup()
         {
-            ApplicationContext.Instance.Session.ShowSpeakerNameForCaptionersChanged += SpeakersNameHiddenStateChangedEventArgs_OnSpeakersNameHiddenStateChangedEvent;
+            ApplicationContext.Instance.Session.ShowSpeakerNameForCaptionersChanged += Session_ShowSpeakerNameForCaptionersChanged;
             CaptioningResetEventArgs.OnCaptioningResetEvent += CaptioningResetEventArgs_OnCaptioningResetEvent;
 
             CaptionerChangeDetectedEventArgs.OnScreenSpeakerChangeDetectedEvent += CaptionerChangeDetectedEventArgs_OnScreenSpeakerChangeDetectedEvent;
@@ -110,7 +110,7 @@ namespace BeltaFen.Desktop.Views.Captioning
             return captioningView;
         }
 
-        private void SpeakersNameHiddenStateChangedEventArgs_OnSpeakersNameHiddenStateChangedEvent(object sender, System.EventArgs e)
+        private void Session_ShowSpeakerNameForCaptionersChanged(object sender, System.EventArgs e)
         {
             UpdateCaptioningAreas();
             var show = ApplicationContext.Instance.Session.ShowSpeakerNameForCaptioners;
@@ -193,7 +193,7 @@ namespace BeltaFen.Desktop.Views.Captioning
             CaptioningResetEventArgs.OnCaptioningResetEvent -= CaptioningResetEventArgs_OnCaptioningResetEvent;
             if (controller != null)
             {
-                ApplicationContext.Instance.Session.ShowSpeakerNameForCaptionersChanged -= SpeakersNameHiddenStateChangedEventArgs_OnSpeakersNameHiddenStateChangedEvent;
+                ApplicationContext.Instance.Session.ShowSpeakerNameForCaptionersChanged -= Session_ShowSpeakerNameForCaptionersChanged;
 
                 CaptionerChangeDetectedEventArgs.OnScreenStatusChangeDetectedEvent -= CaptionerChangeDetectedEventArgs_OnScreenStatusChangeDetectedEvent;
 
@@ -397,7 +397,7 @@ namespace BeltaFen.Desktop.Views.Captioning
                 return;
             }
 
-            var keyboard = ApplicationContext.Instance.Model.Captioners.Items
+            var captioner = ApplicationContext.Instance.Model.Captioners.Items
                 .SingleOrDefault(x => x.KeyboardCollection.Contains(e.KeyboardDevice));
 
             var items = ApplicationContext.Instance.Model.KeyBindings
@@ -406,7 +406,7 @@ namespace BeltaFen.Desktop.Views.Captioning
             {
                 // The captioner of a script in preview mode is forced into script mode before any
                 // binding is compared.
-                var isCurrentCaptionerIsPlayingTheScript = CheckIfCurrentCaptionerIsPlayingTheScript(keyboard);
+                var isCurrentCaptionerIsPlayingTheScript = CheckIfCurrentCaptionerIsPlayingTheScript(captioner);
                 if (isCurrentCaptionerIsPlayingTheScript)
                 {
                     e.KeyboardDevice.KeyboardModeType = KeyBindingModeType.ScriptCaptioner;
@@ -414,12 +414,12 @@ namespace BeltaFen.Desktop.Views.Captioning
 
                 if (e.KeyboardDevice.KeyboardModeType.HasFlag(KeyBindingModeType.ScriptCaptioner))
                 {
-                    CaptioningController_ScriptCaptionerCommandDetected(keyboard, e);
+                    CaptioningController_ScriptCaptionerCommandDetected(captioner, e);
                     return;
                 }
                 else if (e.KeyboardShortcut.EqualsIgnoreLockKeys(item.KeyboardShortcut) && item.KeyBindingModeType.HasFlag(KeyBindingModeType.Captioner))
                 {
-                    CaptioningController_CaptionerCommandDetected(keyboard, e, out var captionerActionTaken);
+                    CaptioningController_CaptionerCommandDetected(captioner, e, out var captionerActionTaken);
                     if (captionerActionTaken)
                     {
                         return;
@@ -434,13 +434,13 @@ namespace BeltaFen.Desktop.Views.Captioning
             if (e.KeyboardShortcut.KeyCode.HasValue && ExtendedRichTextBox.SpecialCommandKeys.Contains(e.KeyboardShortcut.KeyCode.Value))
             {
                 CaptioningController_CaptionerCommandDetected(
-                keyboard,
+                captioner,
                 e,
                 out var captionerActionTaken);
             }
             else
             {
-                CaptioningControllerCaptionerInputDetected(keyboard, e);
+                CaptioningControllerCaptionerInputDetected(captioner, e);
             }
         }
 
@@ -737,12 +737,12 @@ namespace BeltaFen.Desktop.Views.Captioning
                 // An ActiveSpeakerId of 0 means no speaker is selected, so the search below starts
                 // from the lowest Ordinal.
                 captioner.ActiveSpeakerId = captioner.ActiveSpeakerId > 0 ? currentSpeakerOrdinalNumber.Value : 0;
-                var firstSpeakerBelowActiveSpeakerOrdinalNumber = speakers.OrderBy(x => x.Ordinal).FirstOrDefault(s => s.Ordinal > captioner.ActiveSpeakerId);
-                if (firstSpeakerBelowActiveSpeakerOrdinalNumber is null)
+                var firstSpeakerAboveActiveSpeakerOrdinalNumber = speakers.OrderBy(x => x.Ordinal).FirstOrDefault(s => s.Ordinal > captioner.ActiveSpeakerId);
+                if (firstSpeakerAboveActiveSpeakerOrdinalNumber is null)
                 {
-                    firstSpeakerBelowActiveSpeakerOrdinalNumber = speakers.OrderBy(x => x.Ordinal).First();
+                    firstSpeakerAboveActiveSpeakerOrdinalNumber = speakers.OrderBy(x => x.Ordinal).First();
                 }
-                var keyboardActiveSpeaker = firstSpeakerBelowActiveSpeakerOrdinalNumber;
+                var keyboardActiveSpeaker = firstSpeakerAboveActiveSpeakerOrdinalNumber;
 
                 // The previous value is read before it is overwritten.
                 _currentSpeakerForCaptionerDictionary.TryGetValue(captioner.Id, out var previousSpeaker);
@@ -1045,7 +1045,7 @@ namespace BeltaFen.Desktop.Views.Captioning
         {
             var speakerId = GetSpeakerByCaptionerId(captionerId).SpeakerId;
 
-            var captioningGuid = extendedRichTextBox.AreaId.ToString();
+            var areaKey = extendedRichTextBox.AreaId.ToString();
 
             var lines = extendedRichTextBox.Lines
                 .Select((line, i) => new LineModel
@@ -1063,7 +1063,7 @@ namespace BeltaFen.Desktop.Views.Captioning
                 SpeakerId = speakerId,
                 Lines = lines,
             };
-            _model.CurrentViewModelContainer.SetItem(captioningGuid, areaModel);
+            _model.CurrentViewModelContainer.SetItem(areaKey, areaModel);
         }
 
         /// <summary>
@@ -1440,7 +1440,7 @@ namespace BeltaFen.Desktop.Views.Captioning
             var lastWord = rtb.GetWordBeforeCurrentPosition();
             // An expansion of several words is found by the text that ends before the caret.
             var textBeforeCaret = " " + rtb.Text.Substring(0, rtb.SelectionStart).TrimEnd();
-            var fullText = "";
+            var abbreviation = "";
             var expandedText = lastWord;
             
             foreach (var category in ApplicationContext.Instance.Model.Categories.Items)
@@ -1451,28 +1451,28 @@ namespace BeltaFen.Desktop.Views.Captioning
                     // last one matched wins.
                     if (textBeforeCaret.EndsWith(" " + selectedOverride.FullText))
                     {
-                        fullText = selectedOverride.Abbreviation;
+                        abbreviation = selectedOverride.Abbreviation;
                         expandedText = selectedOverride.FullText;
                     }
                 }
             }
 
             // Sublists are searched only when no category override matched.
-            if (string.IsNullOrEmpty(fullText) && assigned != null)
+            if (string.IsNullOrEmpty(abbreviation) && assigned != null)
             {
                 foreach (var sublist in assigned.SubLists.Items)
                 {
                     var preset = sublist.Presets.Items.SingleOrDefault(x => x.Name.Equals(sublist.ActivePresetName)).Abbreviations.Items.FirstOrDefault(x => textBeforeCaret.EndsWith(" " + x.FullText));
                     if (preset != null)
                     {
-                        fullText = preset.Abbreviation;
+                        abbreviation = preset.Abbreviation;
                         expandedText = preset.FullText;
                         break;
                     }
                 }
             }
 
-            if (string.IsNullOrEmpty(fullText))
+            if (string.IsNullOrEmpty(abbreviation))
             {
                 return;
             }
@@ -1491,7 +1491,7 @@ namespace BeltaFen.Desktop.Views.Captioning
 
             // A trailing space is added unless the triggering key is Space, which supplies its own
             // space.
-            var text = e.KeyboardShortcut.KeyCode != Keys.Space ? fullText + " " : fullText;
+            var text = e.KeyboardShortcut.KeyCode != Keys.Space ? abbreviation + " " : abbreviation;
 
             rtb.ProcessString(predifinedText, text);
 
@@ -1970,7 +1970,7 @@ namespace BeltaFen.Desktop.Views.Captioning
         /// Handles keys while a script is playing. The script is found through
         /// ActiveScriptShortcode, and the model is saved only after a recognised command.
         /// </summary>
-        private void CaptioningController_ScriptCaptionerCommandDetected(CaptionerDomainModel keyboard, KeyboardDeviceEventArgs e)
+        private void CaptioningController_ScriptCaptionerCommandDetected(CaptionerDomainModel captioner, KeyboardDeviceEventArgs e)
         {
             if (e.IsHandled)
             {
@@ -1985,7 +1985,7 @@ namespace BeltaFen.Desktop.Views.Captioning
                 return;
             }
 
-            var extendedRichTextBox = GetExtendedRichTextBoxRelatedToArea(keyboard.ActiveAreaId);
+            var extendedRichTextBox = GetExtendedRichTextBoxRelatedToArea(captioner.ActiveAreaId);
             var activeScriptShortCode = ApplicationContext.Instance.Model.Scripts.ActiveScriptShortcode;
             var script = ApplicationContext.Instance.Model.Scripts.Items.SingleOrDefault(s => s.Shortcode == activeScriptShortCode);
 
@@ -1994,7 +1994,7 @@ namespace BeltaFen.Desktop.Views.Captioning
                 return;
             }
             var isInStartOfScript = script.ActiveLineId == 1 && script.StartPosition == 0;
-            var speaker = GetSpeakerByCaptionerId(keyboard.Id);
+            var speaker = GetSpeakerByCaptionerId(captioner.Id);
 
             var show = ApplicationContext.Instance.Session.ShowSpeakerNameForCaptioners;
             string predefinedText = show ? speaker.Name : string.Empty;
@@ -2002,9 +2002,9 @@ namespace BeltaFen.Desktop.Views.Captioning
             switch (keyBindingModel.Name)
             {
                 case KeyBindingType.ResumeScript:
-                    script.PlayingByCaptionerId = keyboard.Id;
+                    script.PlayingByCaptionerId = captioner.Id;
                     script.IsActive = true;
-                    ApplicationContext.Instance.Model.SendNotification(keyboard.Name, $"\"resumed\" the script \"{script.Name}\" with shortcode \"{script.Shortcode}\" for the speaker \"{speaker.Name}\"");
+                    ApplicationContext.Instance.Model.SendNotification(captioner.Name, $"\"resumed\" the script \"{script.Name}\" with shortcode \"{script.Shortcode}\" for the speaker \"{speaker.Name}\"");
                     break;
 
                 case KeyBindingType.PauseScript:
@@ -2013,7 +2013,7 @@ namespace BeltaFen.Desktop.Views.Captioning
                     // A value of -1 marks the script as paused, which is different from 0 (not
                     // playing).
                     script.PlayingByCaptionerId = -1;
-                    ApplicationContext.Instance.Model.SendNotification(keyboard.Name, $"\"paused\" the script \"{script.Name}\" with shortcode \"{script.Shortcode}\" for the speaker \"{speaker.Name}\"");
+                    ApplicationContext.Instance.Model.SendNotification(captioner.Name, $"\"paused\" the script \"{script.Name}\" with shortcode \"{script.Shortcode}\" for the speaker \"{speaker.Name}\"");
                     break;
 
                 case KeyBindingType.CancelScript:
@@ -2025,7 +2025,7 @@ namespace BeltaFen.Desktop.Views.Captioning
                     script.IsInPreviewMode = false;
                     ApplicationContext.Instance.Model.Scripts.ActiveScriptShortcode = null;
                     ApplicationContext.Instance.MainController.View.ScriptPlayMode_StatusChangeDetected(false);
-                    ApplicationContext.Instance.Model.SendNotification(keyboard.Name, $"is \"canceled\" script \"{script.Name}\" with shortcode \"{script.Shortcode}\" for the speaker \"{speaker.Name}\"");
+                    ApplicationContext.Instance.Model.SendNotification(captioner.Name, $"is \"canceled\" script \"{script.Name}\" with shortcode \"{script.Shortcode}\" for the speaker \"{speaker.Name}\"");
                     break;
 
                 case KeyBindingType.RemoveScriptWordByWord:
