@@ -27,7 +27,6 @@ namespace BeltaFen.Desktop.Views.Captioning
         #region Private Fields
 
         private CaptioningViewModel _model = new CaptioningViewModel();
-        private Timer _timer;
         private Timer _timerDomainSave;
         private Timer _timerBluetooth;
         private Dictionary<Tuple<int, string>, ReplayModel> _previousReplayModel;
@@ -42,7 +41,6 @@ namespace BeltaFen.Desktop.Views.Captioning
         /// </summary>
         private readonly int[] _possibleIds = [1, 2, 3, 4, 5, 6, 7, 8, 9];
         private readonly char _activateAbbreviationKeyChar;
-        private bool _abbreviationCanceled = false;
 
         ComponentResourceManager rm = new ComponentResourceManager(typeof(CaptioningView));
         #endregion Private Fields
@@ -709,10 +707,6 @@ namespace BeltaFen.Desktop.Views.Captioning
 
                 var currentSpeaker = GetSpeakerByCaptionerId(captioner.Id);
                 var speakers = ApplicationContext.Instance.Session.Speakers.Items.Where(s => s.Ordinal != null).ToList();
-                var keysToRemove = _speakerDictionary
-                    .Values
-                    .Where(s => s != null)
-                    .Select(s => s.SpeakerId);
 
                 // With no speaker assigned, the first numbered speaker is used as the starting
                 // point.
@@ -1075,7 +1069,6 @@ namespace BeltaFen.Desktop.Views.Captioning
         {
             var lineId = extendedRichTextBox.ActiveLinePosition;
             var areaId = extendedRichTextBox.AreaId;
-            var changeTimestamp = DateTime.Now.Ticks;
             var text = extendedRichTextBox.TextWithoutPreDefinitionCurrentLine;
 
             var sessionLine = ApplicationContext.Instance.MainController.Session.SessionLocal.Items
@@ -1128,7 +1121,6 @@ namespace BeltaFen.Desktop.Views.Captioning
         private void RemoveLinesFromReplayModel(ExtendedRichTextBox extendedRichTextBox, int captionerId, int linesRemoved)
         {
             var areaId = extendedRichTextBox.AreaId;
-            var changeTimestamp = DateTime.Now.Ticks;
             var sessionItems = ApplicationContext.Instance.MainController.Session.SessionLocal.Items
                 .Where(i => i.AreaId == areaId)
                 .GroupBy(r => r.LineId)
@@ -1215,8 +1207,6 @@ namespace BeltaFen.Desktop.Views.Captioning
 
         private void AddLineToReplayModel(ExtendedRichTextBox extendedRichTextBox, int captionerId)
         {
-            var changeTimestamp = DateTime.Now.Ticks;
-
             var areaId = extendedRichTextBox.AreaId;
 
             var speakerId = GetSpeakerByCaptionerId(captionerId).SpeakerId;
@@ -1831,7 +1821,6 @@ namespace BeltaFen.Desktop.Views.Captioning
                 var speakerFromDictionary = _speakerDictionary.FirstOrDefault(x => x.Key == captionerId);
                 if (speakerFromDictionary.Value != null)
                 {
-                    var speakerFromSessionItems = ApplicationContext.Instance.Session.Speakers.Items.FirstOrDefault(x => x.Id == speakerFromDictionary.Value.SpeakerId);
                     ApplicationContext.Instance.Session.Save();
                 }
                 RemoveSpeakerForCaptioner(captionerId);
@@ -1914,11 +1903,6 @@ namespace BeltaFen.Desktop.Views.Captioning
                 return false;
             }
 
-            if (oldSpeaker != null)
-            {
-                var speakerWithCaptioner = ApplicationContext.Instance.Session.Speakers.Items.FirstOrDefault(x => x.Id == oldSpeaker.SpeakerId);
-            }
-            var newSpeakerWithCaptioner = ApplicationContext.Instance.Session.Speakers.Items.FirstOrDefault(x => x.Id == newSpeaker.SpeakerId);
             ApplicationContext.Instance.Session.Save();
             _speakerDictionary.CreateNewOrUpdateExisting(captionerId, newSpeaker);
 
@@ -2110,7 +2094,7 @@ namespace BeltaFen.Desktop.Views.Captioning
             // previous script line.
             if (script.ActiveLineId > 1 & allEmpty)
             {
-                increaseActiveLine = true; ;
+                increaseActiveLine = true;
             }
 
             script.ActiveLineId = lineId;
