@@ -27,8 +27,8 @@ namespace BeltaFen.Desktop.Views.Notification
             hideStatusTimer = new();
             hideStatusTimer.Enabled = true;
             // Each notification stays for 10 seconds (10,000 ms).
-            hideStatusTimer.Interval = 1 * 10_000;
-            hideStatusTimer.Tick += timer1_Tick;
+            hideStatusTimer.Interval = 10_000;
+            hideStatusTimer.Tick += hideStatusTimer_Tick;
 
             Model!.CollectionDomainModel!.CollectionChanged += CollectionDomainModel_CollectionChanged;
 		}
@@ -49,17 +49,17 @@ namespace BeltaFen.Desktop.Views.Notification
         {
             timer = new();
             timer.Interval = 1_000;
-            timer.Tick += tmr_Tick;
+            timer.Tick += timer_Tick;
             timer.Enabled = true;
         }
 
-        private void timer1_Tick(object sender, EventArgs e)
+        private void hideStatusTimer_Tick(object sender, EventArgs e)
         {
             // Stopping makes the hide one-shot until the next notification restarts it.
             lbNotification.Text = "";
             hideStatusTimer.Stop();
         }
-		private void tmr_Tick(object sender, EventArgs e)
+		private void timer_Tick(object sender, EventArgs e)
 		{
 			// Shows hours and minutes in 24-hour form, for example 14:05.
 			lbTime.Text = DateTime.Now.ToString("HH:mm");
