@@ -101,17 +101,17 @@ namespace BeltaFen.Desktop.Views.File.Navigation
             var ofd = e.Data;
             if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                var path = Path.GetExtension(ofd.FileName);
+                var extension = Path.GetExtension(ofd.FileName);
 
                 // Only files with a .json extension, in any letter case, are accepted. An empty
                 // extension gets its own message.
-                if (path.ToLower() != ".json")
+                if (extension.ToLower() != ".json")
                 {
                     // MessageBoxManager is registered only for the duration of each message box
                     // and unregistered right after. Keep every Show call inside such a pair.
                     System.Windows.Forms.MessageBoxManager.Register();
-                   System.Windows.Forms.MessageBox.Show(string.IsNullOrEmpty(path) ? (rm.GetString("FileHasNoExtension"))
-                       : (rm.GetString("WrongExtesion1") + path + rm.GetString("WrongExtension2")),rm.GetString("Warning"), System.Windows.Forms.MessageBoxButtons.OK);
+                   System.Windows.Forms.MessageBox.Show(string.IsNullOrEmpty(extension) ? (rm.GetString("FileHasNoExtension"))
+                       : (rm.GetString("WrongExtesion1") + extension + rm.GetString("WrongExtension2")),rm.GetString("Warning"), System.Windows.Forms.MessageBoxButtons.OK);
                     System.Windows.Forms.MessageBoxManager.Unregister();
                     return;
                 }
@@ -155,13 +155,13 @@ namespace BeltaFen.Desktop.Views.File.Navigation
                     }
                     else
                     {
-                        // areSame stays true only when session.json has no SessionPath, meaning
-                        // the ongoing session was never saved elsewhere. In that case the
+                        // isLocalSession stays true only when session.json has no SessionPath,
+                        // meaning the ongoing session was never saved elsewhere. In that case the
                         // comparison uses session.json next to the executable as the local path.
-                        bool areSame = true;
+                        bool isLocalSession = true;
                         if (!string.IsNullOrEmpty(sessionDomainModel.SessionPath))
                         {
-                            areSame = false;
+                            isLocalSession = false;
                             // When a path is recorded, the comparison uses the saved session file
                             // itself rather than the small pointer stored in session.json, or the
                             // pointer when that file was moved or deleted.
@@ -172,7 +172,7 @@ namespace BeltaFen.Desktop.Views.File.Navigation
                         // from the same file path. Otherwise the user is asked before the ongoing
                         // session is replaced.
                         if (!(AreSame(sessionDomainModel, newSessionDomainModel,
-                            areSame ? Path.GetDirectoryName(ExecutablePath) + "\\session.json" : sessionDomainModel.SessionPath, ofd.FileName)))
+                            isLocalSession ? Path.GetDirectoryName(ExecutablePath) + "\\session.json" : sessionDomainModel.SessionPath, ofd.FileName)))
                         {
                             System.Windows.Forms.MessageBoxManager.Register();
                             System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show(rm.GetString("OngoingSessionMessage"), rm.GetString("Warning"), System.Windows.Forms.MessageBoxButtons.YesNoCancel);
@@ -255,13 +255,13 @@ namespace BeltaFen.Desktop.Views.File.Navigation
 
             if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                var path = Path.GetExtension(ofd.FileName);
+                var extension = Path.GetExtension(ofd.FileName);
 
-                if (path.ToLower() != ".json")
+                if (extension.ToLower() != ".json")
                 {
                     System.Windows.Forms.MessageBoxManager.Register();
-                    System.Windows.Forms.MessageBox.Show(string.IsNullOrEmpty(path) ? (rm.GetString("FileHasNoExtension"))
-                        : (rm.GetString("WrongExtesion1") + path + rm.GetString("WrongExtension2")),rm.GetString("Warning"), System.Windows.Forms.MessageBoxButtons.OK);
+                    System.Windows.Forms.MessageBox.Show(string.IsNullOrEmpty(extension) ? (rm.GetString("FileHasNoExtension"))
+                        : (rm.GetString("WrongExtesion1") + extension + rm.GetString("WrongExtension2")),rm.GetString("Warning"), System.Windows.Forms.MessageBoxButtons.OK);
                     System.Windows.Forms.MessageBoxManager.Unregister();
                     return;
                 }
@@ -274,10 +274,10 @@ namespace BeltaFen.Desktop.Views.File.Navigation
                         return;
                     }
                     var mainDomainModel = Serializer.Load<MainDomainModel>("database.json");
-                    // The comparison result is negated here, so the prompt appears when Compare
-                    // returns false. The else branch reports the settings as already imported.
-                    var settingsArentTheSame = JsonComparer.Compare(mainDomainModel, newMainDomainModel);
-                    if (!settingsArentTheSame)
+                    // The prompt appears when the settings differ. The else branch reports the
+                    // settings as already imported.
+                    var settingsAreTheSame = JsonComparer.Compare(mainDomainModel, newMainDomainModel);
+                    if (!settingsAreTheSame)
                     {
                         System.Windows.Forms.MessageBoxManager.Register();
                         System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show(rm.GetString("ImportSettingsMessage"),rm.GetString("Warning") ,System.Windows.Forms.MessageBoxButtons.OKCancel);
