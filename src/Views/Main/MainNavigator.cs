@@ -439,9 +439,7 @@ namespace BeltaFen.Desktop.Views.Main
 
                 if(view.Reusable == false)
                 {
-                    Control victim = control as ViewBase;
-                    if(victim != null)
-                        victim.Dispose();
+                    view.Dispose();
                 }
             }
 

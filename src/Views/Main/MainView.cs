@@ -51,7 +51,6 @@ namespace BeltaFen.Desktop.Views.Main
         private Components.ToggleButton toggleButton1;
         private Label label1;
         private Panel rightPanel;
-        private ComponentResourceManager rm = new ComponentResourceManager(typeof(MainView));
 
         internal MainView()
         {
@@ -154,7 +153,7 @@ namespace BeltaFen.Desktop.Views.Main
 
         }
 
-        private void BroadcastCheckBox_CheckedChanged(object sender, System.EventArgs e)
+        private void toggleButton1_SliderValueChanged(object sender, System.EventArgs e)
         {
             if (this.toggleButton1.IsOn)
             {
@@ -504,7 +503,7 @@ namespace BeltaFen.Desktop.Views.Main
             this.toggleButton1.OnColor = System.Drawing.Color.LightGray;
             this.toggleButton1.OnText = "ON";
             this.toggleButton1.TextEnabled = true;
-            this.toggleButton1.SliderValueChanged += new BeltaFen.Desktop.Components.ToggleButton.SliderChangedEventHandler(this.BroadcastCheckBox_CheckedChanged);
+            this.toggleButton1.SliderValueChanged += new BeltaFen.Desktop.Components.ToggleButton.SliderChangedEventHandler(this.toggleButton1_SliderValueChanged);
             // 
             // MainView
             // 
