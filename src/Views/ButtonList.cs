@@ -140,7 +140,6 @@ namespace BeltaFen.Desktop.Views
                 if (item.GetType() == typeof(ScriptNavigationItemModel))
                 {
                     CurrencyManager.ListChanged -= CurrencyManager_ListChanged;
-                    script = item as ScriptNavigationItemModel;
                 }
 
                 if (textProperty != null)
