@@ -436,7 +436,7 @@ namespace BeltaFen.Desktop.Components
             // Shrinks the line to prefix only, then replaces all of Text with that one line.
             var newCurrentLine = predefinedText + PredefinedTextSuffix;
             var newSelectionStart = newCurrentLine.Length;
-            CurrentLine = newCurrentLine ?? "";
+            CurrentLine = newCurrentLine;
 
             SelectionStart = newSelectionStart;
             // Taken before Text is replaced, so it reports how many lines existed beyond the
@@ -711,7 +711,7 @@ namespace BeltaFen.Desktop.Components
                 return false;
             }
             Select(startPosition, lengthToReplace);
-            SelectedText = newText ?? "";
+            SelectedText = newText;
             // The caret is placed after the inserted text.
             SelectionStart = startPosition + newText.Length;
             RedrawVirtualCaret();
@@ -998,7 +998,7 @@ namespace BeltaFen.Desktop.Components
 
         private int _caretHeight;
         private bool _privateShowCaret;
-        private Point _lostCaretPosition;
+        private Point _caretPosition;
         private static readonly char[] WhitespaceCharacters = new[] { ' ', '\n', '\t' };
 
         #endregion Backing fields for virtual caret
@@ -1059,7 +1059,7 @@ namespace BeltaFen.Desktop.Components
             if (BorderStyle != BorderStyle.None)
                 p.X += 2;
 
-            _lostCaretPosition = p;
+            _caretPosition = p;
             _timerCaret.Start();
 
         }
@@ -1101,7 +1101,7 @@ namespace BeltaFen.Desktop.Components
 
                 using (Pen p = new Pen(foreColor, CARET_WIDTH))
                 {
-                    g.DrawLine(p, _lostCaretPosition, new Point(_lostCaretPosition.X, _lostCaretPosition.Y + _caretHeight));
+                    g.DrawLine(p, _caretPosition, new Point(_caretPosition.X, _caretPosition.Y + _caretHeight));
                 }
             }
         }
@@ -1109,7 +1109,7 @@ namespace BeltaFen.Desktop.Components
         internal void HideVirtualCaret()
         {
             // Two extra pixels of height clear what the pen leaves at the bottom.
-            var cursorArea = new Rectangle(_lostCaretPosition, new Size(CARET_WIDTH, _caretHeight + 2));
+            var cursorArea = new Rectangle(_caretPosition, new Size(CARET_WIDTH, _caretHeight + 2));
             Invalidate(cursorArea);
         }
 
