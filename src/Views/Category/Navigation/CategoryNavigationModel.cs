@@ -24,10 +24,10 @@ namespace BeltaFen.Desktop.Views.Category.Navigation
                 var old = Categories;
                 // ShowInstructions is read before and after the swap so its change notice carries
                 // the correct old and new values.
-                var old1 = ShowInstructions;
+                var oldShowInstructions = ShowInstructions;
                 categories = value;
-                var new1 = ShowInstructions;
-                OnPropertyChanged(nameof(ShowInstructions), old1, new1);
+                var newShowInstructions = ShowInstructions;
+                OnPropertyChanged(nameof(ShowInstructions), oldShowInstructions, newShowInstructions);
 
                 OnPropertyChanged (nameof (Categories), old, Categories);
             }

@@ -23,14 +23,13 @@ namespace BeltaFen.Desktop.Views.Script.Navigation
                 }
                 // ShowInstructions is derived from Items, so its value is read before and after
                 // the assignment. Its change is raised before the change for Items.
-                object old, old1;
-                object old2 = this.Items;
-                old = this.ShowInstructions;
+                object oldShowInstructions, newShowInstructions;
+                object oldItems = this.Items;
+                oldShowInstructions = this.ShowInstructions;
                 this.itemsField = value;
-                old1 = this.ShowInstructions;
-                this.OnPropertyChanged(nameof(ShowInstructions), old, old1); ;
-                object new1 = this.Items;
-                this.OnPropertyChanged(nameof(Items), old2, new1);
+                newShowInstructions = this.ShowInstructions;
+                this.OnPropertyChanged(nameof(ShowInstructions), oldShowInstructions, newShowInstructions);
+                this.OnPropertyChanged(nameof(Items), oldItems, this.Items);
             }
         }
 
