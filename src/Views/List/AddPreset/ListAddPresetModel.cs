@@ -38,11 +38,11 @@ namespace BeltaFen.Desktop.Views.List.AddPreset
                 // Ordinal comparison: a case-only edit counts as a change.
                 if (!string.Equals(this.name, value, StringComparison.Ordinal))
                 {
-                    object rr = this.Name;
+                    object oldValue = this.Name;
                     this.name = value;
-                    object tt = this.Name;
+                    object newValue = this.Name;
 
-                    this.OnPropertyChanged(nameof(this.Name), rr, tt);
+                    this.OnPropertyChanged(nameof(this.Name), oldValue, newValue);
                 }
             }
         }

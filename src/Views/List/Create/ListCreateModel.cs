@@ -29,12 +29,12 @@ namespace BeltaFen.Desktop.Views.List.Create
                 // notification.
                 if (!string.Equals(this.name, value, System.StringComparison.Ordinal))
                 {
-                    object tt = this.Name;
+                    object oldValue = this.Name;
                     this.name = value;
-                    object rr = this.Name;
+                    object newValue = this.Name;
 
                     // The old and new values are passed along with the property name.
-                    this.OnPropertyChanged(nameof(this.Name), tt, rr);
+                    this.OnPropertyChanged(nameof(this.Name), oldValue, newValue);
                 }
             }
         }
@@ -49,11 +49,11 @@ namespace BeltaFen.Desktop.Views.List.Create
                 // check.
                 if (!object.Equals(this.domainModel, value))
                 {
-                    object tt = this.DomainModel;
+                    object oldValue = this.DomainModel;
                     this.domainModel = value;
-                    object rr = this.DomainModel;
+                    object newValue = this.DomainModel;
 
-                    this.OnPropertyChanged(nameof(this.DomainModel), tt, rr);
+                    this.OnPropertyChanged(nameof(this.DomainModel), oldValue, newValue);
                 }
             }
         }
@@ -65,11 +65,11 @@ namespace BeltaFen.Desktop.Views.List.Create
             {
                 if (!object.Equals(this.collectionDomainModel, value))
                 {
-                    object tt = this.CollectionDomainModel;
+                    object oldValue = this.CollectionDomainModel;
                     this.collectionDomainModel = value;
-                    object rr = this.CollectionDomainModel;
+                    object newValue = this.CollectionDomainModel;
 
-                    this.OnPropertyChanged(nameof(this.CollectionDomainModel), tt, rr);
+                    this.OnPropertyChanged(nameof(this.CollectionDomainModel), oldValue, newValue);
                 }
             }
         }

@@ -27,11 +27,11 @@ namespace BeltaFen.Desktop.Views.List.Main
                 // notification.
                 if (!string.Equals(this.name, value, System.StringComparison.Ordinal))
                 {
-                    object tt = this.Name;
+                    object oldValue = this.Name;
                     this.name = value;
-                    object rr = this.Name;
+                    object newValue = this.Name;
 
-                    this.OnPropertyChanged(nameof(this.Name), tt, rr);
+                    this.OnPropertyChanged(nameof(this.Name), oldValue, newValue);
                 }
             }
         }
