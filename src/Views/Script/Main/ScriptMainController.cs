@@ -77,10 +77,10 @@ namespace BeltaFen.Desktop.Views.Script.Main
 				int count = 0;
 				// Ids are renumbered 1..n in Id order, as the view renumbers them, so they stay
 				// contiguous; e.g. removing line 2 of 4 leaves Ids 1, 2, 3.
-				foreach (ScriptLineDomainModel templte in this.Model.DomainModel.Lines.Items.OrderBy(x => x.Id).ToList())
+				foreach (ScriptLineDomainModel line in this.Model.DomainModel.Lines.Items.OrderBy(x => x.Id).ToList())
 				{
 					count++;
-					templte.Id = count;
+					line.Id = count;
 				}
 			}
 			else

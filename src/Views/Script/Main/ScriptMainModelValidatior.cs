@@ -18,7 +18,7 @@ internal class ScriptMainModelValidatior : AbstractValidator<ScriptMainModel>
         RuleFor(x => x.Shortcode)
                 .NotEmpty()
                 .WithMessage(rm.GetString("ShortCodeNotBeEmptyValidator"))
-                .Must((model, shortcode) => UniquePresetNamePredicate(model, shortcode)).WithMessage(rm.GetString("ShortcodeAlreadySetValidator"));
+                .Must((model, shortcode) => UniqueShortcodePredicate(model, shortcode)).WithMessage(rm.GetString("ShortcodeAlreadySetValidator"));
     }
 
     /// <summary>
@@ -26,7 +26,7 @@ internal class ScriptMainModelValidatior : AbstractValidator<ScriptMainModel>
     /// with another Id has the same code, compared ignoring case. An empty code always passes here;
     /// NotEmpty reports it instead.
     /// </summary>
-    private bool UniquePresetNamePredicate(ScriptMainModel model, string shortcode)
+    private bool UniqueShortcodePredicate(ScriptMainModel model, string shortcode)
     {
         ObservableCollection<ScriptDomainModel> allScripts = ApplicationContext.Instance.Model.Scripts.Items;
         foreach (ScriptDomainModel existingScript in model.CollectionDomainModel.Items)

@@ -140,9 +140,9 @@ namespace BeltaFen.Desktop.Views.Script.Main
 								// Renumbers the remaining lines so Ids stay consecutive from 1.
 								// For example, deleting Id 2 from 1..4 leaves 1,3,4, which become
 								// 1,2,3.
-								var line2 = this.Model.ScriptLines.OrderBy(x => x.Id);
+								var orderedLines = this.Model.ScriptLines.OrderBy(x => x.Id);
 								var count = 0;
-								foreach (var item in line2)
+								foreach (var item in orderedLines)
 								{
 									count++;
 									item.Id = count;
@@ -152,7 +152,7 @@ namespace BeltaFen.Desktop.Views.Script.Main
 						}
 						else if (!linesDataGridView.Rows[index].IsNewRow)
 						{
-							var currentRow = ((DataGridView)linesDataGridView).Rows[index];
+							var currentRow = linesDataGridView.Rows[index];
 							var line = Model.ScriptLines.SingleOrDefault(x => x.Id ==
 																		int.Parse(currentRow.Cells[0].EditedFormattedValue.ToString()));
 
@@ -186,7 +186,7 @@ namespace BeltaFen.Desktop.Views.Script.Main
 						var isNewRow = linesDataGridView.Rows[linesDataGridView.SelectedCells[0].RowIndex].IsNewRow;
 						if (!isNewRow)
 						{
-							var currentRow = ((DataGridView)linesDataGridView).Rows[linesDataGridView.SelectedCells[0].RowIndex];
+							var currentRow = linesDataGridView.Rows[linesDataGridView.SelectedCells[0].RowIndex];
 							var rowIndex = currentRow.Index;
 							var newModel = new ScriptMainLineModel(this.Model.DomainModel.Lines)
 							{
@@ -380,13 +380,13 @@ namespace BeltaFen.Desktop.Views.Script.Main
 		{
 			// Matches are case-insensitive against either the line number as text or the line
 			// text. For example, "1" matches lines 1, 10 and 11.
-			var foundCommands = this.Model.DomainModel.Lines.Items.Where(x => x.Id.ToString().ToLower().Contains(this.tbSearch.Text.ToLower()) || x.Text.ToLower().Contains(this.tbSearch.Text.ToLower()))
+			var foundLines = this.Model.DomainModel.Lines.Items.Where(x => x.Id.ToString().ToLower().Contains(this.tbSearch.Text.ToLower()) || x.Text.ToLower().Contains(this.tbSearch.Text.ToLower()))
 				.OrderBy(x => x.Id).ToList();
 
 			// Adding rows is turned off while the grid shows a filtered copy. BtnClearSearch_Click
 			// turns it back on.
 			this.linesDataGridView.AllowUserToAddRows = false;
-			this.linesBindingSource.DataSource = foundCommands;
+			this.linesBindingSource.DataSource = foundLines;
 		}
 
 		private void BtnClearSearch_Click(object sender, System.EventArgs e)
