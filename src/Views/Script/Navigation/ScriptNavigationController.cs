@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using _ = BeltaFen.Desktop.Views.EventArgs;
 
 namespace BeltaFen.Desktop.Views.Script.Navigation
 {
@@ -51,7 +50,7 @@ namespace BeltaFen.Desktop.Views.Script.Navigation
         /// Opens a script for editing only when it is neither active nor in preview mode. Otherwise
         /// it shows a warning.
         /// </summary>
-        private void View_ScriptActivated(object sender, _::ObjectNumberEventArgs e)
+        private void View_ScriptActivated(object sender, ObjectNumberEventArgs e)
         {
             // SingleOrDefault throws InvalidOperationException if two scripts share this Id.
             ScriptDomainModel model = ApplicationContext.Instance.Model.Scripts.Items.SingleOrDefault(x => x.Id == e.Data);
@@ -74,7 +73,7 @@ namespace BeltaFen.Desktop.Views.Script.Navigation
             }
         }
 
-        private void View_CreateScriptActivated(object sender, _::ControllerActionEventArgs e)
+        private void View_CreateScriptActivated(object sender, ControllerActionEventArgs e)
         {
             this.CreateScriptActivated?.Invoke(this, e);
         }

@@ -4,8 +4,6 @@ using BeltaFen.Desktop.Views.EventArgs;
 
 namespace BeltaFen.Desktop.Views.Script.Preview
 {
-    using System;
-
     internal class ScriptPreviewController : ControllerBase
     {
         internal event EventHandler<ControllerActionEventArgs> CreateScriptActivated;

@@ -57,8 +57,8 @@ namespace BeltaFen.Desktop.Views.Script.Preview
 
             if (script != null)
             {
-                ScriptPreviewModel ss = ScriptPreviewModel.FromCaptionerScriptPlayMode();
-                this.rtbPreview.Text = ss.ScriptText;
+                ScriptPreviewModel preview = ScriptPreviewModel.FromCaptionerScriptPlayMode();
+                this.rtbPreview.Text = preview.ScriptText;
             }
 
             this.rtbPreview.ForeColor = Color.Black;
