@@ -175,11 +175,11 @@ namespace BeltaFen.Desktop.Views.Category.Main
                 {
                     // This is null when the active preset name matches no preset; that sublist
                     // then holds nothing to find.
-                    PresetDomainModel abbreviation = subListItem.Presets.Items
+                    PresetDomainModel preset = subListItem.Presets.Items
                         .Where(x => x.Name == subListItem.ActivePresetName)
                         .FirstOrDefault();
 
-                    AbbreviationDomainModel domainModel = abbreviation?.Abbreviations.Items.Where(x => x.Abbreviation == e.Data.Abbreviation).FirstOrDefault();
+                    AbbreviationDomainModel domainModel = preset?.Abbreviations.Items.Where(x => x.Abbreviation == e.Data.Abbreviation).FirstOrDefault();
                     if (domainModel != null)
                     {
                         reminderDomainModel.Name = domainModel.Abbreviation;

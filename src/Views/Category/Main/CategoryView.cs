@@ -281,9 +281,8 @@ namespace BeltaFen.Desktop.Views.Category.Main
             // is only active while this box is shown.
             MessageBoxManager.Register();
 
-            var resx = new System.ComponentModel.ComponentResourceManager(typeof(CategoryView));
-            var result = MessageBox.Show(resx.GetString("DeleteCategoryConfirmationMessage") + " " + lbCategoryName.Text + "?", 
-                resx.GetString("DeleteCategoryConfirmationTitle"), MessageBoxButtons.YesNo);
+            var result = MessageBox.Show(rm.GetString("DeleteCategoryConfirmationMessage") + " " + lbCategoryName.Text + "?", 
+                rm.GetString("DeleteCategoryConfirmationTitle"), MessageBoxButtons.YesNo);
 
             if (result == DialogResult.Yes)
             {
@@ -335,9 +334,9 @@ namespace BeltaFen.Desktop.Views.Category.Main
             var btn = (Button)sender;
             // The point is the button's top-right corner, so the menu opens beside the button
             // instead of over it.
-            Point ptLowerLeft = new Point(btn.Width, 0);
-            ptLowerLeft = btn.PointToScreen(ptLowerLeft);
-            cmsCategory.Show(ptLowerLeft);
+            Point menuLocation = new Point(btn.Width, 0);
+            menuLocation = btn.PointToScreen(menuLocation);
+            cmsCategory.Show(menuLocation);
         }
 
         private void TsmiExport_Click(object sender, System.EventArgs e)

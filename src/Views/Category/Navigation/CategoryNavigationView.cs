@@ -86,7 +86,7 @@ namespace BeltaFen.Desktop.Views.Category.Navigation
                 if (!extension.ToLower().Equals(".json"))
                 {
                     MessageBoxManager.Register();
-                    var result = MessageBox.Show(string.IsNullOrEmpty(extension) ? rm.GetString("FileHasNoExtension") : (rm.GetString("WrongExtesion1") + extension + rm.GetString("WrongExtension2")), rm.GetString("Warning"), MessageBoxButtons.OK);
+                    MessageBox.Show(string.IsNullOrEmpty(extension) ? rm.GetString("FileHasNoExtension") : (rm.GetString("WrongExtesion1") + extension + rm.GetString("WrongExtension2")), rm.GetString("Warning"), MessageBoxButtons.OK);
                     MessageBoxManager.Unregister();
                 }
                 else
@@ -100,7 +100,7 @@ namespace BeltaFen.Desktop.Views.Category.Navigation
                     catch
                     {
                         MessageBoxManager.Register();
-                        var result = MessageBox.Show(System.IO.Path.GetFileNameWithoutExtension(categoryOpenFileDialog.FileName) + rm.GetString("FileIsNotProperlyFormated"), rm.GetString("Warning"), MessageBoxButtons.OK);
+                        MessageBox.Show(System.IO.Path.GetFileNameWithoutExtension(categoryOpenFileDialog.FileName) + rm.GetString("FileIsNotProperlyFormated"), rm.GetString("Warning"), MessageBoxButtons.OK);
                         MessageBoxManager.Unregister();
                     }
                     var addItem = new CategoryNavigationItemModel() { Name = cModel.Name };
@@ -111,8 +111,8 @@ namespace BeltaFen.Desktop.Views.Category.Navigation
                     }
                     var dialog = DialogResult.None;
                     // Names are matched with exact, case-sensitive equality.
-                    var tester = ApplicationContext.Instance.Model.Categories.Items.FirstOrDefault(x => x.Name == cModel.Name);
-                    if (tester != null)
+                    var existingCategory = ApplicationContext.Instance.Model.Categories.Items.FirstOrDefault(x => x.Name == cModel.Name);
+                    if (existingCategory != null)
                     {
 
                         MessageBoxManager.Register();
@@ -122,7 +122,7 @@ namespace BeltaFen.Desktop.Views.Category.Navigation
                         {
                             // The old category is removed before the new one is added so no
                             // duplicate name exists in the collection at any time.
-                            CategoryModelRemove?.Invoke(this, new Category.Navigation.EventArgs.CategoryDomainModelEventArgs(tester));
+                            CategoryModelRemove?.Invoke(this, new Category.Navigation.EventArgs.CategoryDomainModelEventArgs(existingCategory));
                             CategoryModelAdd?.Invoke(this,new Category.Navigation.EventArgs.CategoryDomainModelEventArgs(cModel));
                             // The list is updated by hand because the navigation model is a
                             // snapshot and does not follow the global collection.
