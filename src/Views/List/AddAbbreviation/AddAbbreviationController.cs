@@ -30,11 +30,10 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
 
         private void View_AddAbbreviation(object sender, ObjectNumberEventArgs e)
         {
-            var model = Model;
-            if (model.IsValid == false)
+            if (Model.IsValid == false)
                 return;
 
-            var listDomainModel = Model.CollectionDomainModel.Items.FirstOrDefault(x => x.Name == model.ActiveListItem);
+            var listDomainModel = Model.CollectionDomainModel.Items.FirstOrDefault(x => x.Name == Model.ActiveListItem);
             if (listDomainModel is null)
             {
                 return;
@@ -49,9 +48,9 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
             }
             presetDomainModel.Abbreviations.Add(new AbbreviationDomainModel()
             {
-                Abbreviation = model.Abbreviation,
-                FullText = model.FullText,
-                Name = model.Abbreviation
+                Abbreviation = Model.Abbreviation,
+                FullText = Model.FullText,
+                Name = Model.Abbreviation
             });
             Model.Abbreviation = "";
             Model.FullText = "";

@@ -86,12 +86,12 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
         /// </summary>
         private void KeyboardProcessor_CommandDetected(object sender, CommandEventArgs e)
         {
-            var commands = ApplicationContext.Instance.Model.GetKeyBindingByCommandAndKeyBindingModeType(
+            var keyBinding = ApplicationContext.Instance.Model.GetKeyBindingByCommandAndKeyBindingModeType(
                                 e.KeyboardShortcut,
                                 KeyBindingModeType.Admin);
 
             // Only the three add commands need a list; any other key is not this view's.
-            if (commands == null || commands.Name != KeyBindingType.AddToShortforms && commands.Name != KeyBindingType.AddToAutoCorrections && commands.Name != KeyBindingType.AddToEvents)
+            if (keyBinding == null || keyBinding.Name != KeyBindingType.AddToShortforms && keyBinding.Name != KeyBindingType.AddToAutoCorrections && keyBinding.Name != KeyBindingType.AddToEvents)
                 return;
 
             // Finds the combo box by name through the nested control tree, matching only controls
@@ -103,9 +103,9 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
             // goes through.
             if (cmbListItems != null)
             {
-                var selectionNotEmpty = cmbListItems.SelectedItem as AddAbbreviationListModel;
+                var selectedList = cmbListItems.SelectedItem as AddAbbreviationListModel;
 
-                if (selectionNotEmpty == null)
+                if (selectedList == null)
                 {
                     // The message box is shown between Register and Unregister, so the
                     // registration is limited to this one prompt.
@@ -117,11 +117,11 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
                 }
             }
 
-            if (commands != null)
+            if (keyBinding != null)
             {
                 // At most one of the three names matches, so one shortcut raises the event at most
                 // once; the focus moves back to the abbreviation box for the next entry.
-                if (commands.Name.Equals(KeyBindingType.AddToShortforms))
+                if (keyBinding.Name.Equals(KeyBindingType.AddToShortforms))
                 {
                     this.AddAbbreviation?.Invoke(this, new ObjectNumberEventArgs(this.btnAddToShortForms.TabIndex));
 
@@ -129,9 +129,9 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
                 }
             }
 
-            if (commands != null)
+            if (keyBinding != null)
             {
-                if (commands.Name.Equals(KeyBindingType.AddToAutoCorrections))
+                if (keyBinding.Name.Equals(KeyBindingType.AddToAutoCorrections))
                 {
                     this.AddAbbreviation?.Invoke(this, new ObjectNumberEventArgs(this.btnAddToAutoCorrections.TabIndex));
 
@@ -139,9 +139,9 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
                 }
             }
 
-            if (commands != null)
+            if (keyBinding != null)
             {
-                if (commands.Name.Equals(KeyBindingType.AddToEvents))
+                if (keyBinding.Name.Equals(KeyBindingType.AddToEvents))
                 {
                     this.AddAbbreviation?.Invoke(this, new ObjectNumberEventArgs(this.btnAddToEvents.TabIndex));
 
@@ -165,9 +165,9 @@ namespace BeltaFen.Desktop.Views.List.AddAbbreviation
         /// </summary>
         private void btnAddAbbreviation_Click(object sender, System.EventArgs e)
         {
-            var selectionNotEmpty = this.cmbListItems.SelectedItem as AddAbbreviationListModel;
+            var selectedList = this.cmbListItems.SelectedItem as AddAbbreviationListModel;
 
-            if (selectionNotEmpty == null)
+            if (selectedList == null)
             {
                 MessageBoxManager.Register();
 

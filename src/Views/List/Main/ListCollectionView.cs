@@ -352,10 +352,10 @@ namespace BeltaFen.Desktop.Views.List.Main
             {
                 return;
             }
-            var activeListName = Model.ListDomainModel.ActiveSubList.ActivePresetName;
+            var activePresetName = Model.ListDomainModel.ActiveSubList.ActivePresetName;
             // The preset to export is looked up by the active preset name. If no preset has that
             // name, FirstOrDefault passes null to the serializer.
-            Models.Serializer.Save(presetSaveFileDialog.FileName, Model.ListDomainModel.ActiveSubList.Presets.Items.FirstOrDefault(x => x.Name == activeListName));
+            Models.Serializer.Save(presetSaveFileDialog.FileName, Model.ListDomainModel.ActiveSubList.Presets.Items.FirstOrDefault(x => x.Name == activePresetName));
         }
 
         /// <summary>
@@ -423,10 +423,10 @@ namespace BeltaFen.Desktop.Views.List.Main
 
             var dialogResult = DialogResult.None;
 
-            var listDomain = Model.ListDomainModel.ActiveSubList;
+            var activeSubList = Model.ListDomainModel.ActiveSubList;
 
             // check if there is already preset with such name
-            var existingDomainPreset = listDomain.Presets.Items.FirstOrDefault(x => x.Name == presetModel.Name);
+            var existingDomainPreset = activeSubList.Presets.Items.FirstOrDefault(x => x.Name == presetModel.Name);
             // Names are compared with exact, case-sensitive string equality, so "Work" and "work"
             // are treated as different presets.
             if (existingDomainPreset != null)

@@ -90,9 +90,9 @@ namespace BeltaFen.Desktop.Views.List.Navigation
             Button button = (Button)sender;
             // Anchors the menu at the button's top right corner, one pixel in, converted to screen
             // coordinates.
-            Point poi = new Point(button.Width - 1, 1);
-            poi = button.PointToScreen(poi);
-            cmsNavigation.Show(poi);
+            Point menuLocation = new Point(button.Width - 1, 1);
+            menuLocation = button.PointToScreen(menuLocation);
+            cmsNavigation.Show(menuLocation);
         }
 
         private void TsmiImport_Click(object sender, System.EventArgs e)
@@ -135,7 +135,7 @@ namespace BeltaFen.Desktop.Views.List.Navigation
                 // message.
                 if (fileContent == null || fileContent.Name == null)
                     return;
-                ListNavigationItemModel mod = new ListNavigationItemModel() { Name = fileContent.Name };
+                ListNavigationItemModel navigationItem = new ListNavigationItemModel() { Name = fileContent.Name };
 
                 // Names are compared exactly, with case, against the lists already in the
                 // application model.
@@ -153,7 +153,7 @@ namespace BeltaFen.Desktop.Views.List.Navigation
                         ListModelRemove?.Invoke(this, new ListDomainModelEventArgs(oldModel));
                         ListModelAdd?.Invoke(this, new ListDomainModelEventArgs(fileContent));
 
-                        RecreateButtonList(mod);
+                        RecreateButtonList(navigationItem);
                         return;
                     }
                     else
@@ -164,7 +164,7 @@ namespace BeltaFen.Desktop.Views.List.Navigation
                 }
                 ListModelAdd?.Invoke(this, new ListDomainModelEventArgs(fileContent));
 
-                RecreateButtonList(mod);
+                RecreateButtonList(navigationItem);
             }
         }
 
