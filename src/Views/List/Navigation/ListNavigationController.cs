@@ -1,6 +1,5 @@
 using BeltaFen.Desktop.Models;
 using BeltaFen.Desktop.Views.EventArgs;
-using BeltaFen.Desktop.Views.List.Navigation;
 using System;
 
 namespace BeltaFen.Desktop.Views.List.Navigation

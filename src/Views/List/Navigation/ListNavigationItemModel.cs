@@ -1,5 +1,3 @@
-using BeltaFen.Desktop.Views.List.Navigation;
-
 namespace BeltaFen.Desktop.Views.List.Navigation
 {
 	/// <summary>

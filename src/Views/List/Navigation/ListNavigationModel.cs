@@ -2,7 +2,6 @@ using BeltaFen.Desktop.Models;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using BeltaFen.Desktop.Views.List.Navigation;
 
 namespace BeltaFen.Desktop.Views.List.Navigation
 {

@@ -1,7 +1,6 @@
 using FluentValidation;
 using FluentValidation.Attributes;
 using BeltaFen.Desktop.Models;
-using BeltaFen.Desktop.Views.Script.Add;
 
 namespace BeltaFen.Desktop.Views.Script.Add
 {

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using BeltaFen.Desktop.Models;
 using BeltaFen.Desktop.Views.EventArgs;
-using BeltaFen.Desktop.Views.Script.Add;
 
 namespace BeltaFen.Desktop.Views.Script.Add
 {
