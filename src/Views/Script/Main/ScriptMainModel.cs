@@ -7,10 +7,10 @@ using BeltaFen.Desktop.Models;
 namespace BeltaFen.Desktop.Views.Script.Main;
 
 /// <summary>
-/// Validation rules come from ScriptMainModelValidatior, registered through the FluentValidation
+/// Validation rules come from ScriptMainModelValidator, registered through the FluentValidation
 /// attribute.
 /// </summary>
-[Validator(typeof(ScriptMainModelValidatior))]
+[Validator(typeof(ScriptMainModelValidator))]
 internal class ScriptMainModel : ModelBase
 {
     private int _id;

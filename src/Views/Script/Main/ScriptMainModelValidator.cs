@@ -6,10 +6,10 @@ using BeltaFen.Desktop.Models;
 
 namespace BeltaFen.Desktop.Views.Script.Main;
 
-internal class ScriptMainModelValidatior : AbstractValidator<ScriptMainModel>
+internal class ScriptMainModelValidator : AbstractValidator<ScriptMainModel>
 {
     private ComponentResourceManager rm;
-    public ScriptMainModelValidatior()
+    public ScriptMainModelValidator()
     {
         // Messages are read from the ScriptMainView resources.
         rm = new ComponentResourceManager(typeof(ScriptMainView));
