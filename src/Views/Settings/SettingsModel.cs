@@ -194,15 +194,12 @@ namespace BeltaFen.Desktop.Views.Settings
 		/// </summary>
 		internal static ObservableCollection<FontFamily> LoadObservableFontFamilies()
 		{
-			var temp = new ObservableCollection<FontFamily>();
-			// The collection is new and already empty, so this clear changes nothing.
-			temp.Clear();
+			var fontFamilies = new ObservableCollection<FontFamily>();
 			foreach (var item in FontFamily.Families.OrderBy(f => f.ToString()))
 			{
-				temp.Add(item);
+				fontFamilies.Add(item);
 			}
-			var result = temp;
-			return result;
+			return fontFamilies;
 		}
 	}
 }
