@@ -30,7 +30,6 @@ namespace BeltaFen.Desktop.Views.Settings
 			get => applicationSettings;
 			set
 			{
-				SettingsModel settingsModel = this;
 				// Equality is checked before assigning so setting the same instance again raises
 				// no change notice; a replaced object that compares equal is also ignored.
 				if (object.Equals(applicationSettings, value))
@@ -39,10 +38,10 @@ namespace BeltaFen.Desktop.Views.Settings
 				}
 				// The old and new values are read back through the property so the notice carries
 				// both, in the order old then new.
-				object obj = settingsModel.ApplicationSettings;
+				object oldValue = ApplicationSettings;
 				applicationSettings = value;
-				object obj2 = settingsModel.ApplicationSettings;
-				settingsModel.OnPropertyChanged("ApplicationSettings", obj, obj2);
+				object newValue = ApplicationSettings;
+				OnPropertyChanged("ApplicationSettings", oldValue, newValue);
 			}
 		}
 
@@ -51,15 +50,14 @@ namespace BeltaFen.Desktop.Views.Settings
 			get => sessionSettings;
 			set
 			{
-				SettingsModel settingsModel = this;
 				if (object.Equals(sessionSettings, value))
 				{
 					return;
 				}
-				object obj = settingsModel.SessionSettings;
+				object oldValue = SessionSettings;
 				sessionSettings = value;
-				object obj2 = settingsModel.SessionSettings;
-				settingsModel.OnPropertyChanged("SessionSettings", obj, obj2);
+				object newValue = SessionSettings;
+				OnPropertyChanged("SessionSettings", oldValue, newValue);
 			}
 		}
 
@@ -68,15 +66,14 @@ namespace BeltaFen.Desktop.Views.Settings
 			get => keyBindings;
 			set
 			{
-				SettingsModel settingsModel = this;
 				if (object.Equals(keyBindings, value))
 				{
 					return;
 				}
-				object obj = settingsModel.KeyBindings;
+				object oldValue = KeyBindings;
 				keyBindings = value;
-				object obj2 = settingsModel.KeyBindings;
-				settingsModel.OnPropertyChanged("KeyBindings", obj, obj2);
+				object newValue = KeyBindings;
+				OnPropertyChanged("KeyBindings", oldValue, newValue);
 			}
 		}
 
@@ -85,15 +82,14 @@ namespace BeltaFen.Desktop.Views.Settings
 			get => fontFamilyNames;
 			set
 			{
-				SettingsModel settingsModel = this;
 				if (object.Equals(fontFamilyNames, value))
 				{
 					return;
 				}
-				object obj = settingsModel.FontFamilyNames;
+				object oldValue = FontFamilyNames;
 				fontFamilyNames = value;
-				object obj2 = settingsModel.FontFamilyNames;
-				settingsModel.OnPropertyChanged("FontFamilyNames", obj, obj2);
+				object newValue = FontFamilyNames;
+				OnPropertyChanged("FontFamilyNames", oldValue, newValue);
 			}
 		}
 
@@ -102,15 +98,14 @@ namespace BeltaFen.Desktop.Views.Settings
 			get => domainModel;
 			set
 			{
-				SettingsModel settingsModel = this;
 				if (object.Equals(domainModel, value))
 				{
 					return;
 				}
-				object obj = settingsModel.DomainModel;
+				object oldValue = DomainModel;
 				domainModel = value;
-				object obj2 = settingsModel.DomainModel;
-				settingsModel.OnPropertyChanged("DomainModel", obj, obj2);
+				object newValue = DomainModel;
+				OnPropertyChanged("DomainModel", oldValue, newValue);
 			}
 		}
 
@@ -119,17 +114,16 @@ namespace BeltaFen.Desktop.Views.Settings
 			get => fontName;
 			set
 			{
-				SettingsModel settingsModel = this;
 				// Strings compare ordinally, so a value differing only in case still counts as a
 				// change and raises a notice.
 				if (string.Equals(fontName, value, StringComparison.Ordinal))
 				{
 					return;
 				}
-				object obj = settingsModel.FontName;
+				object oldValue = FontName;
 				fontName = value;
-				object obj2 = settingsModel.FontName;
-				settingsModel.OnPropertyChanged("FontName", obj, obj2);
+				object newValue = FontName;
+				OnPropertyChanged("FontName", oldValue, newValue);
 			}
 		}
 
@@ -138,15 +132,14 @@ namespace BeltaFen.Desktop.Views.Settings
 			get => activeKeyBinding;
 			set
 			{
-				SettingsModel settingsModel = this;
 				if (string.Equals(activeKeyBinding, value, StringComparison.Ordinal))
 				{
 					return;
 				}
-				object obj = settingsModel.ActiveKeyBinding;
+				object oldValue = ActiveKeyBinding;
 				activeKeyBinding = value;
-				object obj2 = settingsModel.ActiveKeyBinding;
-				settingsModel.OnPropertyChanged("ActiveKeyBinding", obj, obj2);
+				object newValue = ActiveKeyBinding;
+				OnPropertyChanged("ActiveKeyBinding", oldValue, newValue);
 			}
 		}
 
@@ -155,15 +148,14 @@ namespace BeltaFen.Desktop.Views.Settings
 			get => sessionPin;
 			set
 			{
-				SettingsModel settingsModel = this;
 				if (string.Equals(sessionPin, value, StringComparison.Ordinal))
 				{
 					return;
 				}
-				object obj = settingsModel.SessionPin;
+				object oldValue = SessionPin;
 				sessionPin = value;
-				object obj2 = settingsModel.SessionPin;
-				settingsModel.OnPropertyChanged("SessionPin", obj, obj2);
+				object newValue = SessionPin;
+				OnPropertyChanged("SessionPin", oldValue, newValue);
 			}
 		}
 
