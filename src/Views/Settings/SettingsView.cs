@@ -165,8 +165,7 @@ namespace BeltaFen.Desktop.Views.Settings
 
         internal void FontNameSelectionChanged(object sender, System.EventArgs e)
         {
-            var comboBox = cbFontName;
-            var fontName = comboBox.Text;
+            var fontName = cbFontName.Text;
 
             Model.ApplicationSettings.FontName = fontName;
             FontNameChange?.Invoke(this, new ObjectIdentifierEventArgs(fontName));
@@ -239,17 +238,12 @@ namespace BeltaFen.Desktop.Views.Settings
 
         public void KeyboardInput_InputDetected(object sender, KeyboardDeviceEventArgs e)
         {
-            const Keys virtualKeyStateNone = Keys.None;
-
             Type keyBindingModel = typeof(KeyBindingModel);
 
             List<string> propertyList = keyBindingModel.GetProperties().Where(x => x.SetMethod == null).Select(x => x.Name).ToList();
-
-            List<string> or = propertyList;
-
             // Read-only properties of KeyBindingModel are the fixed shortcuts; pressing one of
             // those keys closes the dialog without rebinding anything.
-            if(or.Contains(e.KeyboardShortcut.KeyCode.ToString()))
+            if(propertyList.Contains(e.KeyboardShortcut.KeyCode.ToString()))
             {
                 hotKeyForm.DialogResult = DialogResult.Cancel;
             }
@@ -272,7 +266,7 @@ namespace BeltaFen.Desktop.Views.Settings
                 var kbmKeyboardshortcut = newKey.KeyboardShortcut;
                 string newKombination = string.Empty;
 
-                if(kbmKeyboardshortcut.KeyCode != virtualKeyStateNone)
+                if(kbmKeyboardshortcut.KeyCode != Keys.None)
                     newKombination = kbmKeyboardshortcut.KeyCode.ToString();
 
                 // The combination text is the key name followed by each modifier, joined with " +
