@@ -195,11 +195,11 @@ namespace BeltaFen.Desktop.Views.Settings
         {
             var pg = sender as PropertyGrid;
 
-            var accessibleObject = pg.AccessibilityObject.State;
+            var accessibleState = pg.AccessibilityObject.State;
             // The grid raises this event for programmatic selections too. The focusable check is
             // meant to react only when the user selects a row, so the reselect after Cancel does
             // not reopen the dialog.
-            if(accessibleObject.Equals(AccessibleStates.Focusable) && e.NewSelection.GridItemType == GridItemType.Property)
+            if(accessibleState.Equals(AccessibleStates.Focusable) && e.NewSelection.GridItemType == GridItemType.Property)
             {
                 // Fixed shortcuts are matched by property name, ignoring case, and are only
                 // reported to the user, never rebound.
@@ -227,9 +227,9 @@ namespace BeltaFen.Desktop.Views.Settings
                         // parent is selected, so that picking the same row again raises
                         // SelectedGridItemChanged once more.
                         User32.DoMouseClick();
-                        GridItem pgGridItems = pgKeyBindings.EnumerateAllItems().First(item => item.PropertyDescriptor != null);
+                        GridItem firstProperty = pgKeyBindings.EnumerateAllItems().First(item => item.PropertyDescriptor != null);
                         pgKeyBindings.Focus();
-                        pgGridItems.Parent.Select();
+                        firstProperty.Parent.Select();
                         ApplicationContext.Instance.MainController.KeyboardProcessor.KeyboardInput.InputDetected -= KeyboardInput_InputDetected;
                     }
                 }
@@ -238,12 +238,13 @@ namespace BeltaFen.Desktop.Views.Settings
 
         public void KeyboardInput_InputDetected(object sender, KeyboardDeviceEventArgs e)
         {
-            Type keyBindingModel = typeof(KeyBindingModel);
+            Type keyBindingModelType = typeof(KeyBindingModel);
 
-            List<string> propertyList = keyBindingModel.GetProperties().Where(x => x.SetMethod == null).Select(x => x.Name).ToList();
+            List<string> fixedShortcutNames = keyBindingModelType.GetProperties().Where(x => x.SetMethod == null).Select(x => x.Name).ToList();
+
             // Read-only properties of KeyBindingModel are the fixed shortcuts; pressing one of
             // those keys closes the dialog without rebinding anything.
-            if(propertyList.Contains(e.KeyboardShortcut.KeyCode.ToString()))
+            if(fixedShortcutNames.Contains(e.KeyboardShortcut.KeyCode.ToString()))
             {
                 hotKeyForm.DialogResult = DialogResult.Cancel;
             }
@@ -259,9 +260,9 @@ namespace BeltaFen.Desktop.Views.Settings
                     }
                 };
 
-                PropertyInfo propertyThisKey = keyBindingModel.GetProperty(newKey.Name.ToString());
+                PropertyInfo propertyThisKey = keyBindingModelType.GetProperty(newKey.Name.ToString());
 
-                IEnumerable<PropertyInfo> keyBindingProperties = keyBindingModel.GetProperties().Where(x => x.SetMethod != null);
+                IEnumerable<PropertyInfo> keyBindingProperties = keyBindingModelType.GetProperties().Where(x => x.SetMethod != null);
 
                 var kbmKeyboardshortcut = newKey.KeyboardShortcut;
                 string newKombination = string.Empty;
@@ -362,17 +363,17 @@ namespace BeltaFen.Desktop.Views.Settings
         /// </summary>
         private void btnGeneratePin_Click(object sender, System.EventArgs e)
         {
-            string hexadecimalNumber = ApplicationContext.Instance.Model.GenerateRandomNumber();
+            string sessionPin = ApplicationContext.Instance.Model.GenerateRandomNumber();
             Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
             KeyValueConfigurationCollection keyCollection = config.AppSettings.Settings;
-            keyCollection["sessionPin"].Value = hexadecimalNumber;
+            keyCollection["sessionPin"].Value = sessionPin;
             config.Save(ConfigurationSaveMode.Modified);
             ConfigurationManager.RefreshSection(config.AppSettings.SectionInformation.Name);
-            lblSessionPinValue.Text = hexadecimalNumber;
+            lblSessionPinValue.Text = sessionPin;
 
-            ApplicationContext.Instance.Model.SessionPin = hexadecimalNumber;
+            ApplicationContext.Instance.Model.SessionPin = sessionPin;
 
-            ApplicationContext.Instance.Model.OnSessionPinChanged(hexadecimalNumber);
+            ApplicationContext.Instance.Model.OnSessionPinChanged(sessionPin);
         }
 
         private void ShowFooter_CheckedChanged(object sender, System.EventArgs e)
