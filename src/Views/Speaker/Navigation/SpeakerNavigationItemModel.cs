@@ -6,22 +6,22 @@ namespace BeltaFen.Desktop.Views.Speaker.Navigation
     internal class SpeakerNavigationItemModel : ModelBase
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private string key;
+        private string name;
 
         public string Name
         {
-            get => key;
+            get => name;
             set
             {
                 // The comparison is ordinal, so a change in letter case counts as a change. An
                 // equal value, including null to null, raises no event.
-                if (string.Equals(this.key, value, StringComparison.Ordinal))
+                if (string.Equals(this.name, value, StringComparison.Ordinal))
                 {
                     return;
                 }
 
                 var originalValue = this.Name;
-                this.key = value;
+                this.name = value;
                 this.OnPropertyChanged(nameof(Name), originalValue, this.Name);
             }
         }

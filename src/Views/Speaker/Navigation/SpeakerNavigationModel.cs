@@ -8,16 +8,16 @@ namespace BeltaFen.Desktop.Views.Speaker.Navigation
     internal class SpeakerNavigationModel : ModelBase
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        private ObservableCollection<SpeakerNavigationItemModel> key;
+        private ObservableCollection<SpeakerNavigationItemModel> items;
 
         public ObservableCollection<SpeakerNavigationItemModel> Items
         {
-            get => key;
+            get => items;
             set
             {
                 // Collections compare by reference here, so assigning the same instance raises
                 // nothing.
-                if (object.Equals(this.key, value))
+                if (object.Equals(this.items, value))
                 {
                     return;
                 }
@@ -27,7 +27,7 @@ namespace BeltaFen.Desktop.Views.Speaker.Navigation
                 // swap. It is raised before Items.
                 var originalValueShowInstructions = this.ShowInstructions;
 
-                this.key = value;
+                this.items = value;
 
                 var updatedValueShowInstructions = this.ShowInstructions;
                 this.OnPropertyChanged(nameof(ShowInstructions), originalValueShowInstructions, updatedValueShowInstructions);
