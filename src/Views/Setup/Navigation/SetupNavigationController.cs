@@ -12,7 +12,6 @@ using BeltaFen.Desktop.Views;
 using BeltaFen.Desktop.Views.EventArgs;
 using BeltaFen.Desktop.Views.Setup.Navigation.EventArgs;
 using Panel = System.Windows.Forms.Panel;
-using SZ = System;
 
 namespace BeltaFen.Desktop.Views.Setup.Navigation
 {
@@ -31,7 +30,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
         /// <summary>
         /// Event on Captioner Area Changed
         /// </summary>
-        internal event EventHandler<SZ.EventArgs> CaptionerAreaChanged;
+        internal event EventHandler<System.EventArgs> CaptionerAreaChanged;
 
         // Constructor
         public SetupNavigationController()
@@ -42,7 +41,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
             ApplicationContext.Instance.Session.ShowSpeakerNameChanged += Session_ShowSpeakerNameChanged;
             ApplicationContext.Instance.Session.ShowForegroundColorChanged += Session_ShowForegroundColorChanged;
 
-            captionerForms = new List<Form>(); ;
+            captionerForms = new List<Form>();
             captionerPanel = new Panel();
             richTextBoxes = new List<RichTextBox>();
 
@@ -207,12 +206,12 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                             newSessionCaptioner.KeyboardCollection.Add(keyboard);
                         newSessionCaptioner.OnlineStatus = OnlineStatusType.Online;
 
-                        CaptionerAreaChanged?.Invoke(this, SZ.EventArgs.Empty);
+                        CaptionerAreaChanged?.Invoke(this, System.EventArgs.Empty);
                         Model.ActiveKeyboard = Model.Keyboards.SingleOrDefault(x => x.Code == e.Data.Code);
                     }
                     else
                     {
-                        CaptionerAreaChanged?.Invoke(this, SZ.EventArgs.Empty);
+                        CaptionerAreaChanged?.Invoke(this, System.EventArgs.Empty);
                     }
                 }
             }
@@ -223,7 +222,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void SecondaryScreenResetEventArgs_OnSecondaryScreenResetEvent(object sender, SZ.EventArgs e)
+        private void SecondaryScreenResetEventArgs_OnSecondaryScreenResetEvent(object sender, System.EventArgs e)
         {
             ChangeSecondaryScreenProperties();
             ThrottledSessionSettingsChangedMethod();
@@ -538,7 +537,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void CurrentScreen_Changed(object sender, SZ.EventArgs e)
+        private void CurrentScreen_Changed(object sender, System.EventArgs e)
         {
             ScreenDevice screen = sender as ScreenDevice;
             ScreenDevice currentDomainScreen = Model.DomainModel.Screens.Items.FirstOrDefault(x => x.Name == screen.Name);
@@ -817,7 +816,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                 ApplicationContext.Instance.Model.Save();
                 ApplicationContext.Instance.Session.Save();
 
-                CaptionerAreaChanged?.Invoke(this, SZ.EventArgs.Empty);
+                CaptionerAreaChanged?.Invoke(this, System.EventArgs.Empty);
             }
         }
 
