@@ -65,18 +65,17 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
 
                 if (captionerForm != null)
                 {
-                    // The names are swapped here: "monitorWidth" holds the form height and
-                    // "panelWidth" holds the height setting as a fraction. The panel height is the
+                    // "panelHeight" holds the height setting as a fraction. The panel height is the
                     // form height minus that fraction. For example, with a form 1080 high and
                     // e.Height 20, the panel is 1080 - 0.2 * 1080 = 864.
-                    decimal monitorWidth = Convert.ToDecimal(captionerForm.Height);
+                    decimal monitorHeight = Convert.ToDecimal(captionerForm.Height);
                     // A zero setting is treated as 1 percent, so the panel never covers the whole
                     // form's size.
-                    decimal panelWidth = Convert.ToDecimal(e.Height == 0 ? 1 : e.Height) / 100;
-                    captionerPanel.Height = (int)(monitorWidth - (panelWidth * monitorWidth));
-                    decimal monitorHeight = Convert.ToDecimal(captionerForm.Width);
-                    decimal panelHeight = Convert.ToDecimal(e.Width == 0 ? 1 : e.Width) / 100;
-                    captionerPanel.Width = (int)(monitorHeight - (panelHeight * monitorHeight));
+                    decimal panelHeight = Convert.ToDecimal(e.Height == 0 ? 1 : e.Height) / 100;
+                    captionerPanel.Height = (int)(monitorHeight - (panelHeight * monitorHeight));
+                    decimal monitorWidth = Convert.ToDecimal(captionerForm.Width);
+                    decimal panelWidth = Convert.ToDecimal(e.Width == 0 ? 1 : e.Width) / 100;
+                    captionerPanel.Width = (int)(monitorWidth - (panelWidth * monitorWidth));
                 }
             }
         }
@@ -646,16 +645,16 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
 
             if (height > 0)
             {
-                decimal monitorWidth1 = Convert.ToDecimal(captionerForm.Height);
-                decimal panelWidth1 = Convert.ToDecimal(height) / 100;
-                captionerPanel.Height = (int)(monitorWidth1 - (panelWidth1 * monitorWidth1));
+                decimal monitorHeight1 = Convert.ToDecimal(captionerForm.Height);
+                decimal panelHeight1 = Convert.ToDecimal(height) / 100;
+                captionerPanel.Height = (int)(monitorHeight1 - (panelHeight1 * monitorHeight1));
             }
 
             if (width > 0)
             {
-                decimal monitorHeight1 = Convert.ToDecimal(captionerForm.Width);
-                decimal panelHeight1 = Convert.ToDecimal(width) / 100;
-                captionerPanel.Width = (int)(monitorHeight1 - (panelHeight1 * monitorHeight1));
+                decimal monitorWidth1 = Convert.ToDecimal(captionerForm.Width);
+                decimal panelWidth1 = Convert.ToDecimal(width) / 100;
+                captionerPanel.Width = (int)(monitorWidth1 - (panelWidth1 * monitorWidth1));
             }
 
             captionerPanel.BackColor = Model.FrameColor;
