@@ -771,25 +771,24 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
         /// <param name="e"></param>
         private void View_ListForCaptionerChanged(object sender, SetupNavigationListModelEventArgs e)
         {
-            SetupNavigationCaptionerModel sessionCaptioner = Model.Captioners.SingleOrDefault(x => x.Id == e.Data.ActiveCaptionerId);
-            Model.ActiveCaptioner = sessionCaptioner;
+            SetupNavigationCaptionerModel captioner = Model.Captioners.SingleOrDefault(x => x.Id == e.Data.ActiveCaptionerId);
+            Model.ActiveCaptioner = captioner;
 
             if (Model.ActiveCaptioner != null)
             {
                 Model.ActiveCaptioner.ListName = e.Data.Value;
             }
 
-            if (sessionCaptioner != null)
+            if (captioner != null)
             {
-                sessionCaptioner.DomainModel.ListName = e.Data.Value;
+                captioner.DomainModel.ListName = e.Data.Value;
             }
 
-            var SessionCaptioners = ApplicationContext.Instance.Session.Captioners.Items;
-            var SessionCaptioner = ApplicationContext.Instance.Session.Captioners.Items.LastOrDefault(x => x.Id == e.Data.ActiveCaptionerId);
+            var sessionCaptioner = ApplicationContext.Instance.Session.Captioners.Items.LastOrDefault(x => x.Id == e.Data.ActiveCaptionerId);
 
-            if (SessionCaptioner != null)
+            if (sessionCaptioner != null)
             {
-                SessionCaptioner.ListName = e.Data.Value;
+                sessionCaptioner.ListName = e.Data.Value;
             }
 
             ApplicationContext.Instance.Model.Save();
