@@ -563,8 +563,8 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
         {
             if (model == null)
             {
-                List<SetupNavigationScreenModel> seupNavigationScreens = SetupNavigationScreenModel.FromDomainModel();
-                model = seupNavigationScreens.FirstOrDefault(x => x.MonitorType == "Secondary" || x.MonitorType == "Sekundærs");
+                List<SetupNavigationScreenModel> setupNavigationScreens = SetupNavigationScreenModel.FromDomainModel();
+                model = setupNavigationScreens.FirstOrDefault(x => x.MonitorType == "Secondary" || x.MonitorType == "Sekundærs");
             }
 
             if (model == null) return;
@@ -847,9 +847,9 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
             // Entries are grouped by area and line id, and only the newest change of each group
             // (by ChangeTimestamp) is kept. Groups whose newest change is a deletion are then
             // dropped, so an edited line shows only its latest text.
-            return ApplicationContext.Instance.Session.SessionLocal.Items.GroupBy(item => new { item.AreaId, item.LineId }).SelectMany(speaker_group =>
-                            speaker_group.OrderByDescending(x => x.ChangeTimestamp).Take(1),
-                            (speaker_group, lastItem) => new { speaker_group, lastItem }).Where(a => !a.lastItem.IsDeleted)
+            return ApplicationContext.Instance.Session.SessionLocal.Items.GroupBy(item => new { item.AreaId, item.LineId }).SelectMany(lineGroup =>
+                            lineGroup.OrderByDescending(x => x.ChangeTimestamp).Take(1),
+                            (lineGroup, lastItem) => new { lineGroup, lastItem }).Where(a => !a.lastItem.IsDeleted)
                          .Select(a =>
                          {
                              Line line = new Line()

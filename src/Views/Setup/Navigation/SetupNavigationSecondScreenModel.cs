@@ -31,7 +31,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
             // with Take(1) keeps only the newest change of each pair.
             var sessionMessages = ApplicationContext.Instance.Session.SessionLocal.Items
                 .GroupBy(item => new { item.SpeakerId, item.LineId })
-                .SelectMany(speaker_group => speaker_group.OrderByDescending(x => x.ChangeTimestamp).Take(1), (speaker_group, lastItem) =>
+                .SelectMany(lineGroup => lineGroup.OrderByDescending(x => x.ChangeTimestamp).Take(1), (lineGroup, lastItem) =>
                 {
                     Line timestampLine = new Line();
 
@@ -57,7 +57,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
             // SetupNavigationSpeakerModel.
             foreach (var item in sessionMessages)
             {
-                SetupNavigationSecondScreenModel scrambledItem = new SetupNavigationSecondScreenModel()
+                SetupNavigationSecondScreenModel secondScreenItem = new SetupNavigationSecondScreenModel()
                 {
                     LineId = item.Line.LineId,
                     Speaker = new SetupNavigationSpeakerModel(item.Line.Speaker),
@@ -66,7 +66,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                     Timestamp = item.Line.Timestamp
                 };
 
-                list.Add(scrambledItem);
+                list.Add(secondScreenItem);
             }
 
             return list;
