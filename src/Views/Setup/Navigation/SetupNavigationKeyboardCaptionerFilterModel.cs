@@ -35,7 +35,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
 
             // Null Value means no filtering. With an "Any" resource of "Any", the shown name is "-
             // Any -".
-            viewModels.Insert(0, new SetupNavigationKeyboardCaptionerFilterModel() { Name = $"{'-'} {languageResources.GetString("Any")} {'-'}", Value = null });
+            viewModels.Insert(0, new SetupNavigationKeyboardCaptionerFilterModel() { Name = $"- {languageResources.GetString("Any")} -", Value = null });
             // The value is the localized text, so a captioner with that same name would be
             // indistinguishable from this entry.
             viewModels.Insert(1, new SetupNavigationKeyboardCaptionerFilterModel() { Name = languageResources.GetString("Unused"), Value = languageResources.GetString("Unused") });

@@ -32,7 +32,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
             ComponentResourceManager languageResources = new ComponentResourceManager(typeof(SetupNavigationView));
 
             // Null Value means no filtering; the name is wrapped in dashes, for example "- Any -".
-            viewModels.Insert(0, new SetupNavigationListFilterModel() { Name = $"{'-'} {languageResources.GetString("Any")} {'-'}", Value = null });
+            viewModels.Insert(0, new SetupNavigationListFilterModel() { Name = $"- {languageResources.GetString("Any")} -", Value = null });
 
             return viewModels;
         }
