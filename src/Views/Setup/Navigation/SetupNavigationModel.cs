@@ -462,33 +462,33 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
       /// the domain collections. The domain models themselves are shared by reference.
       /// </summary>
       internal static SetupNavigationModel FromDomainModel() {
-        MainDomainModel admod = ApplicationContext.Instance.Model;
-        SessionDomainModel sesmod = ApplicationContext.Instance.Session;
-        ScreenDeviceCollectionDomainModel scrmod = ApplicationContext.Instance.Model.Screens;
+        MainDomainModel mainModel = ApplicationContext.Instance.Model;
+        SessionDomainModel session = ApplicationContext.Instance.Session;
+        ScreenDeviceCollectionDomainModel screens = ApplicationContext.Instance.Model.Screens;
         // Every setter in this initializer raises OnPropertyChanged, but nothing can have
         // subscribed yet, so these notifications reach no one.
         SetupNavigationModel result = new SetupNavigationModel {
-          Captioners = new ObservableCollection<SetupNavigationCaptionerModel>(SetupNavigationCaptionerModel.FromDomainModel(admod.Captioners)),
+          Captioners = new ObservableCollection<SetupNavigationCaptionerModel>(SetupNavigationCaptionerModel.FromDomainModel(mainModel.Captioners)),
           CaptionerStatuses = new ObservableCollection<SetupNavigationCaptionerStatusModel>(SetupNavigationCaptionerStatusModel.FromEnum()),
           Keyboards = new ObservableCollection<SetupNavigationKeyboardModel>(SetupNavigationKeyboardModel.FromDomainModel()),
-          KeyboardCaptionerFilter = new ObservableCollection<SetupNavigationKeyboardCaptionerFilterModel>(SetupNavigationKeyboardCaptionerFilterModel.FromDomainModel(admod.Captioners)),
-          KeyboardCaptioners = new ObservableCollection<SetupNavigationKeyboardCaptionerModel>(SetupNavigationKeyboardCaptionerModel.FromDomainModel(admod.Captioners)),
+          KeyboardCaptionerFilter = new ObservableCollection<SetupNavigationKeyboardCaptionerFilterModel>(SetupNavigationKeyboardCaptionerFilterModel.FromDomainModel(mainModel.Captioners)),
+          KeyboardCaptioners = new ObservableCollection<SetupNavigationKeyboardCaptionerModel>(SetupNavigationKeyboardCaptionerModel.FromDomainModel(mainModel.Captioners)),
           Screens = new ObservableCollection<SetupNavigationScreenModel>(SetupNavigationScreenModel.FromDomainModel()),
-          ListFilter = new ObservableCollection<SetupNavigationListFilterModel>(SetupNavigationListFilterModel.FromDomainModel(admod.Lists)),
-          Lists = new ObservableCollection<SetupNavigationListModel>(SetupNavigationListModel.FromDomainModel(admod.Lists)),
+          ListFilter = new ObservableCollection<SetupNavigationListFilterModel>(SetupNavigationListFilterModel.FromDomainModel(mainModel.Lists)),
+          Lists = new ObservableCollection<SetupNavigationListModel>(SetupNavigationListModel.FromDomainModel(mainModel.Lists)),
           MonitorStatuses = new ObservableCollection<SetupNavigationScreenStatusModel>(SetupNavigationScreenStatusModel.FromEnum()),
           BackgroundColor = ApplicationContext.Instance.Model.Settings.ApplicationSettings.BackgroundColor,
           ForegroundColor = ApplicationContext.Instance.Model.Settings.ApplicationSettings.ForegroundColor,
           FrameColor = ApplicationContext.Instance.Model.Settings.ApplicationSettings.FrameColor,
           FontName = ApplicationContext.Instance.Model.Settings.ApplicationSettings.FontName,
           FontWeight = ApplicationContext.Instance.Model.Settings.ApplicationSettings.FontWeight,
-          ScreenDeviceCollectionDomainModel = scrmod,
-          DomainModel = admod,
+          ScreenDeviceCollectionDomainModel = screens,
+          DomainModel = mainModel,
           SecondScreenLines = SetupNavigationSecondScreenModel.SessionMessages(),
           ShowSpeakerName = ApplicationContext.Instance.Session.ShowSpeakerName,
-          SessionDomainModel = sesmod,
-          CaptionerCollectionDomainModel = admod.Captioners,
-          KeyboardCollectionDomainModel = admod.Keyboards
+          SessionDomainModel = session,
+          CaptionerCollectionDomainModel = mainModel.Captioners,
+          KeyboardCollectionDomainModel = mainModel.Keyboards
         };
         return result;
       }
