@@ -378,15 +378,15 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
             switch (e.ColumnIndex)
             {
                 case 0: // name
-                    // Some effort needs to be put into the keyboarKeyboardCaptioners to update the name
-                    SetupNavigationKeyboardCaptionerModel keyboardKeyboardCaptioner = Model.KeyboardCaptioners.SingleOrDefault(k => k.CaptionerId == captionerId);
-                    if (keyboardKeyboardCaptioner != null)
+                    // Some effort needs to be put into the KeyboardCaptioners to update the name
+                    SetupNavigationKeyboardCaptionerModel keyboardCaptioner = Model.KeyboardCaptioners.SingleOrDefault(k => k.CaptionerId == captionerId);
+                    if (keyboardCaptioner != null)
                     {
-                        SetupNavigationKeyboardCaptionerFilterModel filterCaptioner = Model.KeyboardCaptionerFilter.First(f => f.Value == keyboardKeyboardCaptioner.Value);
+                        SetupNavigationKeyboardCaptionerFilterModel filterCaptioner = Model.KeyboardCaptionerFilter.First(f => f.Value == keyboardCaptioner.Value);
                         filterCaptioner.Name = captionerModel.Name;
                         filterCaptioner.Value = captionerModel.Name;
-                        keyboardKeyboardCaptioner.Name = captionerModel.Name;
-                        keyboardKeyboardCaptioner.Value = captionerModel.Name;
+                        keyboardCaptioner.Name = captionerModel.Name;
+                        keyboardCaptioner.Value = captionerModel.Name;
                     }
                     CaptionerNameChanged?.Invoke(this, new SetupNavigationCaptionerModelEventArgs(captionerModel));
                     break;
