@@ -707,11 +707,9 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                     int formHeight = Convert.ToInt32(screen.WorkingArea.Height * 0.25);
                     Label lbNumber = new Label()
                     {
-                        Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom)
-                            | AnchorStyles.Left)
-                            | AnchorStyles.Right))),
+                        Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right,
                         AutoSize = true,
-                        Font = new Font("Microsoft Sans Serif", 200F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0))),
+                        Font = new Font("Microsoft Sans Serif", 200F, FontStyle.Bold, GraphicsUnit.Point, 0),
                         Location = new Point(12, 0),
                         Name = "lbNumber",
                         Size = new Size(formWidth, formHeight),
