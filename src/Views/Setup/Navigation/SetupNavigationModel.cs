@@ -37,7 +37,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.DomainModel;
           this._domainModel = value;
           var after = this.DomainModel;
-          this.OnPropertyChanged("DomainModel", @before, after);
+          this.OnPropertyChanged("DomainModel", before, after);
         }
       }
 
@@ -54,7 +54,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.SessionDomainModel;
           this._sessionDomainModel = value;
           var after = this.SessionDomainModel;
-          this.OnPropertyChanged("SessionDomainModel", @before, after);
+          this.OnPropertyChanged("SessionDomainModel", before, after);
         }
       }
 
@@ -71,7 +71,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.ActiveCaptioner;
           this._activeCaptioner = value;
           var after = this.ActiveCaptioner;
-          this.OnPropertyChanged("ActiveCaptioner", @before, after);
+          this.OnPropertyChanged("ActiveCaptioner", before, after);
         }
       }
 
@@ -90,7 +90,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.Captioners;
           this._captioners = value;
           var after = this.Captioners;
-          this.OnPropertyChanged("Captioners", @before, after);
+          this.OnPropertyChanged("Captioners", before, after);
         }
       }
 
@@ -107,7 +107,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.CaptionerCollectionDomainModel;
           this._captionersDomainModel = value;
           var after = this.CaptionerCollectionDomainModel;
-          this.OnPropertyChanged("CaptionerCollectionDomainModel", @before, after);
+          this.OnPropertyChanged("CaptionerCollectionDomainModel", before, after);
         }
       }
 
@@ -124,7 +124,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.CaptionerStatuses;
           this._captionerStatuses = value;
           var after = this.CaptionerStatuses;
-          this.OnPropertyChanged("CaptionerStatuses", @before, after);
+          this.OnPropertyChanged("CaptionerStatuses", before, after);
         }
       }
 
@@ -141,7 +141,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.ActiveKeyboard;
           this._activeKeyboard = value;
           var after = this.ActiveKeyboard;
-          this.OnPropertyChanged("ActiveKeyboard", @before, after);
+          this.OnPropertyChanged("ActiveKeyboard", before, after);
         }
       }
 
@@ -158,7 +158,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.Keyboards;
           this._keyboards = value;
           var after = this.Keyboards;
-          this.OnPropertyChanged("Keyboards", @before, after);
+          this.OnPropertyChanged("Keyboards", before, after);
         }
       }
 
@@ -175,7 +175,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.KeyboardCollectionDomainModel;
           this._keyboardCollectionDomainModel = value;
           var after = this.KeyboardCollectionDomainModel;
-          this.OnPropertyChanged("KeyboardCollectionDomainModel", @before, after);
+          this.OnPropertyChanged("KeyboardCollectionDomainModel", before, after);
         }
       }
 
@@ -192,7 +192,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.KeyboardCaptionerFilter;
           this._keyboardCaptionerFilter = value;
           var after = this.KeyboardCaptionerFilter;
-          this.OnPropertyChanged("KeyboardCaptionerFilter", @before, after);
+          this.OnPropertyChanged("KeyboardCaptionerFilter", before, after);
         }
       }
 
@@ -209,7 +209,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.KeyboardCaptioners;
           this._keyboardCaptioners = value;
           var after = this.KeyboardCaptioners;
-          this.OnPropertyChanged("KeyboardCaptioners", @before, after);
+          this.OnPropertyChanged("KeyboardCaptioners", before, after);
         }
       }
 
@@ -226,7 +226,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.Screens;
           this._screens = value;
           var after = this.Screens;
-          this.OnPropertyChanged("Screens", @before, after);
+          this.OnPropertyChanged("Screens", before, after);
         }
       }
 
@@ -243,7 +243,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.ActiveScreen;
           this._activeScreen = value;
           var after = this.ActiveScreen;
-          this.OnPropertyChanged("ActiveScreen", @before, after);
+          this.OnPropertyChanged("ActiveScreen", before, after);
         }
       }
 
@@ -260,7 +260,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.ScreenDeviceCollectionDomainModel;
           this._screenDeviceCollectionDomainModel = value;
           var after = this.ScreenDeviceCollectionDomainModel;
-          this.OnPropertyChanged("ScreenDeviceCollectionDomainModel", @before, after);
+          this.OnPropertyChanged("ScreenDeviceCollectionDomainModel", before, after);
         }
       }
 
@@ -277,7 +277,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.MonitorStatuses;
           this._monitorStatuses = value;
           var after = this.MonitorStatuses;
-          this.OnPropertyChanged("MonitorStatuses", @before, after);
+          this.OnPropertyChanged("MonitorStatuses", before, after);
         }
       }
 
@@ -294,7 +294,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.ListFilter;
           this._listFilter = value;
           var after = this.ListFilter;
-          this.OnPropertyChanged("ListFilter", @before, after);
+          this.OnPropertyChanged("ListFilter", before, after);
         }
       }
 
@@ -311,7 +311,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.Lists;
           this._lists = value;
           var after = this.Lists;
-          this.OnPropertyChanged("Lists", @before, after);
+          this.OnPropertyChanged("Lists", before, after);
         }
       }
 
@@ -328,7 +328,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.SecondScreenLines;
           this._secondScreenLines = value;
           var after = this.SecondScreenLines;
-          this.OnPropertyChanged("SecondScreenLines", @before, after);
+          this.OnPropertyChanged("SecondScreenLines", before, after);
         }
       }
 
@@ -349,7 +349,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.BackgroundColor;
           this._backgroundColor = value;
           var after = this.BackgroundColor;
-          this.OnPropertyChanged("BackgroundColor", @before, after);
+          this.OnPropertyChanged("BackgroundColor", before, after);
         }
       }
 
@@ -366,7 +366,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.ForegroundColor;
           this._foregroundColor = value;
           var after = this.ForegroundColor;
-          this.OnPropertyChanged("ForegroundColor", @before, after);
+          this.OnPropertyChanged("ForegroundColor", before, after);
         }
       }
 
@@ -383,7 +383,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.FrameColor;
           this._frameColor = value;
           var after = this.FrameColor;
-          this.OnPropertyChanged("FrameColor", @before, after);
+          this.OnPropertyChanged("FrameColor", before, after);
         }
       }
 
@@ -402,7 +402,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.FontName;
           this._fontName = value;
           var after = this.FontName;
-          this.OnPropertyChanged("FontName", @before, after);
+          this.OnPropertyChanged("FontName", before, after);
         }
       }
 
@@ -420,7 +420,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.FontWeight;
           this._fontWeight = value;
           var after = this.FontWeight;
-          this.OnPropertyChanged("FontWeight", @before, after);
+          this.OnPropertyChanged("FontWeight", before, after);
         }
       }
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -436,7 +436,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.ShowSpeakerName;
           this._showSpeakerName = value;
           var after = this.ShowSpeakerName;
-          this.OnPropertyChanged("ShowSpeakerName", @before, after);
+          this.OnPropertyChanged("ShowSpeakerName", before, after);
         }
       }
 
@@ -513,7 +513,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.FriendlyDeviceName;
           this._friendlyDeviceName = value;
           var after = this.FriendlyDeviceName;
-          this.OnPropertyChanged("FriendlyDeviceName", @before, after);
+          this.OnPropertyChanged("FriendlyDeviceName", before, after);
         }
       }
 
@@ -530,7 +530,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.DisplayName;
           this._displayName = value;
           var after = this.DisplayName;
-          this.OnPropertyChanged("DisplayName", @before, after);
+          this.OnPropertyChanged("DisplayName", before, after);
         }
       }
 
@@ -547,7 +547,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.MonitorType;
           this._monitorType = value;
           var after = this.MonitorType;
-          this.OnPropertyChanged("MonitorType", @before, after);
+          this.OnPropertyChanged("MonitorType", before, after);
         }
       }
 
@@ -564,7 +564,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.Code;
           this._code = value;
           var after = this.Code;
-          this.OnPropertyChanged("Code", @before, after);
+          this.OnPropertyChanged("Code", before, after);
         }
       }
 
@@ -583,7 +583,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation {
           var before = this.WorkingArea;
           this._workingArea = value;
           var after = this.WorkingArea;
-          this.OnPropertyChanged("WorkingArea", @before, after);
+          this.OnPropertyChanged("WorkingArea", before, after);
         }
       }
 
