@@ -118,9 +118,9 @@ namespace BeltaFen.Desktop.Views.Setup.EditCaptioner
                     foreach (CaptionerDomainModel otherCaptioner in Model.CollectionDomainModel.Items.Where(x => x.Id != Model.Id))
                     {
                         otherCaptioner.IsDefault = false;
-                        var ovCaptioner = ApplicationContext.Instance.Session.Captioners.Items.SingleOrDefault(x => x.Id == otherCaptioner.Id);
-                        if (ovCaptioner != null)
-                            ovCaptioner.IsDefault = otherCaptioner.IsDefault;
+                        var sessionOtherCaptioner = ApplicationContext.Instance.Session.Captioners.Items.SingleOrDefault(x => x.Id == otherCaptioner.Id);
+                        if (sessionOtherCaptioner != null)
+                            sessionOtherCaptioner.IsDefault = otherCaptioner.IsDefault;
                     }
                 }
 

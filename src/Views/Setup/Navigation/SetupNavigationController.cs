@@ -355,13 +355,13 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
             // The new id is one more than the id of the last item, not the largest id. This
             // assumes the items are stored in ascending id order.
             int maxId = Model.CaptionerCollectionDomainModel.Items.LastOrDefault()?.Id ?? 0;
-            int maxarea = Model.CaptionerCollectionDomainModel.Items.Select(c => c.ActiveAreaId).DefaultIfEmpty(0).Max();
+            int maxArea = Model.CaptionerCollectionDomainModel.Items.Select(c => c.ActiveAreaId).DefaultIfEmpty(0).Max();
 
             CaptionerDomainModel captioner = new CaptionerDomainModel
             {
                 Id = maxId + 1,
                 Name = e.Data.Name,
-                ActiveAreaId = maxarea > 0 ? maxarea : 1,
+                ActiveAreaId = maxArea > 0 ? maxArea : 1,
                 IsDefault = false,
                 OnlineStatus = OnlineStatusType.Offline
             };
@@ -1011,7 +1011,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
 
                             foreach (var line in data)
                             {
-                                string replayToANewLine = isShowSpeakerName ? $"{line.Line.Speaker.Name}: {line.Line.Text}" : line.Line.Text;
+                                string expectedLine = isShowSpeakerName ? $"{line.Line.Speaker.Name}: {line.Line.Text}" : line.Line.Text;
 
                                 // An index past the box's last line means the line is new, so it
                                 // is appended with formatting instead of patched in place.
@@ -1019,7 +1019,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                                 {
                                     AddFormatedRTBLine(richTextBox, line.Line, isShowSpeakerName, isForegroundColorOnSpeakerText);
                                 }
-                                else if (!replayToANewLine.Equals(richTextBox.Lines[line.Index]))
+                                else if (!expectedLine.Equals(richTextBox.Lines[line.Index]))
                                 {
                                     if (isShowSpeakerName)
                                     {
@@ -1057,7 +1057,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                                 // added each time. This only lines up while each earlier line
                                 // already matches its expected text exactly, because after a
                                 // replacement the line takes the new text's length.
-                                startIndex = startIndex + replayToANewLine.Length + 1;
+                                startIndex = startIndex + expectedLine.Length + 1;
                             }
 
                             richTextBox.SelectionStart = richTextBox.Text.Length;
