@@ -12,7 +12,6 @@ using BeltaFen.Desktop.Views;
 using BeltaFen.Desktop.Views.EventArgs;
 using BeltaFen.Desktop.Views.Setup.Navigation.EventArgs;
 using Panel = System.Windows.Forms.Panel;
-using SZ = System;
 
 namespace BeltaFen.Desktop.Views.Setup.Navigation
 {
@@ -31,7 +30,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
         /// <summary>
         /// Event on Captioner Area Changed
         /// </summary>
-        internal event EventHandler<SZ.EventArgs> CaptionerAreaChanged;
+        internal event EventHandler<System.EventArgs> CaptionerAreaChanged;
 
         // Constructor
         public SetupNavigationController()
@@ -42,7 +41,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
             ApplicationContext.Instance.Session.ShowSpeakerNameChanged += Session_ShowSpeakerNameChanged;
             ApplicationContext.Instance.Session.ShowForegroundColorChanged += Session_ShowForegroundColorChanged;
 
-            captionerForms = new List<Form>(); ;
+            captionerForms = new List<Form>();
             captionerPanel = new Panel();
             richTextBoxes = new List<RichTextBox>();
 
@@ -66,18 +65,17 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
 
                 if (captionerForm != null)
                 {
-                    // The names are swapped here: "monitorWidth" holds the form height and
-                    // "panelWidth" holds the height setting as a fraction. The panel height is the
+                    // "panelHeight" holds the height setting as a fraction. The panel height is the
                     // form height minus that fraction. For example, with a form 1080 high and
                     // e.Height 20, the panel is 1080 - 0.2 * 1080 = 864.
-                    decimal monitorWidth = Convert.ToDecimal(captionerForm.Height);
+                    decimal monitorHeight = Convert.ToDecimal(captionerForm.Height);
                     // A zero setting is treated as 1 percent, so the panel never covers the whole
                     // form's size.
-                    decimal panelWidth = Convert.ToDecimal(e.Height == 0 ? 1 : e.Height) / 100;
-                    captionerPanel.Height = (int)(monitorWidth - (panelWidth * monitorWidth));
-                    decimal monitorHeight = Convert.ToDecimal(captionerForm.Width);
-                    decimal panelHeight = Convert.ToDecimal(e.Width == 0 ? 1 : e.Width) / 100;
-                    captionerPanel.Width = (int)(monitorHeight - (panelHeight * monitorHeight));
+                    decimal panelHeight = Convert.ToDecimal(e.Height == 0 ? 1 : e.Height) / 100;
+                    captionerPanel.Height = (int)(monitorHeight - (panelHeight * monitorHeight));
+                    decimal monitorWidth = Convert.ToDecimal(captionerForm.Width);
+                    decimal panelWidth = Convert.ToDecimal(e.Width == 0 ? 1 : e.Width) / 100;
+                    captionerPanel.Width = (int)(monitorWidth - (panelWidth * monitorWidth));
                 }
             }
         }
@@ -207,12 +205,12 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                             newSessionCaptioner.KeyboardCollection.Add(keyboard);
                         newSessionCaptioner.OnlineStatus = OnlineStatusType.Online;
 
-                        CaptionerAreaChanged?.Invoke(this, SZ.EventArgs.Empty);
+                        CaptionerAreaChanged?.Invoke(this, System.EventArgs.Empty);
                         Model.ActiveKeyboard = Model.Keyboards.SingleOrDefault(x => x.Code == e.Data.Code);
                     }
                     else
                     {
-                        CaptionerAreaChanged?.Invoke(this, SZ.EventArgs.Empty);
+                        CaptionerAreaChanged?.Invoke(this, System.EventArgs.Empty);
                     }
                 }
             }
@@ -223,7 +221,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void SecondaryScreenResetEventArgs_OnSecondaryScreenResetEvent(object sender, SZ.EventArgs e)
+        private void SecondaryScreenResetEventArgs_OnSecondaryScreenResetEvent(object sender, System.EventArgs e)
         {
             ChangeSecondaryScreenProperties();
             ThrottledSessionSettingsChangedMethod();
@@ -357,13 +355,13 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
             // The new id is one more than the id of the last item, not the largest id. This
             // assumes the items are stored in ascending id order.
             int maxId = Model.CaptionerCollectionDomainModel.Items.LastOrDefault()?.Id ?? 0;
-            int maxarea = Model.CaptionerCollectionDomainModel.Items.Select(c => c.ActiveAreaId).DefaultIfEmpty(0).Max();
+            int maxArea = Model.CaptionerCollectionDomainModel.Items.Select(c => c.ActiveAreaId).DefaultIfEmpty(0).Max();
 
             CaptionerDomainModel captioner = new CaptionerDomainModel
             {
                 Id = maxId + 1,
                 Name = e.Data.Name,
-                ActiveAreaId = maxarea > 0 ? maxarea : 1,
+                ActiveAreaId = maxArea > 0 ? maxArea : 1,
                 IsDefault = false,
                 OnlineStatus = OnlineStatusType.Offline
             };
@@ -538,7 +536,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void CurrentScreen_Changed(object sender, SZ.EventArgs e)
+        private void CurrentScreen_Changed(object sender, System.EventArgs e)
         {
             ScreenDevice screen = sender as ScreenDevice;
             ScreenDevice currentDomainScreen = Model.DomainModel.Screens.Items.FirstOrDefault(x => x.Name == screen.Name);
@@ -565,8 +563,8 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
         {
             if (model == null)
             {
-                List<SetupNavigationScreenModel> seupNavigationScreens = SetupNavigationScreenModel.FromDomainModel();
-                model = seupNavigationScreens.FirstOrDefault(x => x.MonitorType == "Secondary" || x.MonitorType == "Sekundærs");
+                List<SetupNavigationScreenModel> setupNavigationScreens = SetupNavigationScreenModel.FromDomainModel();
+                model = setupNavigationScreens.FirstOrDefault(x => x.MonitorType == "Secondary" || x.MonitorType == "Sekundærs");
             }
 
             if (model == null) return;
@@ -647,16 +645,16 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
 
             if (height > 0)
             {
-                decimal monitorWidth1 = Convert.ToDecimal(captionerForm.Height);
-                decimal panelWidth1 = Convert.ToDecimal(height) / 100;
-                captionerPanel.Height = (int)(monitorWidth1 - (panelWidth1 * monitorWidth1));
+                decimal monitorHeight1 = Convert.ToDecimal(captionerForm.Height);
+                decimal panelHeight1 = Convert.ToDecimal(height) / 100;
+                captionerPanel.Height = (int)(monitorHeight1 - (panelHeight1 * monitorHeight1));
             }
 
             if (width > 0)
             {
-                decimal monitorHeight1 = Convert.ToDecimal(captionerForm.Width);
-                decimal panelHeight1 = Convert.ToDecimal(width) / 100;
-                captionerPanel.Width = (int)(monitorHeight1 - (panelHeight1 * monitorHeight1));
+                decimal monitorWidth1 = Convert.ToDecimal(captionerForm.Width);
+                decimal panelWidth1 = Convert.ToDecimal(width) / 100;
+                captionerPanel.Width = (int)(monitorWidth1 - (panelWidth1 * monitorWidth1));
             }
 
             captionerPanel.BackColor = Model.FrameColor;
@@ -773,25 +771,24 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
         /// <param name="e"></param>
         private void View_ListForCaptionerChanged(object sender, SetupNavigationListModelEventArgs e)
         {
-            SetupNavigationCaptionerModel sessionCaptioner = Model.Captioners.SingleOrDefault(x => x.Id == e.Data.ActiveCaptionerId);
-            Model.ActiveCaptioner = sessionCaptioner;
+            SetupNavigationCaptionerModel captioner = Model.Captioners.SingleOrDefault(x => x.Id == e.Data.ActiveCaptionerId);
+            Model.ActiveCaptioner = captioner;
 
             if (Model.ActiveCaptioner != null)
             {
                 Model.ActiveCaptioner.ListName = e.Data.Value;
             }
 
-            if (sessionCaptioner != null)
+            if (captioner != null)
             {
-                sessionCaptioner.DomainModel.ListName = e.Data.Value;
+                captioner.DomainModel.ListName = e.Data.Value;
             }
 
-            var SessionCaptioners = ApplicationContext.Instance.Session.Captioners.Items;
-            var SessionCaptioner = ApplicationContext.Instance.Session.Captioners.Items.LastOrDefault(x => x.Id == e.Data.ActiveCaptionerId);
+            var sessionCaptioner = ApplicationContext.Instance.Session.Captioners.Items.LastOrDefault(x => x.Id == e.Data.ActiveCaptionerId);
 
-            if (SessionCaptioner != null)
+            if (sessionCaptioner != null)
             {
-                SessionCaptioner.ListName = e.Data.Value;
+                sessionCaptioner.ListName = e.Data.Value;
             }
 
             ApplicationContext.Instance.Model.Save();
@@ -817,7 +814,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                 ApplicationContext.Instance.Model.Save();
                 ApplicationContext.Instance.Session.Save();
 
-                CaptionerAreaChanged?.Invoke(this, SZ.EventArgs.Empty);
+                CaptionerAreaChanged?.Invoke(this, System.EventArgs.Empty);
             }
         }
 
@@ -850,9 +847,9 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
             // Entries are grouped by area and line id, and only the newest change of each group
             // (by ChangeTimestamp) is kept. Groups whose newest change is a deletion are then
             // dropped, so an edited line shows only its latest text.
-            return ApplicationContext.Instance.Session.SessionLocal.Items.GroupBy(item => new { item.AreaId, item.LineId }).SelectMany(speaker_group =>
-                            speaker_group.OrderByDescending(x => x.ChangeTimestamp).Take(1),
-                            (speaker_group, lastItem) => new { speaker_group, lastItem }).Where(a => !a.lastItem.IsDeleted)
+            return ApplicationContext.Instance.Session.SessionLocal.Items.GroupBy(item => new { item.AreaId, item.LineId }).SelectMany(lineGroup =>
+                            lineGroup.OrderByDescending(x => x.ChangeTimestamp).Take(1),
+                            (lineGroup, lastItem) => new { lineGroup, lastItem }).Where(a => !a.lastItem.IsDeleted)
                          .Select(a =>
                          {
                              Line line = new Line()
@@ -1014,7 +1011,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
 
                             foreach (var line in data)
                             {
-                                string replayToANewLine = isShowSpeakerName ? $"{line.Line.Speaker.Name}: {line.Line.Text}" : line.Line.Text;
+                                string expectedLine = isShowSpeakerName ? $"{line.Line.Speaker.Name}: {line.Line.Text}" : line.Line.Text;
 
                                 // An index past the box's last line means the line is new, so it
                                 // is appended with formatting instead of patched in place.
@@ -1022,7 +1019,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                                 {
                                     AddFormatedRTBLine(richTextBox, line.Line, isShowSpeakerName, isForegroundColorOnSpeakerText);
                                 }
-                                else if (!replayToANewLine.Equals(richTextBox.Lines[line.Index]))
+                                else if (!expectedLine.Equals(richTextBox.Lines[line.Index]))
                                 {
                                     if (isShowSpeakerName)
                                     {
@@ -1060,7 +1057,7 @@ namespace BeltaFen.Desktop.Views.Setup.Navigation
                                 // added each time. This only lines up while each earlier line
                                 // already matches its expected text exactly, because after a
                                 // replacement the line takes the new text's length.
-                                startIndex = startIndex + replayToANewLine.Length + 1;
+                                startIndex = startIndex + expectedLine.Length + 1;
                             }
 
                             richTextBox.SelectionStart = richTextBox.Text.Length;
