@@ -323,7 +323,7 @@ namespace BeltaFen.Desktop.Views.Main
         private void ActivateListAddPresetController(PresetCollectionDomainModel presetCollection)
         {
             ListAddPresetController listAddPresetController = ActivateController<ListAddPresetController>(presetCollection);
-            listAddPresetController.DialogSubmited += (sender, e) =>
+            listAddPresetController.DialogSubmitted += (sender, e) =>
             {
                 ActivateListController();
             };

@@ -32,14 +32,14 @@ namespace BeltaFen.Desktop.Views.Category.Add
         {
             CategoryAddView view = new CategoryAddView (Model, ViewAreaTypes.Left);
 
-            view.DialogSubmited += View_DialogSubmited;
+            view.DialogSubmitted += View_DialogSubmitted;
 
             return view;
         }
         #endregion
 
         #region Helpers
-        private void View_DialogSubmited (object sender, DialogResultEventArgs e)
+        private void View_DialogSubmitted (object sender, DialogResultEventArgs e)
         {
             // The category is added only when OK was pressed and the model passes validation.
             if (e.Data == DialogResult.OK && Model.IsValid) {

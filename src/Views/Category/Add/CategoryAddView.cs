@@ -24,7 +24,7 @@ namespace BeltaFen.Desktop.Views.Category.Add
         #endregion
 
         #region Events
-        internal event EventHandler <DialogResultEventArgs> DialogSubmited;
+        internal event EventHandler <DialogResultEventArgs> DialogSubmitted;
         #endregion
 
         #region Methods
@@ -48,7 +48,7 @@ namespace BeltaFen.Desktop.Views.Category.Add
             if (btn == null)
                 return;
 
-            DialogSubmited?.Invoke (this, new DialogResultEventArgs (btn.DialogResult));
+            DialogSubmitted?.Invoke (this, new DialogResultEventArgs (btn.DialogResult));
         }
         #endregion
     }

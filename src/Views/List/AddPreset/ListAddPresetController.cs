@@ -10,7 +10,7 @@ namespace BeltaFen.Desktop.Views.List.AddPreset
         private ListAddPresetModel Model;
 
 
-        internal event System.EventHandler<DialogResultEventArgs> DialogSubmited;
+        internal event System.EventHandler<DialogResultEventArgs> DialogSubmitted;
 
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace BeltaFen.Desktop.Views.List.AddPreset
         {
             if (e.Data == DialogResult.OK)
             {
-                // An invalid name returns without raising DialogSubmited, so the form stays open
+                // An invalid name returns without raising DialogSubmitted, so the form stays open
                 // for a fix.
                 if (!this.Model.IsValid)
                 {
@@ -55,7 +55,7 @@ namespace BeltaFen.Desktop.Views.List.AddPreset
             }
 
             // Raised for Cancel and for a successful OK.
-            this.DialogSubmited?.Invoke(this, e);
+            this.DialogSubmitted?.Invoke(this, e);
         }
 
         #endregion

@@ -24,11 +24,11 @@ namespace BeltaFen.Desktop.Views.List.Create
         internal override ViewBase OnViewSetup()
         {
             ListCreateView view = new ListCreateView(this.Model, ViewAreaTypes.Left);
-            view.DialogSubmited += View_DialogSubmited;
+            view.DialogSubmitted += View_DialogSubmitted;
             return view;
         }
 
-        private void View_DialogSubmited(object sender, DialogResultEventArgs e)
+        private void View_DialogSubmitted(object sender, DialogResultEventArgs e)
         {
             // Cancel, or OK with a name that fails validation, adds nothing, yet Closed is still
             // raised.

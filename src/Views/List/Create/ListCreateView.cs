@@ -29,7 +29,7 @@ namespace BeltaFen.Desktop.Views.List.Create
 
         #region Events
 
-        internal event EventHandler<DialogResultEventArgs> DialogSubmited;
+        internal event EventHandler<DialogResultEventArgs> DialogSubmitted;
 
         #endregion
 
@@ -64,7 +64,7 @@ namespace BeltaFen.Desktop.Views.List.Create
             // Cancel apart.
             if (sender is IButtonControl button)
             {
-                this.DialogSubmited?.Invoke(this, new DialogResultEventArgs(button.DialogResult));
+                this.DialogSubmitted?.Invoke(this, new DialogResultEventArgs(button.DialogResult));
             }
         }
 

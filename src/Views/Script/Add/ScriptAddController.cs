@@ -23,12 +23,12 @@ namespace BeltaFen.Desktop.Views.Script.Add
         {
             ScriptAddView view = new(Model, ViewAreaTypes.Left);
 
-            view.DialogSubmited += View_DialogSubmited;
+            view.DialogSubmitted += View_DialogSubmitted;
 
             return view;
         }
 
-        private void View_DialogSubmited(object? sender, DialogResultEventArgs e)
+        private void View_DialogSubmitted(object? sender, DialogResultEventArgs e)
         {
             // Only an OK result with a valid model adds a script; Cancel or an invalid name still
             // closes the dialog below.

@@ -13,7 +13,7 @@ namespace BeltaFen.Desktop.Views.Script.Add
         private System.Windows.Forms.Button createButton;
         private System.Windows.Forms.BindingSource scriptCreateModelBindingSource;
 
-        internal event System.EventHandler<DialogResultEventArgs>? DialogSubmited;
+        internal event System.EventHandler<DialogResultEventArgs>? DialogSubmitted;
 
         /// <summary>
         /// Null when the base model is not a ScriptAddModel.
@@ -54,7 +54,7 @@ namespace BeltaFen.Desktop.Views.Script.Add
                 return;
             }
 
-            DialogSubmited?.Invoke(this, new(control.DialogResult));
+            DialogSubmitted?.Invoke(this, new(control.DialogResult));
         }
 
         /// <summary>
