@@ -32,7 +32,7 @@ namespace BeltaFen.Desktop.Views.Captioning
         }
 
         /// <summary>
-        /// Gets or sets captured <see cref="ReplayModel"/> and uses <see cref="Tuple{T1, T2}.Item1"/> as LineId and <see cref="Tuple{T1, T2}.Item2"/> as SpeakerId.
+        /// Gets or sets captured <see cref="ReplayModel"/> and uses <see cref="Tuple{T1, T2}.Item1"/> as LineId and <see cref="Tuple{T1, T2}.Item2"/> as AreaId.
         /// </summary>
         public ObservableDictionary<Tuple<int, int>, ReplayModel> ReplayModelDomain { get; set; }
 
@@ -64,7 +64,7 @@ namespace BeltaFen.Desktop.Views.Captioning
         /// <summary>
         /// Updates all dictionaries.
         /// </summary>
-        /// <param name="key"><see cref="Tuple{T1, T2}"/> where T1 is LineId and T2 is SpeakerId.</param>
+        /// <param name="key"><see cref="Tuple{T1, T2}"/> where T1 is LineId and T2 is AreaId.</param>
         /// <param name="value"><see cref="ReplayModel"/>.</param>
         internal void CreateNewOrUpdateExisting(Tuple<int, int> key, ReplayModel value)
         {
