@@ -119,11 +119,14 @@ namespace BeltaFen.RawInput
         /// Added before the application's own filters, so they see the messages it rewrites: the first message
         /// becomes the device-change message, each key message becomes WM_INPUT carrying the pending input.
         /// It is added once more after them, where it holds back a key message whose input was handled, as the
-        /// application's filter does on Windows with the key message that follows a handled WM_INPUT.
+        /// application's filter does on Windows with the key message that follows a handled WM_INPUT, and gives
+        /// back any other its key message, so the focused control's dialog and command keys (Tab, Return) work.
         /// </summary>
         private class KeyMessageFilter : IMessageFilter
         {
             private bool DevicesAnnounced;
+            private int KeyMessage;
+            private IntPtr KeyLParam;
 
             public bool PreFilterMessage(ref Message m)
             {
@@ -137,6 +140,8 @@ namespace BeltaFen.RawInput
 
                 if (m.Msg == WM_INPUT && m.LParam == PendingInputHandle)
                 {
+                    m.Msg = KeyMessage;
+                    m.LParam = KeyLParam;
                     return PendingInput.IsHandled;
                 }
 
@@ -188,6 +193,8 @@ namespace BeltaFen.RawInput
                     Device = Keyboards[CurrentKeyboard].Handle
                 };
 
+                KeyMessage = m.Msg;
+                KeyLParam = m.LParam;
                 m.Msg = WM_INPUT;
                 m.LParam = PendingInputHandle;
                 return false;
