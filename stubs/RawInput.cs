@@ -119,8 +119,8 @@ namespace BeltaFen.RawInput
         /// Added before the application's own filters, so they see the messages it rewrites: the first message
         /// becomes the device-change message, each key message becomes WM_INPUT carrying the pending input.
         /// It is added once more after them, where it holds back a key message whose input was handled, as the
-        /// application's filter does on Windows with the key message that follows a handled WM_INPUT, and gives
-        /// back any other its key message, so the focused control's dialog and command keys (Tab, Return) work.
+        /// application's filter does on Windows with the key message that follows a handled WM_INPUT, and turns
+        /// any other back into its key message, so the focused control's dialog and command keys (Tab, Return) work.
         /// </summary>
         private class KeyMessageFilter : IMessageFilter
         {
